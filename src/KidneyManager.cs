@@ -1,0 +1,134 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the Kidney boss room: music changes, minion spawning, and a vulnerability timer.
+/// </summary>
+public class KidneyManager : BossManager
+{
+    public GameObject minionDupe;
+	GameObject curMinionRock;
+    float fVulnerableTime;
+    int nMinionsSpawned;
+
+    void Start()
+    {
+        // The boss's back-reference is set here, so Kidney.SpawnMinion calls through myManager
+        // need Start to run first.
+        myBoss.GetComponent<Kidney>().myManager = this;
+        Debug.LogWarning("KIDNEY BOSS SPAWNING BITCH!!");
+    }
+
+    public override bool StartBoss()
+    {
+        if (base.StartBoss())
+        {
+            Debug.Log("trying to start..");
+            myBoss.GetComponent<Kidney>().StartBoss();
+            
+            Sound.FadeData fade = new Sound.FadeData();
+            fade.theSound = Sound.eSoundID.eKidneyMusic;
+            fade.fVolume = 0.4f;
+            fade.fDuration = 0.3f;
+            Sound.instance.StartCoroutine(Sound.instance.FadeOutThenInMusic(fade));
+
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Children are destroyed in reverse index order so removal does not shift the indices still to
+    /// be visited; this clears spawned minions.
+    /// </summary>
+    public override void ResetBoss()
+    {
+		for( int i = transform.childCount - 1; i >= 0; i-- )
+		{
+		 	Destroy(transform.GetChild(i).gameObject);
+		}
+		Sound.FadeData fade = new Sound.FadeData();
+		fade.theSound = Sound.eSoundID.eMusic1;
+		fade.fVolume = 0.25f;
+		fade.fDuration = 0.7f;
+		Sound.instance.StartCoroutine(Sound.instance.FadeOutThenInMusic(fade));
+
+        base.ResetBoss();
+
+        nMinionsSpawned = 0;
+
+        // The boss reset runs after the counter is cleared, so a restarted fight can spawn its
+        // full quota of minions.
+        myBoss.ResetBoss();
+    }
+
+    void Update()
+    {
+        if (fVulnerableTime > 0)
+        {
+            fVulnerableTime -= Time.deltaTime;
+        }
+    }
+
+    public override void OpenExit()
+    {
+        Sound.FadeData fade = new Sound.FadeData();
+        fade.theSound = Sound.eSoundID.eMusic2;
+        fade.fVolume = 0.25f;
+        fade.fDuration = 0.7f;
+        Sound.instance.StartCoroutine(Sound.instance.FadeOutThenInMusic(fade));
+        
+        base.OpenExit();
+    }
+    public override void OpenEntrance()
+    {
+        base.OpenEntrance();
+    }
+
+    public void SpawnMinion()
+    {
+        // Spawns are capped at the boss's start health, since each minion deals exactly 1 damage;
+        // e.g. with 10 health, at most 10 minions appear.
+        if (nMinionsSpawned < myBoss.GetComponent<Kidney>().fStartHealth)
+        {
+            nMinionsSpawned++;
+            curMinionRock = (GameObject)Instantiate(minionDupe);
+
+            curMinionRock.transform.parent = transform;
+            curMinionRock.transform.localPosition = new Vector3(0, 11f, 0);
+
+            curMinionRock.transform.GetChild(0).GetComponent<SuicideMinion>().theKidneyBossTrans = myBoss.transform;
+
+            // PlayNow starts the travel clip at once, and the queued clip follows it.
+            curMinionRock.transform.GetChild(0).animation.PlayQueued("MinionTravelToOrigin", QueueMode.PlayNow);
+            curMinionRock.transform.GetChild(0).animation.PlayQueued("TravelToHole3");
+        }
+    }
+
+    public bool GetIsVulnerable()
+    {
+        if (fVulnerableTime > 0)
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Each call adds 2 seconds, so repeated calls stack the window.
+    /// </summary>
+    void SetVulnerable()
+    {
+        fVulnerableTime += 2;
+    }
+
+    void FixedUpdate()
+    {
+    }
+
+}

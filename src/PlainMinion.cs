@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlainMinion : Minion {
+
+    protected override void SetDefaults()
+    {
+        Info = GlobalManager.GetDefaults().minions.GetDefaultsByMinionType(MinionContainer.MinionVariety.Plain);
+        // The clone keeps Init's binding off the shared attack defaults.
+        MyAttack = (MinionAttack)Info.MyAttack.Clone();
+        MyAttack.Init(this);
+    }
+}

@@ -1,0 +1,12 @@
+public enum eRoomType
+{
+	/// <summary>
+	/// Powers of two allow combining kinds, e.g. fourWay|barrier = 17.
+	/// </summary>
+	undefined = 0,
+	fourWay = 1,
+	threeDown = 2,
+	threeUp = 4,
+	tunnelWide = 8,
+	barrier = 16
+}
