@@ -60,8 +60,8 @@ public class EndSequenceManager : MonoBehaviour {
 	GuiListener.Instance.EndofGame();
 	Debug.Log("esm - Finished credits");
 	
-	// Subscribing here means the high-score prompt only opens after the credits step has run.
-	GuiListener.Instance.evnt_EndGame += EnterHighScore;
+	// The high-score prompt opens once the credits step has run.
+	EnterHighScore();
 	}
 
 

@@ -11,7 +11,7 @@ public class FormFade : MonoBehaviour
 	/// </summary>
 	void Start () 
 	{
-		Gui.Forms[(int)Gui.eFormName.Transition] = transform;
+		Gui.Forms[(int)Gui.eForm.Fade] = transform;
 		
 		Gui.SetVisible(FadePic, false);
 		

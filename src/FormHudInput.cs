@@ -73,7 +73,7 @@ public class FormHudInput : MonoBehaviour
 	#region Inspector
 		public Player AmoebaController;
 		
-		public Touch SwipeTouch;
+		public HudTouch SwipeTouch;
 		public Camera GuiCamera;
 		public Transform AnalogCenter;
 		public Transform AnalogCircle;
@@ -159,7 +159,7 @@ public class FormHudInput : MonoBehaviour
 			return;
 		}
 		
-		Gui.Forms[(int)Gui.eFormName.Hud] = transform;
+		Gui.Forms[(int)Gui.eForm.MoveSwipe] = transform;
 
 			
 		AnalogCenterArry[0] = AnalogCenter;

@@ -285,7 +285,7 @@ public class GlobalManager : MonoBehaviour
 			MissionManager.Instance.GiveEvolutionPoints(nEvoPoints);	
 			// The message shows the server's text as it was received, not the parsed number.
 			string sMessageToShow = "You got "+ sEvoAmount + " from Tapjoy";
-			GuiListener.Instance.OpenGenericPopUpWindowMessage(sMessageToShow);
+			GuiListener.Instance.OpenGenericPopUpWindowMessage(sMessageToShow, GuiFormPopUp.eFormBG.Small, null);
 		}
 	}
 

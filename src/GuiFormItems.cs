@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pixelplacement;
-using Types;
 using UnityEngine;
 using Random = System.Random;
 

@@ -177,7 +177,7 @@ public class GuiFormRewards : GuiFormController
         {
             theRewardsListItems = RewardManager.Instance().GetRewardList();
 
-            AcmeUIListButton thePrefab = Resources.Load("Prefabs/Forms_Elements/RewardSlotItem", typeof(AcmeUIListButton)) as AcmeUIListButton;
+            ObderexUIListButton thePrefab = Resources.Load("Prefabs/Forms_Elements/RewardSlotItem", typeof(ObderexUIListButton)) as ObderexUIListButton;
 
             SlideItems theSlideParms = new SlideItems();
             theSlideParms.theSlideBar = theParentObject;

@@ -65,7 +65,7 @@ public class Heart : Boss
     {
         myChild = transform.GetChild(0);
         theHead.GetComponent<HeartHead>().MiraculousRecovery();
-        GuiListener.Instance.OpenGenericPopUpWindowMessage("Heart Worm: This heart is my domain! How dare you enter it?");
+        GuiListener.Instance.OpenGenericPopUpWindowMessage("Heart Worm: This heart is my domain! How dare you enter it?", GuiFormPopUp.eFormBG.Small, null);
         // Each head knockout is worth a ninth of the boss health, the same divisor HeartHead uses.
         // A boss health of 900 gives 100 per head.
         fHeadHealth = GameManager.GetBossHealth() / 9.0f;
@@ -73,9 +73,7 @@ public class Heart : Boss
         {
             ItemSpawner = GameManager.FindMe().GetCurrentRoom().ChooseRandomItem(EnemyInfoClass.ItemType.Any, true);
         }
-        // This assigns the list itself rather than a copy, so removing a dead globule from
-        // stillHappyList also removes it from pimpleList.
-        stillHappyList = pimpleList;
+        stillHappyList = new List<Transform>(pimpleList);
 
         if (theInstance == null)
         {
@@ -437,7 +435,7 @@ public class Heart : Boss
     /// </summary>
     override public void DeathEvent()
     {
-        GuiListener.Instance.OpenGenericPopUpWindowMessage("Heart Worm: This is merely a setback!");
+        GuiListener.Instance.OpenGenericPopUpWindowMessage("Heart Worm: This is merely a setback!", GuiFormPopUp.eFormBG.Small, null);
 
         StopAllCoroutines();
         myManager.OpenExit();

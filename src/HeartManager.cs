@@ -147,9 +147,7 @@ public class HeartManager : BossManager
             {
                 
                 Debug.Log("trying to peek");
-                // Random.Range with ints excludes the upper bound, so the last hole in the room is
-                // never picked.
-                yield return StartCoroutine(((Heart)myBoss).GoToHole(holes[nCurrentHole][Random.Range(0, holes[nCurrentHole].Length - 1)]));
+                yield return StartCoroutine(((Heart)myBoss).GoToHole(holes[nCurrentHole][Random.Range(0, holes[nCurrentHole].Length)]));
             }
             yield return new WaitForSeconds(2.0f);
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Pixo.HighScores;
+using Obderex.HighScores;
 
 /// <summary>
 /// High score manager. This class manages all high-score retrieval and saving both to/from a remote server 

@@ -60,9 +60,6 @@ public class NeverDieBullet : EnemyProjectile
 			}
 			else if(collider.GetComponent<PlayerProjectile>())
 			{
-                // StomachGuyDied is called here and again inside Die, so a trigger kill reports
-                // twice.
-                StomachMan.StomachGuyDied();
                 Die();
 			}
 		}

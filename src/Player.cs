@@ -408,7 +408,7 @@ public class Player : GameInputListener
 	
 	public void Attack(Vector3 attackVector, Vector3 position, bool canBounce, Collider ignoreCollider)
 	{
-		theAttacker.Attack(attackVector, position, canBounce, ignoreCollider);
+		theAttacker.Attack(attackVector, position, canBounce, ignoreCollider, null, 0);
 	}
 	
 	public void Attack(Vector3 attackVector, Vector3 position, bool canBounce, Collider ignoreCollider, 
@@ -675,7 +675,7 @@ public class Player : GameInputListener
 	
 	private void AddItem(Consumable item)
 	{
-		Data.ConsumableList.Add(item.Defaults);			
+		Data.ConsumableList.Add((ConsumableDefaults)item.Defaults);			
 		item.Die();
 		Data.SaveMe();
 		
@@ -1047,7 +1047,7 @@ public class Player : GameInputListener
 		return defense;
 	}
 	
-	public override void MoveTouchReceived (PixoTouch touch)
+	public override void MoveTouchReceived (ObderexTouch touch)
 	{}
 	
 	public void ForceReceived (Vector3 force)
@@ -1056,7 +1056,7 @@ public class Player : GameInputListener
 		rigidbody.AddForce(force * MovementSpeed());
 	}
 	
-	public override void DownTouchReceived(PixoTouch touch)
+	public override void DownTouchReceived(ObderexTouch touch)
 	{}
 	
 	
@@ -1130,7 +1130,7 @@ public class Player : GameInputListener
 		}
 	}
 	
-	public override void UpTouchReceived (PixoTouch touch)
+	public override void UpTouchReceived (ObderexTouch touch)
 	{}
 	
 	public BasicItem GetCurrentItem()

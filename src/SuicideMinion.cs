@@ -22,7 +22,7 @@ public class SuicideMinion : Enemy
     public override void TakeDamage(int damage)
     {
         Debug.Log("attacked by player");
-        FlashDamage();
+        StartCoroutine(FlashDamage());
         fHealth -= damage;
 
         // At zero health the path animation is stopped so it no longer overrides the rigidbody

@@ -52,7 +52,7 @@ public class UISlideRewardList : UISlideContainer {
 		// is an empty string.
 		if (null != theData.theConsumableReward)
 			sType = theData.theConsumableReward.GetType().FullName;
-		else if (theData.thePathReward != PlayerProgressionPath.PlayerProgressionPathType.None)
+		else if (theData.thePathReward != PlayerProgressionPath.PlayerProgressionPathType.NoSpecial)
 			sType = theData.thePathReward.ToString();
 		else if (theData.IsMasterBadge)
 			sType = "Master Badge";

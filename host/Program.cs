@@ -1,0 +1,83 @@
+// The start: does the host's part. Starts the game server stand-in (unless GAME_SERVER_URL names one),
+// registers the scene builders, loads the first scene and runs the frame loop, playing the device from
+// the commands of the script file or standard input, one a line, until "quit" or the end of input.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		if(string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameServer.Server.Start());
+		Console.WriteLine("game server: " + Environment.GetEnvironmentVariable("GAME_SERVER_URL"));
+		Scenes.Register();
+		Application.LoadLevel(Scenes.First);
+		Engine.RunFrame();
+		TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+		string line;
+		while((line = input.ReadLine()) != null && line.Trim() != "quit")
+		{
+			Run(line.Trim().Split(' ', 2));
+			Engine.RunFrame();
+		}
+		GameServer.Server.Stop();
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static void Run(string[] c)
+	{
+		string[] a = c.Length > 1 ? c[1].Split(' ') : new string[0];
+		switch(c[0])
+		{
+		case "": case "#": break;
+		case "wait": System.Threading.Thread.Sleep(300); Engine.RunSeconds(F(a[0])); break; // TEMP-H1
+		case "tap":
+			GameObject go = Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == c[1]);
+			if(go == null) Console.WriteLine("> no active object named " + c[1]);
+			else Device.Tap(go);
+			break;
+		case "touch":
+			Device.Touch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), new Vector2(F(a[2]), F(a[3])));
+			break;
+		case "key": Device.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
+		case "evo": GameServer.Server.AddEvoPoints(DeviceTokenHolder.GetUUID(), 7); break; // TEMP-H1
+		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
+		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
+		case "screen": PrintScreen(); break;
+		default: Console.WriteLine("> unknown command: " + c[0]); break;
+		}
+	}
+
+	// What a player would see: the visible texts and the buttons of the forms under the GUI camera,
+	// then the IMGUI labels of the last frame.
+	static void PrintScreen()
+	{
+		Console.WriteLine("> screen");
+		Camera gui = GlobalManager.GetOrthoCamera();
+		if(gui != null)
+			Show(gui.transform);
+		foreach(string s in Device.GuiTexts)
+			Console.WriteLine(">   gui: " + s);
+		Console.WriteLine("> end screen");
+	}
+
+	static void Show(Transform t)
+	{
+		if(!t.gameObject.active)
+			return;
+		if(t.GetComponent<GuiItemContainer>())
+			Console.WriteLine(">   form: " + t.name);
+		if(t.GetComponent<ObderexUIButton>())
+			Console.WriteLine(">   button: " + t.name);
+		TextMesh text = t.GetComponent<TextMesh>();
+		if(text && t.renderer && t.renderer.enabled && !string.IsNullOrEmpty(text.text))
+			Console.WriteLine(">   text: " + text.text.Replace("\n", " "));
+		for(int i = 0; i < t.childCount; i++)
+			Show(t.GetChild(i));
+	}
+}

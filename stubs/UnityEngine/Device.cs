@@ -1,0 +1,117 @@
+// Not an engine type: the host's and the tests' hand on the device. Queues touches, keys, mouse clicks and typed
+// text for the coming frames (Input takes one frame's worth each frame), and keeps the IMGUI texts of the last frame.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Device
+	{
+		internal class Frame
+		{
+			public List<Touch> touches = new List<Touch>();
+			public List<KeyValuePair<KeyCode, bool>> keys = new List<KeyValuePair<KeyCode, bool>>();
+			public bool? mouse;
+			public Vector3 mousePosition;
+		}
+
+		static readonly object gate = new object();
+		static readonly List<Frame> pending = new List<Frame>();
+
+		// The IMGUI labels, boxes, buttons, toggles and text fields drawn in the last frame, in drawing order.
+		public static List<string> GuiTexts = new List<string>();
+
+		// A finger's event, in the first coming frame that has no news of that finger yet.
+		public static void Touch(int fingerId, TouchPhase phase, Vector2 screenPos)
+		{
+			lock (gate)
+				At(f => !f.touches.Exists(t => t.fingerId == fingerId)).touches.Add(new Touch { fingerId = fingerId, phase = phase, position = screenPos });
+		}
+
+		// A key press: down in one frame, up in the next.
+		public static void Key(KeyCode k)
+		{
+			lock (gate)
+			{
+				int i = pending.IndexOf(At(f => !f.keys.Exists(e => e.Key == k)));
+				pending[i].keys.Add(new KeyValuePair<KeyCode, bool>(k, true));
+				Get(i + 1).keys.Add(new KeyValuePair<KeyCode, bool>(k, false));
+			}
+		}
+
+		// Mouse button 0 down at screenPos in one frame, up in the next (screen pixels, origin bottom left).
+		public static void Click(Vector2 screenPos)
+		{
+			lock (gate)
+			{
+				int i = pending.IndexOf(At(f => f.mouse == null));
+				pending[i].mouse = true;
+				pending[i].mousePosition = screenPos;
+				Get(i + 1).mouse = false;
+				Get(i + 1).mousePosition = screenPos;
+			}
+		}
+
+		// Types into the open on-screen keyboard and closes it as done.
+		public static void Type(string text)
+		{
+			TouchScreenKeyboard k = TouchScreenKeyboard.open;
+			if (k == null) { Debug.Log("Device.Type: no keyboard is open"); return; }
+			k.text = text;
+			k.done = true;
+			k.active = false;
+			TouchScreenKeyboard.open = null;
+		}
+
+		// Touches the visible object where the topmost camera that draws its layer shows it: a touch and a mouse click
+		// at that point, down in one frame and up in the next. False when no camera shows it.
+		public static bool Tap(GameObject go)
+		{
+			Camera[] cams = Camera.allCameras;
+			for (int i = cams.Length - 1; i >= 0; i--)
+			{
+				if ((cams[i].cullingMask & (1 << go.layer)) == 0) continue;
+				Collider c = go.GetComponent<Collider>();
+				Vector3 p = cams[i].WorldToScreenPoint(c != null ? c.bounds.center : go.transform.position);
+				if (p.z < 0 || !cams[i].pixelRect.Contains(p)) continue;
+				int finger = 0;
+				lock (gate)
+					while (pending.Exists(f => f.touches.Exists(t => t.fingerId == finger))) finger++;
+				Touch(finger, TouchPhase.Began, p);
+				Touch(finger, TouchPhase.Ended, p);
+				Click(p);
+				return true;
+			}
+			Debug.Log("Device.Tap: no camera shows " + go.name);
+			return false;
+		}
+
+		internal static Frame Next()
+		{
+			lock (gate)
+			{
+				if (pending.Count == 0) return new Frame();
+				Frame f = pending[0];
+				pending.RemoveAt(0);
+				return f;
+			}
+		}
+
+		internal static void Clear()
+		{
+			lock (gate) pending.Clear();
+			GuiTexts.Clear();
+		}
+
+		static Frame At(System.Predicate<Frame> free)
+		{
+			int i = pending.FindIndex(free);
+			return i >= 0 ? pending[i] : Get(pending.Count);
+		}
+
+		static Frame Get(int i)
+		{
+			while (pending.Count <= i) pending.Add(new Frame());
+			return pending[i];
+		}
+	}
+}

@@ -1,0 +1,64 @@
+// Stands in for the engine's immediate-mode GUI (GUI) as the debug console uses it: controls are recorded each frame
+// into Device.GuiTexts, and a Button or Toggle answers to a Device.Click inside its Rect (on the release).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class GUI
+	{
+		static readonly List<string> drawn = new List<string>();
+		static readonly Stack<(Vector2 origin, Rect clip)> views = new Stack<(Vector2, Rect)>(); // open scroll views, on screen
+
+		internal static void BeginFrame() { drawn.Clear(); views.Clear(); }
+
+		internal static void EndFrame()
+		{
+			Device.GuiTexts.Clear();
+			Device.GuiTexts.AddRange(drawn);
+			Renderer.UpdateVisibility(); // the end of the frame is where the engine renders
+		}
+
+		public static void Label(Rect position, string text) { drawn.Add(text); }
+		public static void Box(Rect position, string text) { drawn.Add(text); }
+		public static string TextField(Rect position, string text) { drawn.Add(text); return text; }
+
+		public static bool Button(Rect position, string text)
+		{
+			drawn.Add(text);
+			return Clicked(position);
+		}
+
+		public static bool Toggle(Rect position, bool value, string text)
+		{
+			drawn.Add(text);
+			return Clicked(position) ? !value : value;
+		}
+
+		// Controls inside are placed relative to position, moved by the scroll offset, and answer only inside it.
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+		{
+			Rect outer = ToScreen(position);
+			views.Push((new Vector2(outer.x - scrollPosition.x, outer.y - scrollPosition.y), outer));
+			return scrollPosition;
+		}
+
+		public static void EndScrollView() { if (views.Count > 0) views.Pop(); }
+
+		static Rect ToScreen(Rect r)
+		{
+			if (views.Count == 0) return r;
+			Vector2 o = views.Peek().origin;
+			return new Rect(r.x + o.x, r.y + o.y, r.width, r.height);
+		}
+
+		// The mouse went up this frame inside the control (GUI y runs down from the top of the screen).
+		static bool Clicked(Rect position)
+		{
+			if (!Input.GetMouseButtonUp(0)) return false;
+			Vector2 m = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+			foreach (var v in views)
+				if (!v.clip.Contains(m)) return false;
+			return ToScreen(position).Contains(m);
+		}
+	}
+}

@@ -1,0 +1,55 @@
+// Stands in for the engine's Rigidbody: moved by its velocity each fixed step (drag, kinematic, constraints, sleep);
+// forces change the velocity. No gravity and no rotation.
+using System;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum RigidbodyConstraints
+	{
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
+		FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public float mass = 1;
+		public float drag;
+		public bool isKinematic;
+		public RigidbodyConstraints constraints;
+		bool sleeping;
+
+		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+		public void WakeUp() { sleeping = false; }
+		public bool IsSleeping() { return sleeping; }
+
+		// A force acts for one fixed step, as the engine's default force mode.
+		public void AddForce(Vector3 force)
+		{
+			sleeping = false;
+			velocity += force * (Time.fixedDeltaTime / mass);
+		}
+
+		// Pushes away from the centre, weaker with distance, nothing beyond the radius.
+		public void AddExplosionForce(float force, Vector3 position, float radius)
+		{
+			Vector3 d = transform.position - position;
+			if (radius > 0 && d.magnitude > radius) return;
+			float falloff = radius > 0 ? 1 - d.magnitude / radius : 1;
+			AddForce((d.magnitude > 0 ? d.normalized : Vector3.up) * (force * falloff));
+		}
+
+		internal void Move(float dt)
+		{
+			if (sleeping && velocity == Vector3.zero) return;
+			sleeping = false;
+			Vector3 v = velocity * Math.Max(0f, 1 - drag * dt);
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+			velocity = v;
+			transform.position += v * dt;
+		}
+	}
+}
