@@ -35,7 +35,7 @@ public static class Program
 		switch(c[0])
 		{
 		case "": case "#": break;
-		case "wait": System.Threading.Thread.Sleep(300); Engine.RunSeconds(F(a[0])); break; // TEMP-H1
+		case "wait": Engine.RunSeconds(F(a[0])); break;
 		case "tap":
 			GameObject go = Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == c[1]);
 			if(go == null) Console.WriteLine("> no active object named " + c[1]);
@@ -45,7 +45,6 @@ public static class Program
 			Device.Touch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), new Vector2(F(a[2]), F(a[3])));
 			break;
 		case "key": Device.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
-		case "evo": GameServer.Server.AddEvoPoints(DeviceTokenHolder.GetUUID(), 7); break; // TEMP-H1
 		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
 		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
 		case "screen": PrintScreen(); break;

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the IAP bridge and receives its answers. The billing side answers with a message to the
-/// GameObject named "IAPManager", method "PurchaseResult", argument "productId|state"; only the
-/// state "PURCHASED" (paid) credits the purchase, any other answer closes the waiting prompt.
+/// Holds the IAP bridge and receives its answers: the billing side sends CheckPurchase (paid, with
+/// the product id) or CloseWaitingPrompt (not paid) to the GameObject named "IAPManager". Only
+/// CheckPurchase credits a purchase.
 /// </summary>
 public class IAPManager : MonoBehaviour
 {
@@ -12,7 +12,6 @@ public class IAPManager : MonoBehaviour
 	public static event CheckPurchaseEventHandler evnt_CloseWaitingPrompt;
 
 	const string sReceiverName = "IAPManager";
-	const string sPurchased = "PURCHASED";
 
 	static IAPManager theReceiver = null;
 	static IAP theIAP = null;
@@ -41,17 +40,15 @@ public class IAPManager : MonoBehaviour
 		evnt_CloseWaitingPrompt = null;
 	}
 
-	public void PurchaseResult( string sResult )
+	public void CheckPurchase( string sIAPID )
 	{
-		string[] sParts = sResult.Split( '|' );
-		if( 2 == sParts.Length && sPurchased == sParts[1] )
-		{
-			if( null != evnt_CheckPurchase )
-				evnt_CheckPurchase( sParts[0] );
-		}
-		else if( null != evnt_CloseWaitingPrompt )
-		{
-			evnt_CloseWaitingPrompt( sResult );
-		}
+		if( null != evnt_CheckPurchase )
+			evnt_CheckPurchase( sIAPID );
+	}
+
+	public void CloseWaitingPrompt( string sMessage )
+	{
+		if( null != evnt_CloseWaitingPrompt )
+			evnt_CloseWaitingPrompt( sMessage );
 	}
 }

@@ -49,7 +49,7 @@ public class HttpRequest
 		List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		foreach(DictionaryEntry d in data)
 			fields.Add(new KeyValuePair<string, string>(d.Key.ToString(), d.Value == null ? "" : d.Value.ToString()));
-		Task.Run(async () =>
+		Engine.Track(Task.Run(async () =>
 		{
 			try
 			{
@@ -67,7 +67,7 @@ public class HttpRequest
 			{
 				Engine.Post(() => error?.Invoke(new HttpError(e.Message)));
 			}
-		});
+		}));
 	}
 
 	static string Redirect(string url)

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -30,6 +31,10 @@ namespace UnityEngine
 		}
 
 		public static void Post(Action a) { posted.Enqueue(a); }
+		// Requests in flight: the next frame waits for them (10 s at most), so a reply lands on the next frame
+		// however fast simulated time runs.
+		public static void Track(Task t) { lock (inFlight) inFlight.Add(t); }
+		static readonly List<Task> inFlight = new List<Task>();
 		public static void RegisterScene(string name, Action build) { Scene.scenes[name] = build; }
 
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
@@ -41,6 +46,9 @@ namespace UnityEngine
 			try
 			{
 				Time.frameDelta = Time.FrameSeconds * Time.timeScale;
+				Task[] waiting;
+				lock (inFlight) { waiting = inFlight.ToArray(); inFlight.Clear(); }
+				Task.WhenAll(waiting).Wait(10000);
 				while (posted.TryDequeue(out Action a))
 					try { a(); } catch (Exception e) { Debug.LogException(e); }
 				Input.BeginFrame();
@@ -84,6 +92,8 @@ namespace UnityEngine
 			foreach (GameObject g in Scene.objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			Scene.Clear();
 			Coroutines.Clear();
+			Input.Reset();
+			Physics.Reset();
 			while (posted.TryDequeue(out _)) { }
 			Time.Reset();
 			PlayerPrefs.Reload();

@@ -147,7 +147,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		// Messages go to every behaviour of an active object, enabled or not, any visibility.
 		public void SendMessage(string method, object value = null)
@@ -195,7 +194,7 @@ namespace UnityEngine
 		public Renderer renderer { get { return go.renderer; } }
 		public Camera camera { get { return go.camera; } }
 		public Animation animation { get { return go.animation; } }
-		public AudioSource audio { get { return go.audio; } }
+		public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
 
 		public void SendMessage(string method, object value = null) { go.SendMessage(method, value); }
 	}

@@ -140,14 +140,14 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static readonly Assembly engine = typeof(Object).Assembly;
 
+		// By simple name, the game's classes first; the game's assembly is loaded if nothing has loaded it yet.
 		internal static Type FindType(string name)
 		{
 			if (types.TryGetValue(name, out Type t)) return t;
+			try { Assembly.Load("Game"); } catch (Exception) { }
 			IEnumerable<Type> all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } });
 			Type[] found = all.Where(x => x.Name == name && typeof(Object).IsAssignableFrom(x)).ToArray();
-			t = found.FirstOrDefault(x => x.Assembly != engine) ?? found.FirstOrDefault();
-			if (t != null) types[name] = t;
-			return t;
+			return types[name] = found.FirstOrDefault(x => x.Assembly != engine) ?? found.FirstOrDefault();
 		}
 
 		internal static object Create(Type t)

@@ -4,6 +4,7 @@
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -22,13 +23,13 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			Get(Redirect(url));
+			Engine.Track(Get(Redirect(url)));
 		}
 
 		// The stand-in keeps no cache: every call downloads.
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-		async void Get(string address)
+		async Task Get(string address)
 		{
 			byte[] body = null;
 			string failure = null;
