@@ -150,6 +150,12 @@ namespace GameServer
 					evoPoints.Remove(id);
 					Reply(c, 200, points.ToString());
 					return;
+				case "/api/AddEvoPoints.php":
+					// Stands in for the offer network crediting a device (id, points) for the game to poll.
+					if(string.IsNullOrEmpty(id) || !int.TryParse(f["points"], out points)) { Reply(c, 400, "needs id and points"); return; }
+					AddEvoPoints(id, points);
+					Reply(c, 200, "added");
+					return;
 				}
 			}
 			Reply(c, 404, "not found");
