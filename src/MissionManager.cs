@@ -41,7 +41,8 @@ public class MissionManager
 	{
 		get
 		{
-			if( null == theInstance )
+			// A manager made before GameData has loaded (the first evo-point poll) is made again once it has.
+			if( null == theInstance || (null == theInstance.theMissionSets && null != GlobalManager.GetDefaults()) )
 				CreateInstance();
 			return theInstance;
 		}
@@ -50,6 +51,8 @@ public class MissionManager
 	MissionManager()
 	{
 		GameData theData = GlobalManager.GetDefaults();
+		if( null == theData )
+			return;
 		theCombatMissions = new MissionsCombat(theData.MissionsCombat);
 		theItemMinionMissions = new MissionsItemMinion(theData.MissionsItem);
 		theStyleMissions = new MissionsStyle(theData.MissionsStyle);
