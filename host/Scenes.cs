@@ -12,6 +12,9 @@ public static class Scenes
 	{
 		Engine.RegisterScene(First, BuildFirst);
 		Engine.RegisterScene(Game, BuildGame);
+		// The project's layer collision matrix: player shots (9) pass range triggers (2) and minions (16).
+		Physics.IgnoreLayerCollision(9, 2);
+		Physics.IgnoreLayerCollision(9, 16);
 	}
 
 	static GameObject Prefab(string path)

@@ -41,8 +41,8 @@ public class MissionManager
 	{
 		get
 		{
-			// A manager made before GameData has loaded (the first evo-point poll) is made again once it has.
-			if( null == theInstance || (null == theInstance.theMissionSets && null != GlobalManager.GetDefaults()) )
+			// A manager made before GameData has loaded (the first evo-point poll) holds no missions yet.
+			if( null == theInstance || null == theInstance.theMissionSets )
 				CreateInstance();
 			return theInstance;
 		}
