@@ -52,6 +52,7 @@ public class BootTests
 	public void ServerEvoPointsAreCreditedAtTheNextPollWithAPopUp()
 	{
 		string id = DeviceTokenHolder.GetUUID();
+		GameServer.Server.AddEvoPoints("another-device", 5);
 		Boot();
 		Assert.True(GameServer.Server.GetProfiles().ContainsKey(id));
 		int before = MissionManager.Instance.GetEvolutionPointCount();
@@ -62,5 +63,8 @@ public class BootTests
 		Engine.RunSeconds(31);
 		Assert.Equal(before + 7, MissionManager.Instance.GetEvolutionPointCount());
 		Assert.Contains(Engine.AllGameObjects, o => o.active && Shown(o, "You got 7 from Tapjoy"));
+		// The server hands the points out once.
+		Engine.RunSeconds(31);
+		Assert.Equal(before + 7, MissionManager.Instance.GetEvolutionPointCount());
 	}
 }

@@ -55,25 +55,6 @@ public class ServerRoundTripTests
 	public ServerRoundTripTests() { Live.Fresh(); }
 
 	[Fact]
-	public void GlobalPackageCreatesTheHiddenProfileAndItsPollCreditsServerEvoPointsOnce()
-	{
-		string id = DeviceTokenHolder.GetUUID();
-		GameServer.Server.AddEvoPoints("another-device", 5);
-		Live.WakeGlobal();
-		Assert.True(Live.RunUntil(() => GameServer.Server.GetProfiles().ContainsKey(id)));
-		Assert.Equal("True", GameServer.Server.GetProfiles()[id]["mobiledevice"]);
-
-		// The package polls every 30 s; the points go to the next poll, and the one after finds none left.
-		GameServer.Server.AddEvoPoints(id, 7);
-		Engine.RunSeconds(30);
-		Assert.True(Live.RunUntil(() => MissionManager.Instance.GetEvolutionPointCount() == 7));
-		Engine.RunSeconds(30);
-		Live.RunUntil(() => false);
-		Assert.Equal(7, MissionManager.Instance.GetEvolutionPointCount());
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
 	public void HighScoresAreSubmittedPerListAndReadBackBestFirst()
 	{
 		Live.WakeGlobal();
