@@ -37,7 +37,8 @@ public static class Program
 		case "": case "#": break;
 		case "wait": Engine.RunSeconds(F(a[0])); break;
 		case "tap":
-			GameObject go = Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == c[1]);
+			// A touch lands on something with a collider; other objects of that name are containers.
+			GameObject go = Engine.AllGameObjects.Where(o => o.active && o.name == c[1]).OrderBy(o => o.GetComponent<Collider>() == null).FirstOrDefault();
 			if(go == null) Console.WriteLine("> no active object named " + c[1]);
 			else Device.Tap(go);
 			break;

@@ -12,9 +12,12 @@ public static class Scenes
 	{
 		Engine.RegisterScene(First, BuildFirst);
 		Engine.RegisterScene(Game, BuildGame);
-		// The project's layer collision matrix: player shots (9) pass range triggers (2) and minions (16).
+		// The project's layer collision matrix: player shots (9) pass range triggers (2), minions (16) and the
+		// enemy walls (11), which hold enemies in their rooms but not the player (10).
 		Physics.IgnoreLayerCollision(9, 2);
 		Physics.IgnoreLayerCollision(9, 16);
+		Physics.IgnoreLayerCollision(9, 11);
+		Physics.IgnoreLayerCollision(10, 11);
 	}
 
 	static GameObject Prefab(string path)
@@ -50,6 +53,7 @@ public static class Scenes
 		// Where the first room (0, 1) puts it, so the move to the safe room is no move of the player's.
 		GameObject go = new GameObject("Player");
 		go.tag = "Player";
+		go.layer = 10;
 		go.transform.position = new Vector3(0, RoomGenerator.HEIGHT, 0);
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.drag = 2;
@@ -71,7 +75,7 @@ public static class Scenes
 		dimmer.sharedMaterial = (Material)Resources.Load("Materials/Dimmer", typeof(Material));
 		dimmer.enabled = false;
 		player.MinionsContainer = Child(go, "Minions", Vector3.zero);
-		player.ItemsContainer = Child(go, "Items", Vector3.zero);
+		player.ItemsContainer = Child(go, "ItemsContainer", Vector3.zero);
 		GameObject special = Prefab("Special");
 		player.NoSpecialPrefab = player.WallSpecialPrefab = player.SneakerSpecialPrefab = player.FighterSpecialPrefab =
 			player.StingerSpecialPrefab = player.TankSpecialPrefab = player.BlasterSpecialPrefab = player.SniperSpecialPrefab =

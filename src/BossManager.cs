@@ -41,6 +41,11 @@ public class BossManager : MonoBehaviour
 			return false;
 
 		bIsFighting = true;
+		// Arenas reached without a level room (Stomach, Heart), or whose room a reset destroyed,
+		// get the boss room that holds their projectiles, cells and items.
+		GameManager manager = GameManager.FindMe();
+		if (manager.GetCurrentRoom() == null || manager.GetCurrentRoom().RoomContainer == null)
+			manager.CreateBossRoom();
 		GuiListener.Instance.DisplayBossHealthMeter();
 		return true;
 	}
@@ -72,6 +77,8 @@ public class BossManager : MonoBehaviour
 	public virtual void OpenExit()
 	{
 		bIsFighting = false;
+		// The boss is beaten: the next hole builds the next stage.
+		GameManager.FindMe().boss++;
 		if (null != outDoor)
 		{
 			outDoor.UnLock();

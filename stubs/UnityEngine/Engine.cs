@@ -118,9 +118,10 @@ namespace UnityEngine
 		// start; for a scene being built, when its builder is done (its fields are set by then).
 		static bool Defer { get { return deferDepth > 0 || (!inFrame && !forceAwake); } }
 
-		internal static void Awake(MonoBehaviour mb)
+		// Instantiate wakes its copy at once, as the engine does, unless a scene is being built.
+		internal static void Awake(MonoBehaviour mb, bool instantiated = false)
 		{
-			if (mb.awoken || mb.destroyed || !mb.gameObject.activeNow || Defer) return;
+			if (mb.awoken || mb.destroyed || !mb.gameObject.activeNow || (instantiated ? deferDepth > 0 : Defer)) return;
 			mb.awoken = true;
 			Messages.Call(mb, "Awake");
 			Refresh(mb);

@@ -312,7 +312,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> p in map.ToArray())
 				if (p.Key is Component c && !(c is Transform)) Serial.Copy(c, p.Value, map);
 			foreach (GameObject g in made)
-				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray()) Scene.Awake(mb);
+				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray()) Scene.Awake(mb, true);
 			return map[original];
 		}
 

@@ -1,0 +1,152 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The gameplay jobs as a player meets them: the game booted through the host's scenes, played with touches and
+// taps on the forms, and the game's own calls that a player's action sets off.
+[Collection("Engine")]
+public class GameplayTests
+{
+	public GameplayTests() { Live.Fresh(); }
+
+	static Player Boot()
+	{
+		Scenes.Register();
+		Application.LoadLevel(Scenes.First);
+		Engine.RunSeconds(3);
+		return GameManager.GetPlayer();
+	}
+
+	static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
+
+	static void Tap(string name)
+	{
+		Assert.True(Device.Tap(Active(name)), name);
+		Engine.RunSeconds(0.5f);
+	}
+
+	// An enemy of the room's own spawner, a few units right of the player.
+	static EnemyMob Enemy(Player player, EnemyContainer.EnemyVariety variety, float right)
+	{
+		EnemyInfoClass spawner = GlobalManager.GetDefaults().enemies.GetDefaultsByEnemyType(variety);
+		EnemyMob enemy = GameManager.FindMe().GetCurrentRoom().InstantiateEnemy(spawner, 1);
+		enemy.transform.position = player.transform.position + new Vector3(right, 0, 0);
+		return enemy;
+	}
+
+	static GameObject Drop(string item, Vector3 at)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Items/" + item));
+		go.transform.position = at;
+		return go;
+	}
+
+	// A finger held on the left half pushes the player right for the given time.
+	static void WalkRight(float seconds)
+	{
+		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
+		Engine.RunSeconds(seconds);
+		Device.Touch(0, TouchPhase.Ended, new Vector2(330, 300));
+		Engine.RunFrame();
+	}
+
+	[Fact]
+	public void TheRightStickShootsAnEnemyDeadAndItsCellsComeToThePlayer()
+	{
+		Player player = Boot();
+		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Amoeba, 10);
+		Device.Touch(1, TouchPhase.Began, new Vector2(720, 320));
+		for(int i = 0; i < 12 && enemy; i++)
+		{
+			Vector3 aim = (enemy.transform.position - player.transform.position).normalized;
+			Device.Touch(1, TouchPhase.Moved, new Vector2(720 + 80 * aim.x, 320 + 80 * aim.y));
+			Engine.RunSeconds(0.5f);
+		}
+		Device.Touch(1, TouchPhase.Ended, new Vector2(720, 320));
+		Engine.RunSeconds(2);
+		Assert.False(enemy);
+		Assert.True(player.Data.Cells > 0);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The first evolve of a new player asks for a path; the store has unlocked one (as a purchase does).
+	[Fact]
+	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
+	{
+		Player player = Boot();
+		// Into the room below the safe room (row 0 holds no enemies): the game leaves the safe form for the HUD.
+		player.transform.position = Vector3.zero;
+		Engine.RunSeconds(1);
+		Assert.NotNull(Active("Form_HUD(Clone)"));
+		Assert.Null(Active("btn_Evolve"));
+		StoreItems.Instance.UnlockItem(PlayerProgressionPath.PlayerProgressionPathType.Seer);
+
+		player.AwardCells(Player.GetCellsThresholdForTier(1));
+		Engine.RunFrame();
+		Tap("btn_Evolve");
+		Tap("Btn_Seer");
+		Tap("Btn_Yes");
+		Assert.NotNull(Active("Form_Evolve(Clone)"));
+		Tap("Btn_ItemLeftUse");
+		Assert.Equal(PlayerProgressionPath.PlayerProgressionPathType.Seer, player.Data.MyPath.PathType);
+		Assert.IsType<ExtraEfficientCellsSpecial>(player.Special);
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { player.Data.Tier, player.Data.Attack, player.Data.EvolutionTiersQueue.Count });
+		Assert.NotNull(Active("Form_HUD(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Used as the inventory's AutoEvo button uses it (the tab is out of sight of the GUI camera, see the report).
+	[Fact]
+	public void AConsumableWalkedOverGoesToTheInventoryAndUsingItEvolvesToTheNextTier()
+	{
+		Player player = Boot();
+		Drop("AutoEvo", player.transform.position + new Vector3(3, 0, 0));
+		WalkRight(1);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(new[] { "AutoEvo" }, player.Data.ConsumableList.Select(c => c.Type.ToString()));
+
+		Player.PlayerUseItem(AutoEvo.GetConsumableDefaults());
+		Engine.RunSeconds(1);
+		Assert.Empty(player.Data.ConsumableList);
+		Assert.Equal(Player.GetCellsThresholdForTier(1), player.Data.Cells);
+		Assert.Equal(1, player.Data.TierIgnoringEvo);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ARedCellPickedUpGivesAMinionThatKillsAnEnemyOnItsOwn()
+	{
+		Player player = Boot();
+		Drop("RedCell", player.transform.position);
+		Engine.RunSeconds(1);
+		Minion minion = Assert.Single(player.MyMinions);
+		Assert.IsType<PlainMinion>(minion);
+
+		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Amoeba, 5);
+		Engine.RunSeconds(6);
+		Assert.False(enemy);
+		Assert.True(player.Data.Cells > 0);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void APlayerWithNoCellsShotDeadIsBroughtBackToTheSafeRoom()
+	{
+		Player player = Boot();
+		Vector3 safe = player.transform.position;
+		WalkRight(2.5f);
+		Assert.True(player.transform.position.x > safe.x + 10);
+		Enemy(player, EnemyContainer.EnemyVariety.Hydrite, 6);
+		for(int i = 0; i < 300 && !player.IsFrozen; i++)
+			Engine.RunFrame();
+		Assert.True(player.IsFrozen);
+
+		Engine.RunSeconds(2);
+		Assert.False(player.IsFrozen);
+		Assert.Equal(safe.x, player.transform.position.x, 1);
+		Assert.NotNull(Active("Form_Safe(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
+}
