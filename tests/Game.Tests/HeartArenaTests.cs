@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The heart arena, the last: ten globules popped room by room, the exit open, then the ending: name entry,
-// the high score on the server, the save wiped and the game restarted.
+// The last arena: ten globules popped room by room, the exit open; then the ending: the name entered, the
+// high score on the server, the save wiped and the game restarted.
 [Collection("Engine")]
 public class HeartArenaTests
 {
@@ -25,7 +25,10 @@ public class HeartArenaTests
 			Engine.RunSeconds(3);
 			GameManager gm = GameManager.FindMe();
 			Player player = gm.MyPlayer;
-			// The HUD, as a player who has left the safe room has it; the save slot at the heart.
+			// The first move, the HUD of a player out of the safe room, the save slot at the heart.
+			Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
+			Engine.RunFrame();
+			Device.Touch(0, TouchPhase.Ended, new Vector2(330, 300));
 			player.transform.position += new Vector3(RoomGenerator.WIDTH, 0, 0);
 			Engine.RunSeconds(3);
 			player.Data.Cells = 300;
@@ -46,7 +49,7 @@ public class HeartArenaTests
 			Action<Enemy> hit = e => Engine.Post(() => e.TakeDamage(100000, false, player.Special));
 			for(int i = 0; i < 60 * 300 && !heart.bIsDead; i++)
 			{
-				// A door opened: the player goes on into the next room, whose locker shuts it behind them.
+				// When a door opens the player goes on into the next room, whose locker shuts it behind them.
 				player.transform.position = arena.GetCurrentRoomTransform().position;
 				Transform globule = heart.pimpleList.FirstOrDefault(t => t.renderer.sharedMaterial == heart.invertVulnerablePimple);
 				if(globule != null)
