@@ -18,6 +18,8 @@ public static class Scenes
 		Physics.IgnoreLayerCollision(9, 16);
 		Physics.IgnoreLayerCollision(9, 11);
 		Physics.IgnoreLayerCollision(10, 11);
+		// Enemy shots (14) pass each other.
+		Physics.IgnoreLayerCollision(14, 14);
 	}
 
 	static GameObject Prefab(string path)

@@ -96,10 +96,13 @@ public class BossManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player entered the arena: a fight that starts locks the entrance behind them.
+	/// The player entered the arena: a fight that starts locks the entrance behind them. A boss with
+	/// no fight of its own (the FakeBoss stage) is beaten as the player walks in.
 	/// </summary>
 	public void CloseEntrance()
 	{
+		if (myBoss.GetType() == typeof(Boss))
+			myBoss.Death();
 		if (StartBoss() && null != inDoor)
 		{
 			inDoor.Lock();

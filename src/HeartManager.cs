@@ -70,6 +70,7 @@ public class HeartManager : BossManager
         heartDoors[1].ResetDaDoorz();
         heartDoors[2].ResetDaDoorz();
         base.ResetBoss();
+        myBoss.ResetBoss();
         inDoor.ResetDaDoorz();
 
     }

@@ -99,6 +99,8 @@ public class Spleeeeeeeen : Boss
 		}
 		
 		brokeTentacles.Clear();
+		foreach (TentacleScript theTentacle in transform.root.GetComponentsInChildren<TentacleScript>(true))
+			theTentacle.Restore();
 
         StopAllCoroutines();
     }
