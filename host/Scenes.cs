@@ -70,6 +70,9 @@ public static class Scenes
 		shields.kamikazeShield = Shield<KamikazeShield>(shields, ShieldType.eKamikaze);
 		shields.fullShield = go.AddComponent<ReduceDamageShield>();
 		shields.fullShield.theManager = shields;
+		shields.projectileDecal = (Texture)Resources.Load("Textures/DecalProjectile", typeof(Texture2D));
+		shields.collisionDecal = (Texture)Resources.Load("Textures/DecalCollision", typeof(Texture2D));
+		shields.bothDecal = (Texture)Resources.Load("Textures/DecalBoth", typeof(Texture2D));
 		player.MyShieldManager = shields;
 
 		player.theDimmer = Child(go, "Dimmer", new Vector3(0, 0, -1)).transform;
@@ -93,6 +96,7 @@ public static class Scenes
 		SMDWController smdw = new GameObject("SMDWController").AddComponent<SMDWController>();
 		smdw.MyPlayer = player;
 		smdw.SMDWPrefab = Prefab("SMDW");
+		smdw.LeftSide = smdw.RightSide = (Material)Resources.Load("Materials/Arrow", typeof(Material));
 		player.MySMDW = smdw;
 
 		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
