@@ -212,6 +212,7 @@ public class Heart : Boss
         
         myChild.animation.Stop();
         StopAllCoroutines();
+        bIsSwimming = false;
         // x = -200 is the off-screen spot used whenever the worm should be out of play.
         transform.position = new Vector3( -200.0f, 0f, 0f );
         for (int i = 0; i < pimpleList.Count; ++i)
