@@ -12,9 +12,10 @@ public static class Scenes
 	{
 		Engine.RegisterScene(First, BuildFirst);
 		Engine.RegisterScene(Game, BuildGame);
-		// The project's layer collision matrix: player shots (9) pass range triggers (2), minions (16) and the
+		// The project's layer collision matrix: player shots (9) pass range triggers (2), each other, minions (16) and the
 		// enemy walls (11), which hold enemies in their rooms but not the player (10).
 		Physics.IgnoreLayerCollision(9, 2);
+		Physics.IgnoreLayerCollision(9, 9);
 		Physics.IgnoreLayerCollision(9, 16);
 		Physics.IgnoreLayerCollision(9, 11);
 		Physics.IgnoreLayerCollision(10, 11);

@@ -26,11 +26,11 @@ public class ChainLightningHitSpecial : PlayerSpecial
 					Enemy hitEnemy = c.transform.GetComponent<Enemy>();
 					if (hitEnemy != null)
 					{
-						AttackNearbyEnemy(c.transform, projectile);
+						AttackNearbyEnemy(c.transform, projectile, ignoreCollider);
 					}
 					else if(c.GetComponent<EnemyProjectile>())
 					{
-						AttackNearbyEnemy(c.transform, projectile);
+						AttackNearbyEnemy(c.transform, projectile, ignoreCollider);
 					}
 					LightningEffect.DoShock(projectile.transform, c.transform);
 					Sound.PlayRandomCategorySound(Sound.eSoundID.eZap1);
@@ -40,14 +40,14 @@ public class ChainLightningHitSpecial : PlayerSpecial
 		}
 	}
 
-	private void AttackNearbyEnemy(Transform theEnemy, PlayerProjectile projectile)
+	private void AttackNearbyEnemy(Transform theEnemy, PlayerProjectile projectile, Collider ignoreCollider)
 	{
 		Vector3 direction = theEnemy.position - projectile.transform.position;
 		direction = new Vector3(direction.x, direction.y, 0).normalized;
 		int damage = (int)(projectile.nBaseDamage * MyPlayer.Data.MyPath.SubsequentAttackDamageMultiplier);
 		// The chain stops here when the multiplied damage truncates to 0.
 		if (damage > 0) // Note: We don't attack if we will result in 0 damage.
-			MyPlayer.Attack(direction, projectile.transform.position, true, theEnemy.collider, damage, ++projectile.nBounceCount);
+			MyPlayer.Attack(direction, projectile.transform.position, true, ignoreCollider, damage, ++projectile.nBounceCount);
 	}
 
 	/// <summary>
