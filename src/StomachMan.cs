@@ -69,6 +69,7 @@ public class StomachMan : BossManager
     {
         if (base.StartBoss())
         {
+            myBoss.StartBoss();
             // Clearing the static event first keeps subscribers from an earlier fight from running
             // twice.
             evnt_ALittleGuyDied = null;

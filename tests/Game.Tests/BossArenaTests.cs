@@ -141,6 +141,7 @@ public class BossArenaTests : IDisposable
 	public void ShotsAtTheSwarmKillTheStomach()
 	{
 		BossManager arena = Enter(4, d => d.Cells = d.MaxCells = 100000, a => { Walk(player, new Vector3(-25, -17, 0)); Walk(player, new Vector3(-8, -8, 0)); });
+		Assert.Contains(Engine.AllGameObjects, o => o.active && o.GetComponent<TextMesh>() != null && o.GetComponent<TextMesh>().text.StartsWith("Eko Swarm Leader: This"));
 		for(int f = 0; f < 60 * 150 && !arena.myBoss.bIsDead; f++)
 		{
 			foreach(NeverDieBullet guy in Engine.AllGameObjects.Select(o => o.GetComponent<NeverDieBullet>()).Where(b => b != null && b.collider.enabled).ToList())
