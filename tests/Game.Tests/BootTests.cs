@@ -10,13 +10,6 @@ public class BootTests
 {
 	public BootTests() { Live.Fresh(); }
 
-	static void Boot()
-	{
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
-	}
-
 	static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
 
 	static bool Shown(GameObject under, string text)
@@ -30,7 +23,7 @@ public class BootTests
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(TextWriter.Synchronized(log));
-		try { Boot(); }
+		try { Live.Boot(); }
 		finally { Console.SetOut(console); }
 		Assert.Contains("Asset version success: 1", log.ToString());
 		Assert.Contains("Caught exception -- falling back", log.ToString());
@@ -53,7 +46,7 @@ public class BootTests
 	{
 		string id = DeviceTokenHolder.GetUUID();
 		GameServer.Server.AddEvoPoints("another-device", 5);
-		Boot();
+		Live.Boot();
 		Assert.True(GameServer.Server.GetProfiles().ContainsKey(id));
 		int before = MissionManager.Instance.GetEvolutionPointCount();
 		Engine.RunSeconds(31);

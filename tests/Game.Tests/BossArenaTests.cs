@@ -26,9 +26,7 @@ public class BossArenaTests : IDisposable
 	// Boots as the host does, sets up the save slot, goes down the hole to arena `boss` and walks in.
 	BossManager Enter(int boss, Action<PlayerGameData> slot, Action<BossManager> walkIn)
 	{
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		gm = GameManager.FindMe();
 		player = gm.MyPlayer;
 		slot(player.Data);
@@ -214,9 +212,7 @@ public class BossArenaTests : IDisposable
 	[Fact]
 	public void TheFakeBossStageLetsThePlayerOnToTheStomach()
 	{
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		gm = GameManager.FindMe();
 		player = gm.MyPlayer;
 		player.Data.Cells = 1000;

@@ -11,9 +11,7 @@ public class GameplayTests
 
 	static Player Boot()
 	{
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		return GameManager.GetPlayer();
 	}
 

@@ -17,9 +17,7 @@ public class HazardTests
 		PlayerPrefs.SetInt(PlayerGameData.MAX_CELLS + 0, 120);
 		foreach(string key in new[] { PlayerGameData.TIER_PP, PlayerGameData.TIER_IGNORING_EVO, PlayerGameData.MAX_TIER })
 			PlayerPrefs.SetInt(key + 0, 1);
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		Player player = GameManager.GetPlayer();
 		player.transform.position = Vector3.zero;
 		Engine.RunSeconds(1);

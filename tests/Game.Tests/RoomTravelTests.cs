@@ -18,9 +18,7 @@ public class RoomTravelTests
 	{
 		// Cells enough that the enemies of the next room do not kill the player on the way.
 		PlayerPrefs.SetInt(PlayerGameData.CELLS_PP + 0, 1000);
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		GameManager manager = GameManager.FindMe();
 		Assert.Equal(1, manager.GetCurrentRoom().theCurrentLevel.y);
 		Assert.Null(Room(0, 3));

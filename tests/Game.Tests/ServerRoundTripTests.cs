@@ -40,6 +40,14 @@ static class Live
 		return done();
 	}
 
+	// The game as the host starts it (Program.Main): its scene builders, the first scene, 3 s of frames.
+	public static void Boot()
+	{
+		Scenes.Register();
+		Application.LoadLevel(Scenes.First);
+		Engine.RunSeconds(3);
+	}
+
 	// The global package as the first scene makes it; waits for its data.
 	public static void WakeGlobal()
 	{

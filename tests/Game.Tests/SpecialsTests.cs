@@ -21,9 +21,7 @@ public class SpecialsTests
 		int[] values = { (int)path, attack, speed, defense, 120, 120, 1, 1, 1 };
 		for(int i = 0; i < keys.Length; i++)
 			PlayerPrefs.SetInt(keys[i] + 0, values[i]);
-		Scenes.Register();
-		Application.LoadLevel(Scenes.First);
-		Engine.RunSeconds(3);
+		Live.Boot();
 		Player player = GameManager.GetPlayer();
 		player.transform.position = Vector3.zero;
 		Engine.RunSeconds(1);
