@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { Invoke(instance, methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return As<T>(Invoke(instance, methodName, args)); }
-		public T Get<T>(string fieldName) { return As<T>(Read(instance, fieldName)); }
 
 		internal object Invoke(object target, string name, object[] args)
 		{

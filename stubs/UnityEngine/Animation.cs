@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
 
 	public class AnimationClip : Object
@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal Animation owner;
 		public readonly AnimationClip clip;
 		public int layer;
-		public WrapMode wrapMode;
 		internal bool enabled;
 		float speedNow = 1, timeAt, clockAt;
 
@@ -38,14 +37,7 @@ namespace UnityEngine
 			set { time = time; speedNow = value; }
 		}
 
-		internal bool playing
-		{
-			get
-			{
-				WrapMode w = wrapMode != WrapMode.Default ? wrapMode : owner.wrapMode;
-				return enabled && (length <= 0 || w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever || Mathf.Abs(time) < length);
-			}
-		}
+		internal bool playing { get { return enabled && (length <= 0 || owner.wrapMode == WrapMode.Loop || Mathf.Abs(time) < length); } }
 
 		internal void Start() { enabled = true; time = 0; }
 		internal void Stop() { enabled = false; time = 0; }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public float depth;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public Color backgroundColor;
 
 		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
@@ -27,22 +26,12 @@ namespace UnityEngine
 			get
 			{
 				List<Camera> list = new List<Camera>();
-				foreach (GameObject go in new List<GameObject>(Engine.AllGameObjects))
+				foreach (GameObject go in Engine.AllGameObjects)
 					if (Physics.Live(go))
 						foreach (Component c in go.GetComponents(typeof(Camera)))
 							if (((Camera)c).enabled) list.Add((Camera)c);
 				list.Sort((a, b) => a.depth.CompareTo(b.depth));
 				return list.ToArray();
-			}
-		}
-
-		public static Camera main
-		{
-			get
-			{
-				foreach (Camera c in allCameras)
-					if (c.gameObject.tag == "MainCamera") return c;
-				return null;
 			}
 		}
 

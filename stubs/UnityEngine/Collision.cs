@@ -4,13 +4,11 @@ namespace UnityEngine
 	public class Collision
 	{
 		public readonly Collider collider;
-		public readonly Vector3 relativeVelocity;
 		public readonly ContactPoint[] contacts;
 
-		internal Collision(Collider other, Vector3 relativeVelocity, Vector3 point, Vector3 normal)
+		internal Collision(Collider other, Vector3 point, Vector3 normal)
 		{
 			collider = other;
-			this.relativeVelocity = relativeVelocity;
 			contacts = new ContactPoint[] { new ContactPoint { point = point, normal = normal } };
 		}
 
@@ -21,7 +19,7 @@ namespace UnityEngine
 		// The same contact seen from the other side.
 		internal Collision Reversed(Collider other)
 		{
-			return new Collision(other, -relativeVelocity, contacts[0].point, -contacts[0].normal);
+			return new Collision(other, contacts[0].point, -contacts[0].normal);
 		}
 	}
 

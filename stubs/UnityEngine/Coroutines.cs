@@ -136,8 +136,6 @@ namespace UnityEngine
 			return cache[(type, name)] = found;
 		}
 
-		internal static bool Has(MonoBehaviour mb, string name) { MethodInfo[] m = Find(mb.GetType(), name); return m[0] != null || m[1] != null; }
-
 		internal static object Invoke(MonoBehaviour mb, string name, object arg, out bool found)
 		{
 			MethodInfo[] m = Find(mb.GetType(), name);
@@ -146,8 +144,9 @@ namespace UnityEngine
 			if (method == null) return null;
 			try
 			{
-				if (method.GetParameters().Length == 0) return method.Invoke(mb, null);
-				Type p = method.GetParameters()[0].ParameterType;
+				ParameterInfo[] ps = method.GetParameters();
+				if (ps.Length == 0) return method.Invoke(mb, null);
+				Type p = ps[0].ParameterType;
 				if (arg != null && !p.IsInstanceOfType(arg)) arg = Convert.ChangeType(arg, p);
 				return method.Invoke(mb, new[] { arg ?? (p.IsValueType ? Activator.CreateInstance(p) : null) });
 			}

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		// Exceptions thrown by game code (logged, and the frame goes on, as in the engine). Cleared by Reset.
 		public static readonly List<Exception> Errors = new List<Exception>();
-		public static int FrameCount { get { return Time.frameCount; } }
 		public static IEnumerable<GameObject> AllGameObjects { get { return Scene.objects.Where(g => !g.destroyed).ToArray(); } }
 
 		public static string ResourcesPath

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -25,25 +24,23 @@ namespace UnityEngine
 	{
 		static Touch[] current = new Touch[0];
 		static readonly Dictionary<int, Touch> held = new Dictionary<int, Touch>();
-		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
-		static bool mouseHeld, mouseDown, mouseUp;
+		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static bool mouseHeld, mouseUp;
 
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
 		internal static void Reset()
 		{
 			current = new Touch[0];
-			held.Clear(); keysHeld.Clear(); keysDown.Clear(); keysUp.Clear();
-			mouseHeld = mouseDown = mouseUp = false;
+			held.Clear(); keysHeld.Clear(); keysUp.Clear();
+			mouseHeld = mouseUp = false;
 			mousePosition = Vector3.zero;
 			Device.Clear();
 			TouchScreenKeyboard.open = null;
@@ -53,17 +50,17 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			Device.Frame frame = Device.Next();
-			keysDown.Clear(); keysUp.Clear();
-			mouseDown = mouseUp = false;
+			keysUp.Clear();
+			mouseUp = false;
 			foreach (KeyValuePair<KeyCode, bool> k in frame.keys)
 			{
-				if (k.Value) { keysDown.Add(k.Key); keysHeld.Add(k.Key); }
+				if (k.Value) keysHeld.Add(k.Key);
 				else { keysUp.Add(k.Key); keysHeld.Remove(k.Key); }
 			}
 			if (frame.mouse != null)
 			{
 				mousePosition = frame.mousePosition;
-				if (frame.mouse.Value) { mouseDown = mouseHeld = true; }
+				if (frame.mouse.Value) mouseHeld = true;
 				else { mouseUp = true; mouseHeld = false; }
 			}
 			List<Touch> list = new List<Touch>();
@@ -83,7 +80,6 @@ namespace UnityEngine
 				Touch before;
 				t.deltaPosition = held.TryGetValue(t.fingerId, out before) && t.phase != TouchPhase.Began ? t.position - before.position : Vector2.zero;
 				t.deltaTime = Time.deltaTime;
-				t.tapCount = 1;
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) held.Remove(t.fingerId);
 				else held[t.fingerId] = t;
 				list.Add(t);

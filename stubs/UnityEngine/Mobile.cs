@@ -20,8 +20,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
-	public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum iPhoneMovieControlMode { Hidden = 3 }
+	public enum iPhoneMovieScalingMode { AspectFill = 2 }
 
 	public static class iPhoneUtils
 	{

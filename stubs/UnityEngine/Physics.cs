@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		// The layer collision matrix of the project settings; the host sets it as the project did.
 		public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { ignored[a, b] = ignored[b, a] = ignore; }
-		public static bool GetIgnoreLayerCollision(int a, int b) { return ignored[a, b]; }
 
 		internal static void Reset() { touching.Clear(); Array.Clear(ignored, 0, ignored.Length); }
 
@@ -103,14 +102,13 @@ namespace UnityEngine
 						if (!mine.Penetration(other, out normal, out depth)) continue;
 						Rigidbody orb = other.body;
 						bool shared = orb != null && !orb.isKinematic;
-						Vector3 relative = rb.velocity - (orb != null ? orb.velocity : Vector3.zero);
 						rb.transform.position += normal * (shared ? depth / 2 : depth);
 						Refresh(mineAll);
 						if (shared) { orb.transform.position -= normal * (depth / 2); Refresh(parts[orb]); }
 						float into = Vector3.Dot(rb.velocity, normal);
 						if (into < 0) rb.velocity -= normal * (2 * into);
 						if (shared && Vector3.Dot(orb.velocity, normal) > 0) orb.velocity -= normal * (2 * Vector3.Dot(orb.velocity, normal));
-						contacts[new Pair(mine, other)] = new Collision(other, relative, other.ClosestPoint(mine.box.center), normal);
+						contacts[new Pair(mine, other)] = new Collision(other, other.ClosestPoint(mine.box.center), normal);
 					}
 				}
 			}
@@ -156,9 +154,7 @@ namespace UnityEngine
 		{
 			Vector3 normal; float depth;
 			a.Penetration(b, out normal, out depth);
-			Vector3 va = a.body != null ? a.body.velocity : Vector3.zero;
-			Vector3 vb = b.body != null ? b.body.velocity : Vector3.zero;
-			return new Collision(b, va - vb, b.ClosestPoint(a.box.center), normal);
+			return new Collision(b, b.ClosestPoint(a.box.center), normal);
 		}
 
 		// Both sides hear of it: the collider's object and its Rigidbody's object, each about the other side.
@@ -221,10 +217,9 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin;
-		Vector3 dir;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
+		public Vector3 direction { get; }
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
@@ -232,15 +227,12 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public struct Bounds
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 		public bool Intersects(Bounds b)

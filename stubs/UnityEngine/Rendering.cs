@@ -33,7 +33,7 @@ namespace UnityEngine
 		{
 			Camera[] cams = Camera.allCameras;
 			HashSet<Renderer> now = new HashSet<Renderer>();
-			foreach (GameObject go in new List<GameObject>(Engine.AllGameObjects))
+			foreach (GameObject go in Engine.AllGameObjects)
 			{
 				if (!Physics.Live(go)) continue;
 				foreach (Component c in go.GetComponents(typeof(Renderer)))
@@ -70,19 +70,16 @@ namespace UnityEngine
 			props = new Dictionary<string, object>(source.props);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Color color { set { SetColor("_Color", value); } }
+		public Texture mainTexture { set { SetTexture("_MainTex", value); } }
 
 		public void SetColor(string name, Color value) { props[name] = value; }
-		public Color GetColor(string name) { return Get(name, Color.white); }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
 		public void SetFloat(string name, float value) { props[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
 		public void SetTextureOffset(string name, Vector2 value) { props[name + "/offset"] = value; }
 		public Vector2 GetTextureOffset(string name) { return Get(name + "/offset", Vector2.zero); }
 		public void SetTextureScale(string name, Vector2 value) { props[name + "/scale"] = value; }
-		public Vector2 GetTextureScale(string name) { return Get(name + "/scale", Vector2.one); }
 
 		T Get<T>(string name, T unset)
 		{
@@ -91,23 +88,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
 
 	public class Mesh : Object
 	{
 		internal MeshFilter owner;
 		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
-		public int[] triangles = new int[0];
 		public Color[] colors = new Color[0];
 		public int vertexCount { get { return vertices.Length; } }
 
@@ -117,7 +105,6 @@ namespace UnityEngine
 			name = source.name;
 			vertices = (Vector3[])source.vertices.Clone();
 			uv = (Vector2[])source.uv.Clone();
-			triangles = (int[])source.triangles.Clone();
 			colors = (Color[])source.colors.Clone();
 		}
 	}
@@ -136,7 +123,6 @@ namespace UnityEngine
 					own = sharedMesh = sharedMesh != null ? new Mesh(sharedMesh) { owner = this } : new Mesh { owner = this };
 				return sharedMesh;
 			}
-			set { sharedMesh = value; }
 		}
 	}
 

@@ -7,8 +7,7 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-		FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112, FreezeAll = 126
 	}
 
 	public class Rigidbody : Component
@@ -22,7 +21,6 @@ namespace UnityEngine
 
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
 		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
 
 		// A force acts for one fixed step, as the engine's default force mode.
 		public void AddForce(Vector3 force)

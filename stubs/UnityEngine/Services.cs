@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int targetFrameRate { get; set; } = -1;
+		public static int targetFrameRate { set { } }
 		// Inside a frame the load happens at its end, as the engine does; from the host, at once.
 		public static void LoadLevel(string name) { Scene.RequestLoad(name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Scene.RequestLoad(name, true); }

@@ -3,7 +3,6 @@
 // scheme and host of every URL. Engine asset bundles cannot be read: assetBundle is always null.
 using System;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -15,9 +14,6 @@ namespace UnityEngine
 		public readonly string url;
 		public bool isDone { get; private set; }
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
-		public string text { get { return bytes != null ? Encoding.UTF8.GetString(bytes) : ""; } }
-		public float progress { get { return isDone ? 1 : 0; } }
 		public AssetBundle assetBundle { get { return null; } }
 
 		public WWW(string url)
@@ -31,18 +27,14 @@ namespace UnityEngine
 
 		async Task Get(string address)
 		{
-			byte[] body = null;
 			string failure = null;
 			try
 			{
 				using (HttpResponseMessage response = await client.GetAsync(address))
-				{
-					body = await response.Content.ReadAsByteArrayAsync();
 					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
-				}
 			}
 			catch (Exception e) { failure = e.Message; }
-			Engine.Post(() => { bytes = body ?? new byte[0]; error = failure; isDone = true; });
+			Engine.Post(() => { error = failure; isDone = true; });
 		}
 
 		// http(s)://host[:port]/path?query goes to GAME_SERVER_URL/path?query when that is set.
