@@ -15,16 +15,7 @@ public class AlignedObject : MonoBehaviour
 
 	public void Align()
 	{
-		Camera theCamera = GlobalManager.GetOrthoCamera();
-		for (Transform theParent = relativeTo; theParent; theParent = theParent.parent)
-		{
-			if (theParent.camera)
-			{
-				theCamera = theParent.camera;
-				break;
-			}
-		}
-
+		Camera theCamera = PxUtil.FindCamera(relativeTo);
 		Vector3 vScreen = theCamera.WorldToScreenPoint(transform.position);
 		switch (horizontalGuide)
 		{

@@ -20,4 +20,20 @@ public class PxUtil
 				(theComponent as Behaviour).enabled = bEnabled;
 		}
 	}
+
+	/// <summary>
+	/// The camera that shows theStart: the nearest one on it or above it, as for Gui; the ortho
+	/// camera otherwise.
+	/// </summary>
+	public static Camera FindCamera(Transform theStart)
+	{
+		for (Transform theParent = theStart; theParent; theParent = theParent.parent)
+		{
+			if (theParent.camera)
+			{
+				return theParent.camera;
+			}
+		}
+		return GlobalManager.GetOrthoCamera();
+	}
 }

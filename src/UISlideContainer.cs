@@ -62,7 +62,7 @@ public class UISlideContainer
 			theListButtons.Add( theButton );
 		}
 
-		theCamera = FindCamera( theController );
+		theCamera = PxUtil.FindCamera( theController );
 		theController.gameObject.AddComponent<GuiCoroutine>().StartCoroutine( IESlide() );
 	}
 
@@ -177,21 +177,5 @@ public class UISlideContainer
 		else
 			vLocal.x = Mathf.Clamp( vLocal.x, -fEnd, 0 );
 		theController.localPosition = vLocal;
-	}
-
-	/// <summary>
-	/// The camera that shows the list is the nearest one above it, as for Gui; the ortho camera
-	/// otherwise.
-	/// </summary>
-	private static Camera FindCamera( Transform theStart )
-	{
-		for (Transform theParent = theStart; theParent; theParent = theParent.parent)
-		{
-			if (theParent.camera)
-			{
-				return theParent.camera;
-			}
-		}
-		return GlobalManager.GetOrthoCamera();
 	}
 }

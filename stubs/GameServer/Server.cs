@@ -29,11 +29,6 @@ namespace GameServer
 		static readonly Dictionary<string, int> evoPoints = new Dictionary<string, int>();
 		static readonly Dictionary<int, List<Score>> scores = new Dictionary<int, List<Score>>();
 
-		// The published data-bundle version AABundleVersion.txt answers.
-		public static int AssetVersion = 1;
-
-		public static string Url { get; private set; }
-
 		// Starts an empty server on 127.0.0.1 (a free port when port is 0) and returns its base URL.
 		public static string Start(int port = 0)
 		{
@@ -52,12 +47,12 @@ namespace GameServer
 				scores.Clear();
 			}
 			listener = new HttpListener();
-			Url = "http://127.0.0.1:" + port;
-			listener.Prefixes.Add(Url + "/");
+			string url = "http://127.0.0.1:" + port;
+			listener.Prefixes.Add(url + "/");
 			listener.Start();
 			HttpListener mine = listener;
 			new Thread(() => Serve(mine)) { IsBackground = true, Name = "GameServer" }.Start();
-			return Url;
+			return url;
 		}
 
 		public static void Stop()
@@ -66,7 +61,6 @@ namespace GameServer
 				return;
 			listener.Close();
 			listener = null;
-			Url = null;
 		}
 
 		// Evo points waiting for a device id; LoadEvoPoints.php hands them out once.
@@ -122,7 +116,8 @@ namespace GameServer
 				switch(c.Request.Url.AbsolutePath)
 				{
 				case "/amoebas/prod/AABundleVersion.txt":
-					Reply(c, 200, JsonSerializer.Serialize(new { version = AssetVersion }));
+					// The published data-bundle version.
+					Reply(c, 200, JsonSerializer.Serialize(new { version = 1 }));
 					return;
 				case "/api/CreateHiddenProfile.php":
 					if(string.IsNullOrEmpty(id)) { Reply(c, 400, "missing id"); return; }

@@ -22,7 +22,7 @@ public class HttpRequest
 {
 	static readonly HttpClient client = new HttpClient();
 
-	public string url;
+	string url;
 	public Hashtable data = new Hashtable();
 
 	public static HttpRequest Create(string url)

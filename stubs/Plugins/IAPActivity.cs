@@ -8,9 +8,9 @@ namespace com.Aldaza.IAP
 {
 	public class IAPActivity
 	{
-		public const string sManagerObject = "IAPManager";
-		public const string sPaidMessage = "CheckPurchase";
-		public const string sUnpaidMessage = "CloseWaitingPrompt";
+		const string sManagerObject = "IAPManager";
+		const string sPaidMessage = "CheckPurchase";
+		const string sUnpaidMessage = "CloseWaitingPrompt";
 
 		public static bool AnswerPaidForTest = false;
 

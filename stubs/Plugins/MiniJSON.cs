@@ -7,7 +7,7 @@ public static class MiniJSON
 {
 	public static string JsonEncode(object json)
 	{
-		return JsonSerializer.Serialize(json, json == null ? typeof(object) : json.GetType());
+		return JsonSerializer.Serialize(json);
 	}
 
 	public static object JsonDecode(string json)
