@@ -69,7 +69,7 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// The first evolve of a new player asks for a path; the store has unlocked one (as a purchase does).
+	// The first evolve of a new player asks for a path; Wall is one of the three free ones.
 	[Fact]
 	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
 	{
@@ -79,17 +79,16 @@ public class GameplayTests
 		Engine.RunSeconds(1);
 		Assert.NotNull(Active("Form_HUD(Clone)"));
 		Assert.Null(Active("btn_Evolve"));
-		StoreItems.Instance.UnlockItem(PlayerProgressionPath.PlayerProgressionPathType.Seer);
 
 		player.AwardCells(Player.GetCellsThresholdForTier(1));
 		Engine.RunFrame();
 		Tap("btn_Evolve");
-		Tap("Btn_Seer");
+		Tap("Btn_Wall");
 		Tap("Btn_Yes");
 		Assert.NotNull(Active("Form_Evolve(Clone)"));
 		Tap("Btn_ItemLeftUse");
-		Assert.Equal(PlayerProgressionPath.PlayerProgressionPathType.Seer, player.Data.MyPath.PathType);
-		Assert.IsType<ExtraEfficientCellsSpecial>(player.Special);
+		Assert.Equal(PlayerProgressionPath.PlayerProgressionPathType.Wall, player.Data.MyPath.PathType);
+		Assert.IsType<ShieldSpecial>(player.Special);
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { player.Data.Tier, player.Data.Attack, player.Data.EvolutionTiersQueue.Count });
 		Assert.NotNull(Active("Form_HUD(Clone)"));
 		Assert.Empty(Engine.Errors);
