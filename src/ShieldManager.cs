@@ -244,6 +244,7 @@ public class ShieldManager : MonoBehaviour
 		}
 		else if (nFullShieldActivations <= 0)
 		{
+			fullShield.bActive = false;
 			ToggleShield(ShieldType.eFull, fInfo, false);
 			// The string form of StopCoroutine only stops coroutines started by name, so these
 			// shields are started with StartCoroutine by name.
@@ -265,6 +266,7 @@ public class ShieldManager : MonoBehaviour
 		}
 		else if (nKamikazeShieldActivations <= 0)
 		{
+			kamikazeShield.bActive = false;
 			ToggleShield(ShieldType.eKamikaze, 0, false);
 			StopCoroutine("RegenerateKamikazeShield");
 		}

@@ -74,4 +74,28 @@ public class HazardTests
 		Assert.Null(shields.MyPlayerRenderer.material.GetTexture("_Decal"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	// A Gaurdian's full shield and an Aura's kamikaze shield go off once the minion is shot dead.
+	[Fact]
+	public void AMinionsShieldGoesOffWhenItDies()
+	{
+		Player player = Boot();
+		ShieldManager shields = player.MyShieldManager;
+		foreach(string name in new[] { "GaurdianMinion", "AuraMinion" })
+		{
+			// As Mitosis makes a minion of the chosen prefab.
+			Minion minion = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/Minions/" + name))).GetComponentInChildren<Minion>();
+			minion.Init(player, true);
+			minion.BeginMoving();
+			Engine.RunFrame();
+			Assert.True(shields.fullShield.bActive || shields.kamikazeShield.bActive, name);
+			for(int i = 0; i < 20; i++)
+				minion.TakeDamage(3);
+			Engine.RunSeconds(0.5f);
+			Assert.DoesNotContain(minion, player.MyMinions);
+			Assert.False(shields.fullShield.bActive || shields.kamikazeShield.bActive, name);
+		}
+		Assert.Equal(4, shields.ShieldsTakeDamage(4, true));
+		Assert.Empty(Engine.Errors);
+	}
 }
