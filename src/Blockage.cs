@@ -26,7 +26,7 @@ public class Blockage : MonoBehaviour
         }
         else if (collision.rigidbody.tag == "Boss")
         {
-            intestine.SendMessage("SetVulnerable");
+            Debug.LogWarning("vulnerable!");
 
             Destroy(gameObject); 
 

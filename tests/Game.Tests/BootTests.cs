@@ -10,8 +10,6 @@ public class BootTests
 {
 	public BootTests() { Live.Fresh(); }
 
-	static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
-
 	static bool Shown(GameObject under, string text)
 	{
 		return under.GetComponentsInChildren<TextMesh>().Any(t => t.gameObject.active && t.text == text);
@@ -29,14 +27,14 @@ public class BootTests
 		Assert.Contains("Caught exception -- falling back", log.ToString());
 		Assert.True(GlobalManager.IsAlive());
 		Assert.Same(Resources.Load("ScriptableObjects/GameData"), GlobalManager.GetDefaults());
-		Assert.NotNull(Active("GameManager"));
-		Assert.True(Shown(Active("Form_Start(Clone)"), "Loading..."));
+		Assert.NotNull(Live.Active("GameManager"));
+		Assert.True(Shown(Live.Active("Form_Start(Clone)"), "Loading..."));
 
 		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
 		Engine.RunFrame();
 		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
 		Engine.RunSeconds(2);
-		GameObject safe = Active("Form_Safe(Clone)");
+		GameObject safe = Live.Active("Form_Safe(Clone)");
 		Assert.NotNull(safe);
 		Assert.Contains(safe.GetComponentsInChildren<ObderexUIButton>(), b => b.name == "Btn_StoreSafe");
 	}

@@ -97,6 +97,10 @@ public class BossArenaTests : IDisposable
 			Engine.RunSeconds(2);
 		}
 		Won(arena, "Kidney", 2);
+		Assert.False(manager.StartBoss());
+		Assert.False(manager.myBoss.collider.enabled);
+		// Beaten with no death and no item used.
+		Assert.True(Live.Mission("Relief").GrabStatus && Live.Mission("Deathless").GrabStatus && Live.Mission("Purist").GrabStatus);
 	}
 
 	[Fact]
@@ -133,6 +137,8 @@ public class BossArenaTests : IDisposable
 			hit(spleen);
 		Engine.RunSeconds(2);
 		Won(arena, "Spleeeeeeeen", 3);
+		Assert.True(Live.Mission("What's a Spleen For Anyway").GrabStatus);
+		Assert.False(Live.Mission("Deathless").GrabStatus);
 	}
 
 	[Fact]
@@ -202,8 +208,8 @@ public class BossArenaTests : IDisposable
 
 		Engine.RunSeconds(25);
 		Device.Type("Heart Tester");
-		Assert.True(Live.RunUntil(() => GameServer.Server.GetScores(HighScoreManager.LIST_IDS[0]).Any(s => s.username == "Heart Tester")));
-		Assert.True(Live.RunUntil(() => GameManager.FindMe() != null && GameManager.FindMe() != gm));
+		Assert.True(Live.RunUntil(() => GameServer.Server.GetScores(HighScoreManager.LIST_IDS[0]).Any(s => s.username == "Heart Tester"), 30));
+		Assert.True(Live.RunUntil(() => GameManager.FindMe() != null && GameManager.FindMe() != gm, 30));
 		Assert.Equal(0, GameManager.FindMe().MyPlayer.Data.Cells);
 		Assert.Empty(Engine.Errors);
 	}

@@ -9,17 +9,9 @@ public class GameplayTests
 {
 	public GameplayTests() { Live.Fresh(); }
 
-	static Player Boot()
-	{
-		Live.Boot();
-		return GameManager.GetPlayer();
-	}
-
-	static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
-
 	static void Tap(string name)
 	{
-		Assert.True(Device.Tap(Active(name)), name);
+		Assert.True(Device.Tap(Live.Active(name)), name);
 		Engine.RunSeconds(0.5f);
 	}
 
@@ -53,7 +45,7 @@ public class GameplayTests
 	[Fact]
 	public void TheRightStickShootsAnEnemyDeadAndItsCellsComeToThePlayer()
 	{
-		Player player = Boot();
+		Player player = Live.Boot();
 		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Amoeba, 10);
 		Device.Touch(1, TouchPhase.Began, new Vector2(720, 320));
 		for(int i = 0; i < 12 && enemy; i++)
@@ -73,24 +65,24 @@ public class GameplayTests
 	[Fact]
 	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
 	{
-		Player player = Boot();
+		Player player = Live.Boot();
 		// Into the room below the safe room (row 0 holds no enemies): the game leaves the safe form for the HUD.
 		player.transform.position = Vector3.zero;
 		Engine.RunSeconds(1);
-		Assert.NotNull(Active("Form_HUD(Clone)"));
-		Assert.Null(Active("btn_Evolve"));
+		Assert.NotNull(Live.Active("Form_HUD(Clone)"));
+		Assert.Null(Live.Active("btn_Evolve"));
 
 		player.AwardCells(Player.GetCellsThresholdForTier(1));
 		Engine.RunFrame();
 		Tap("btn_Evolve");
 		Tap("Btn_Wall");
 		Tap("Btn_Yes");
-		Assert.NotNull(Active("Form_Evolve(Clone)"));
+		Assert.NotNull(Live.Active("Form_Evolve(Clone)"));
 		Tap("Btn_ItemLeftUse");
 		Assert.Equal(PlayerProgressionPath.PlayerProgressionPathType.Wall, player.Data.MyPath.PathType);
 		Assert.IsType<ShieldSpecial>(player.Special);
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { player.Data.Tier, player.Data.Attack, player.Data.EvolutionTiersQueue.Count });
-		Assert.NotNull(Active("Form_HUD(Clone)"));
+		Assert.NotNull(Live.Active("Form_HUD(Clone)"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -98,7 +90,7 @@ public class GameplayTests
 	[Fact]
 	public void AConsumableWalkedOverGoesToTheInventoryAndUsingItEvolvesToTheNextTier()
 	{
-		Player player = Boot();
+		Player player = Live.Boot();
 		Drop("AutoEvo", player.transform.position + new Vector3(3, 0, 0));
 		WalkRight(1);
 		Engine.RunSeconds(0.5f);
@@ -115,7 +107,7 @@ public class GameplayTests
 	[Fact]
 	public void ARedCellPickedUpGivesAMinionThatKillsAnEnemyOnItsOwn()
 	{
-		Player player = Boot();
+		Player player = Live.Boot();
 		Drop("RedCell", player.transform.position);
 		Engine.RunSeconds(1);
 		Minion minion = Assert.Single(player.MyMinions);
@@ -131,7 +123,7 @@ public class GameplayTests
 	[Fact]
 	public void APlayerWithNoCellsShotDeadIsBroughtBackToTheSafeRoom()
 	{
-		Player player = Boot();
+		Player player = Live.Boot();
 		Vector3 safe = player.transform.position;
 		WalkRight(2.5f);
 		Assert.True(player.transform.position.x > safe.x + 10);
@@ -143,7 +135,7 @@ public class GameplayTests
 		Engine.RunSeconds(2);
 		Assert.False(player.IsFrozen);
 		Assert.Equal(safe.x, player.transform.position.x, 1);
-		Assert.NotNull(Active("Form_Safe(Clone)"));
+		Assert.NotNull(Live.Active("Form_Safe(Clone)"));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -9,46 +9,22 @@ public class HazardTests
 {
 	public HazardTests() { Live.Fresh(); }
 
-	// Slot 0 holds 120 cells at tier 1; the player goes to the room below the safe room (row 0 holds no
-	// enemies), which keeps the saved level 1 and starts the worm clock.
-	static Player Boot()
-	{
-		PlayerPrefs.SetInt(PlayerGameData.CELLS_PP + 0, 120);
-		PlayerPrefs.SetInt(PlayerGameData.MAX_CELLS + 0, 120);
-		foreach(string key in new[] { PlayerGameData.TIER_PP, PlayerGameData.TIER_IGNORING_EVO, PlayerGameData.MAX_TIER })
-			PlayerPrefs.SetInt(key + 0, 1);
-		Live.Boot();
-		Player player = GameManager.GetPlayer();
-		player.transform.position = Vector3.zero;
-		Engine.RunSeconds(1);
-		return player;
-	}
-
-	static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
-
-	static bool RunUntil(System.Func<bool> done, float seconds)
-	{
-		for(int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.RunFrame();
-		return done();
-	}
-
 	// Level 1, episode 1: the clock is 60 + 5 s, the warning 6 + 1 s; a hit costs one tier's width (50).
 	[Fact]
 	public void TheWormWarnsWithAnArrowThenChargesThroughTheRoomTakingATierOfCells()
 	{
-		Player player = Boot();
-		Assert.False(RunUntil(() => Active("Form_PopUp(Clone)") != null, 60));
-		Assert.True(RunUntil(() => Active("Form_PopUp(Clone)") != null, 6));
-		Assert.True(Active("PopUpItem(Clone)").renderer.isVisible);
+		Player player = Live.BootOnSlot();
+		Assert.False(Live.RunUntil(() => Live.Active("Form_PopUp(Clone)") != null, 60));
+		Assert.True(Live.RunUntil(() => Live.Active("Form_PopUp(Clone)") != null, 6));
+		Assert.True(Live.Active("PopUpItem(Clone)").renderer.isVisible);
 
-		Assert.True(RunUntil(() => Active("SMDW(Clone)") != null, 8));
-		GameObject worm = Active("SMDW(Clone)");
-		Assert.Null(Active("Form_PopUp(Clone)"));
+		Assert.True(Live.RunUntil(() => Live.Active("SMDW(Clone)") != null, 8));
+		GameObject worm = Live.Active("SMDW(Clone)");
+		Assert.Null(Live.Active("Form_PopUp(Clone)"));
 		Assert.Equal(50, Mathf.Abs(worm.transform.position.x - player.transform.position.x), 0);
-		Assert.True(RunUntil(() => player.Data.Cells != 120, 2));
+		Assert.True(Live.RunUntil(() => player.Data.Cells != 120, 2));
 		Assert.Equal(70, player.Data.Cells);
-		Assert.True(RunUntil(() => !worm, 3));
+		Assert.True(Live.RunUntil(() => !worm, 3));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -56,7 +32,7 @@ public class HazardTests
 	[Fact]
 	public void AShieldPickedUpHalvesThreeHitsAndShowsItsDecalMeanwhile()
 	{
-		Player player = Boot();
+		Player player = Live.BootOnSlot();
 		ShieldManager shields = player.MyShieldManager;
 		GameObject pickup = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Items/Shield"));
 		pickup.transform.position = player.transform.position;
@@ -67,7 +43,7 @@ public class HazardTests
 		EnemyInfoClass spawner = GlobalManager.GetDefaults().enemies.GetDefaultsByEnemyType(EnemyContainer.EnemyVariety.Hydrite);
 		GameManager.FindMe().GetCurrentRoom().InstantiateEnemy(spawner, 1).transform.position = player.transform.position + new Vector3(6, 0, 0);
 		List<int> losses = new List<int>();
-		for(int cells = player.Data.Cells; losses.Count < 4 && RunUntil(() => player.Data.Cells != cells, 5); cells = player.Data.Cells)
+		for(int cells = player.Data.Cells; losses.Count < 4 && Live.RunUntil(() => player.Data.Cells != cells, 5); cells = player.Data.Cells)
 			losses.Add(cells - player.Data.Cells);
 		Assert.Equal(new[] { 1, 1, 1, 3 }, losses);
 		Assert.False(shields.fullShield.bActive);
@@ -79,7 +55,7 @@ public class HazardTests
 	[Fact]
 	public void AMinionsShieldGoesOffWhenItDies()
 	{
-		Player player = Boot();
+		Player player = Live.BootOnSlot();
 		ShieldManager shields = player.MyShieldManager;
 		foreach(string name in new[] { "GaurdianMinion", "AuraMinion" })
 		{

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using Path = PlayerProgressionPath.PlayerProgressionPathType;
-using G = PlayerGameData;
 using V = EnemyContainer.EnemyVariety;
 
 // The class specials in play: the save slot names path and stats; real shots (Player.Attack as the right stick
@@ -12,21 +11,6 @@ using V = EnemyContainer.EnemyVariety;
 public class SpecialsTests
 {
 	public SpecialsTests() { Live.Fresh(); }
-
-	// Slot 0 (GameData lists the paths in enum order), 120 cells at tier 1; the player goes below the safe room.
-	static Player Boot(Path path, int attack, int speed = 0, int defense = 0)
-	{
-		string[] keys = { G.PATH_INDEX_PP, G.ATTACK_PP, G.SPEED_PP, G.DEFENSE_PP,
-			G.CELLS_PP, G.MAX_CELLS, G.TIER_PP, G.TIER_IGNORING_EVO, G.MAX_TIER };
-		int[] values = { (int)path, attack, speed, defense, 120, 120, 1, 1, 1 };
-		for(int i = 0; i < keys.Length; i++)
-			PlayerPrefs.SetInt(keys[i] + 0, values[i]);
-		Live.Boot();
-		Player player = GameManager.GetPlayer();
-		player.transform.position = Vector3.zero;
-		Engine.RunSeconds(1);
-		return player;
-	}
 
 	// Blockers stand still: 48 health at level 10, 108 at 25.
 	static EnemyMob Enemy(float x, float y, int level, V variety = V.Blocker)
@@ -39,13 +23,6 @@ public class SpecialsTests
 	}
 
 	static List<PlayerProjectile> Shots() { return Object.FindObjectsOfType(typeof(PlayerProjectile)).Cast<PlayerProjectile>().ToList(); }
-
-	static bool RunUntil(System.Func<bool> done, float seconds)
-	{
-		for(int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.RunFrame();
-		return done();
-	}
 
 	// Runs the frames; adds new shots to the list, gives the frames they came at.
 	static List<int> Fired(int frames, List<PlayerProjectile> shots)
@@ -70,11 +47,11 @@ public class SpecialsTests
 	[Fact]
 	public void StingerHitsInARowDouble()
 	{
-		Boot(Path.Stinger, 0);
+		Live.BootOnSlot(Path.Stinger, 0);
 		EnemyMob enemy = Enemy(6, 0, 25);
 		List<int> hits = new List<int>();
 		Stick();
-		for(float health = enemy.fHealth; enemy && RunUntil(() => enemy.fHealth != health, 1); health = enemy.fHealth)
+		for(float health = enemy.fHealth; enemy && Live.RunUntil(() => enemy.fHealth != health, 1); health = enemy.fHealth)
 			hits.Add((int)(health - enemy.fHealth));
 		Assert.Equal(4, hits.Count);
 		for(int n = 0; n < 4; n++)
@@ -86,7 +63,7 @@ public class SpecialsTests
 	[Fact]
 	public void TankShotsAreBigger()
 	{
-		Boot(Path.Tank, 5).Attack(Vector3.right);
+		Live.BootOnSlot(Path.Tank, 5).Attack(Vector3.right);
 		Assert.Equal(Vector3.one * 2, Shots().Single().transform.localScale);
 		Assert.Empty(Engine.Errors);
 	}
@@ -95,15 +72,15 @@ public class SpecialsTests
 	[Fact]
 	public void PiercerShotPassesOneEnemy()
 	{
-		Player player = Boot(Path.Piercer, 2);
+		Player player = Live.BootOnSlot(Path.Piercer, 2);
 		EnemyMob first = Enemy(6, 0, 25), second = Enemy(9, 0, 25);
 		player.Attack(Vector3.right);
 		PlayerProjectile shot = Shots().Single();
 		int damage = shot.nBaseDamage;
-		Assert.True(RunUntil(() => first.fHealth < 108, 1));
+		Assert.True(Live.RunUntil(() => first.fHealth < 108, 1));
 		Assert.Equal(108 - 5 * damage, first.fHealth);
 		Assert.True(shot.collider.enabled);
-		Assert.True(RunUntil(() => second.fHealth < 108, 1));
+		Assert.True(Live.RunUntil(() => second.fHealth < 108, 1));
 		Assert.False(shot.collider.enabled);
 		Assert.Empty(Engine.Errors);
 	}
@@ -112,7 +89,7 @@ public class SpecialsTests
 	[Fact]
 	public void ShockerHitChainsTowardTheNextEnemy()
 	{
-		Player player = Boot(Path.Shocker, 5);
+		Player player = Live.BootOnSlot(Path.Shocker, 5);
 		Enemy(6, 0, 10);
 		EnemyMob next = Enemy(8, 3, 10);
 		player.Attack(Vector3.right);
@@ -129,7 +106,7 @@ public class SpecialsTests
 	[Fact]
 	public void FighterHitFansFourShotsOut()
 	{
-		Player player = Boot(Path.Fighter, 5);
+		Player player = Live.BootOnSlot(Path.Fighter, 5);
 		EnemyMob enemy = Enemy(6, 0, 10);
 		player.Attack(Vector3.right);
 		Engine.RunSeconds(0.4f);
@@ -145,10 +122,10 @@ public class SpecialsTests
 	[Fact]
 	public void BlasterHitDamagesTheEnemiesNear()
 	{
-		Player player = Boot(Path.Blaster, 5);
+		Player player = Live.BootOnSlot(Path.Blaster, 5);
 		EnemyMob hit = Enemy(6, 0, 10), near = Enemy(8, 2, 10), far = Enemy(6, 9, 10);
 		player.Attack(Vector3.right);
-		Assert.True(RunUntil(() => hit.fHealth < 48, 1));
+		Assert.True(Live.RunUntil(() => hit.fHealth < 48, 1));
 		Assert.Equal(hit.fHealth, near.fHealth);
 		Assert.Equal(48, far.fHealth);
 		Assert.Empty(Engine.Errors);
@@ -158,7 +135,7 @@ public class SpecialsTests
 	[Fact]
 	public void SniperShotsSometimesSquareTheDamage()
 	{
-		Player player = Boot(Path.Sniper, 25);
+		Player player = Live.BootOnSlot(Path.Sniper, 25);
 		EnemyMob enemy = Enemy(6, 0, 25);
 		List<int> damages = new List<int>();
 		for(int i = 0; i < 20; i++, Engine.RunSeconds(0.5f))
@@ -176,7 +153,7 @@ public class SpecialsTests
 	[Fact]
 	public void SeerEnemiesDropFourTimesTheCells()
 	{
-		Player player = Boot(Path.Seer, 30);
+		Player player = Live.BootOnSlot(Path.Seer, 30);
 		EnemyMob enemy = Enemy(6, 0, 4);
 		int drop = enemy.NumberOfCellsToDrop, cells = player.Data.Cells;
 		Assert.InRange(drop, 10, 20);
@@ -191,7 +168,7 @@ public class SpecialsTests
 	[Fact]
 	public void SneakerFiresTheStickFaster()
 	{
-		Boot(Path.Sneaker, 8, 4);
+		Live.BootOnSlot(Path.Sneaker, 8, 4);
 		Stick();
 		List<int> frames = Fired(120, new List<PlayerProjectile>());
 		Assert.Equal(6, frames.Count);
@@ -203,9 +180,9 @@ public class SpecialsTests
 	[Fact]
 	public void ReflectorTurnsAnEnemyShotIntoAPlayerShot()
 	{
-		Boot(Path.Reflector, 5, 0, 3);
+		Live.BootOnSlot(Path.Reflector, 5, 0, 3);
 		Enemy(6, 0, 10, V.Hydrite);
-		Assert.True(RunUntil(() => Shots().Count > 0, 15));
+		Assert.True(Live.RunUntil(() => Shots().Count > 0, 15));
 		PlayerProjectile shot = Shots().Single();
 		Assert.Null(shot.GetComponent<EnemyProjectile>());
 		Assert.Equal(9, shot.gameObject.layer);
@@ -217,14 +194,14 @@ public class SpecialsTests
 	[Fact]
 	public void KeeperCompanionComesBackAfterItDies()
 	{
-		Player player = Boot(Path.Keeper, 0);
-		Assert.True(RunUntil(() => player.MyMinions.Count == 1, 10));
+		Player player = Live.BootOnSlot(Path.Keeper, 0);
+		Assert.True(Live.RunUntil(() => player.MyMinions.Count == 1, 10));
 		Minion companion = player.MyMinions[0];
 		Assert.Same(player.Special, companion.ParentSpecial);
 		companion.Die();
 		Engine.RunSeconds(9);
 		Assert.Empty(player.MyMinions);
-		Assert.True(RunUntil(() => player.MyMinions.Count == 1, 2));
+		Assert.True(Live.RunUntil(() => player.MyMinions.Count == 1, 2));
 		Assert.Empty(Engine.Errors);
 	}
 }
