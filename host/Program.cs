@@ -47,6 +47,7 @@ public static class Program
 			break;
 		case "key": Device.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
 		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
+		case "scroll": Device.Scroll(new Vector2(F(a[0]), F(a[1])), F(a[2])); break;
 		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
 		case "screen": PrintScreen(); break;
 		default: Console.WriteLine("> unknown command: " + c[0]); break;

@@ -12,6 +12,8 @@ namespace UnityEngine
 			public List<KeyValuePair<KeyCode, bool>> keys = new List<KeyValuePair<KeyCode, bool>>();
 			public bool? mouse;
 			public Vector3 mousePosition;
+			public float wheel;
+			public Vector2 wheelAt;
 		}
 
 		static readonly object gate = new object();
@@ -48,6 +50,17 @@ namespace UnityEngine
 				pending[i].mousePosition = screenPos;
 				Get(i + 1).mouse = false;
 				Get(i + 1).mousePosition = screenPos;
+			}
+		}
+
+		// The mouse wheel turned by lines (positive down) with the mouse at screenPos (screen pixels, origin bottom left).
+		public static void Scroll(Vector2 screenPos, float lines)
+		{
+			lock (gate)
+			{
+				Frame f = At(e => e.wheel == 0);
+				f.wheel = lines;
+				f.wheelAt = screenPos;
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stands in for the engine's immediate-mode GUI (GUI) as the debug console uses it: controls are recorded each frame
-// into Device.GuiTexts, and a Button or Toggle answers to a Device.Click inside its Rect (on the release).
+// into Device.GuiTexts, and a Button or Toggle answers to a Device.Click inside its Rect (on the release). A scroll view
+// under the mouse wheel (Device.Scroll) scrolls.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,9 +36,12 @@ namespace UnityEngine
 		}
 
 		// Controls inside are placed relative to position, moved by the scroll offset, and answer only inside it.
+		// The mouse wheel over it scrolls it 20 pixels a line, within viewRect.
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
 			Rect outer = ToScreen(position);
+			if (Input.wheel != 0 && outer.Contains(new Vector2(Input.wheelAt.x, Screen.height - Input.wheelAt.y)))
+				scrollPosition.y = Mathf.Clamp(scrollPosition.y + Input.wheel * 20, 0, Mathf.Max(0, viewRect.height - position.height));
 			views.Push((new Vector2(outer.x - scrollPosition.x, outer.y - scrollPosition.y), outer));
 			return scrollPosition;
 		}

@@ -26,6 +26,8 @@ namespace UnityEngine
 		static readonly Dictionary<int, Touch> held = new Dictionary<int, Touch>();
 		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		static bool mouseHeld, mouseUp;
+		internal static float wheel; // this frame's mouse wheel lines and where (for GUI)
+		internal static Vector2 wheelAt;
 
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
@@ -52,6 +54,7 @@ namespace UnityEngine
 			Device.Frame frame = Device.Next();
 			keysUp.Clear();
 			mouseUp = false;
+			wheel = frame.wheel; wheelAt = frame.wheelAt;
 			foreach (KeyValuePair<KeyCode, bool> k in frame.keys)
 			{
 				if (k.Value) keysHeld.Add(k.Key);
