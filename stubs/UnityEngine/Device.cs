@@ -12,6 +12,7 @@ namespace UnityEngine
 			public List<KeyValuePair<KeyCode, bool>> keys = new List<KeyValuePair<KeyCode, bool>>();
 			public bool? mouse;
 			public Vector3 mousePosition;
+			public string typed;
 			public float wheel;
 			public Vector2 wheelAt;
 		}
@@ -64,11 +65,12 @@ namespace UnityEngine
 			}
 		}
 
-		// Types into the open on-screen keyboard and closes it as done.
+		// Types into the open on-screen keyboard and closes it as done; with none open, text becomes the text of the
+		// IMGUI text field last clicked, in the coming frame.
 		public static void Type(string text)
 		{
 			TouchScreenKeyboard k = TouchScreenKeyboard.open;
-			if (k == null) { Debug.Log("Device.Type: no keyboard is open"); return; }
+			if (k == null) { lock (gate) At(f => f.typed == null).typed = text; return; }
 			k.text = text;
 			k.done = true;
 			k.active = false;

@@ -1,6 +1,6 @@
 // Stands in for the engine's immediate-mode GUI (GUI) as the debug console uses it: controls are recorded each frame
 // into Device.GuiTexts, and a Button or Toggle answers to a Device.Click inside its Rect (on the release). A scroll view
-// under the mouse wheel (Device.Scroll) scrolls.
+// under the mouse wheel (Device.Scroll) scrolls; the text field last clicked takes the text of Device.Type.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,6 +9,7 @@ namespace UnityEngine
 	{
 		static readonly List<string> drawn = new List<string>();
 		static readonly Stack<(Vector2 origin, Rect clip)> views = new Stack<(Vector2, Rect)>(); // open scroll views, on screen
+		internal static Rect focus; // the text field last clicked, on screen
 
 		internal static void BeginFrame() { drawn.Clear(); views.Clear(); }
 
@@ -21,7 +22,14 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { drawn.Add(text); }
 		public static void Box(Rect position, string text) { drawn.Add(text); }
-		public static string TextField(Rect position, string text) { drawn.Add(text); return text; }
+
+		public static string TextField(Rect position, string text)
+		{
+			if (Clicked(position)) focus = ToScreen(position);
+			if (Input.typed != null && ToScreen(position).Equals(focus)) text = Input.typed;
+			drawn.Add(text);
+			return text;
+		}
 
 		public static bool Button(Rect position, string text)
 		{

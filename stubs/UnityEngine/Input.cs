@@ -26,7 +26,8 @@ namespace UnityEngine
 		static readonly Dictionary<int, Touch> held = new Dictionary<int, Touch>();
 		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		static bool mouseHeld, mouseUp;
-		internal static float wheel; // this frame's mouse wheel lines and where (for GUI)
+		internal static string typed; // this frame's typing, the mouse wheel's lines and where (for GUI)
+		internal static float wheel;
 		internal static Vector2 wheelAt;
 
 		public static Vector3 mousePosition { get; private set; }
@@ -46,6 +47,7 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 			Device.Clear();
 			TouchScreenKeyboard.open = null;
+			GUI.focus = default(Rect);
 		}
 
 		// Takes this frame's events from Device.
@@ -54,7 +56,7 @@ namespace UnityEngine
 			Device.Frame frame = Device.Next();
 			keysUp.Clear();
 			mouseUp = false;
-			wheel = frame.wheel; wheelAt = frame.wheelAt;
+			typed = frame.typed; wheel = frame.wheel; wheelAt = frame.wheelAt;
 			foreach (KeyValuePair<KeyCode, bool> k in frame.keys)
 			{
 				if (k.Value) keysHeld.Add(k.Key);

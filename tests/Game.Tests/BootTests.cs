@@ -60,4 +60,30 @@ public class BootTests
 		Engine.RunSeconds(31);
 		Assert.Equal(before + 7, MissionManager.Instance.GetEvolutionPointCount());
 	}
+
+	// The debug console worked as on a desktop player, by the host's commands (screen pixels from the bottom left).
+	[Fact]
+	public void DebugConsoleScrollsToAFieldThatMinusAndPlusStepAndATypedCameraXMovesTheCamera()
+	{
+		Live.Boot();
+		void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
+		SMDWController smdw = Active("SMDWController").GetComponent<SMDWController>();
+		Device.Key(KeyCode.I);
+		Click(150, 487); // SMDWController in the explorer
+		Click(364, 540); // its component's X: about 40 rows of methods, then its fields
+		Device.Scroll(new Vector2(450, 340), 30); // 600 pixels down the component list
+		Click(450, 258); // Field: fMusicVolume
+		Click(826, 278); // -
+		Assert.Equal(0.225, smdw.fMusicVolume, 4);
+		Device.Key(KeyCode.Plus);
+		Engine.RunSeconds(0.1f);
+		Assert.Equal(0.2475, smdw.fMusicVolume, 4);
+
+		Click(76, 508); // Player's X, then its child PerspectiveCam, the game camera, then its Camera Pos X field
+		Click(150, 424);
+		Click(751, 455);
+		Device.Type("40");
+		Engine.RunFrame();
+		Assert.Equal(40f, Active("PerspectiveCam").transform.position.x);
+	}
 }
