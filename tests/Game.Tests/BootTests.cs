@@ -65,7 +65,7 @@ public class BootTests
 	{
 		Live.Boot();
 		void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
-		SMDWController smdw = Active("SMDWController").GetComponent<SMDWController>();
+		SMDWController smdw = Live.Active("SMDWController").GetComponent<SMDWController>();
 		Device.Key(KeyCode.I);
 		Click(150, 487); // SMDWController in the explorer
 		Click(364, 540); // its component's X: about 40 rows of methods, then its fields
@@ -82,6 +82,6 @@ public class BootTests
 		Click(751, 455);
 		Device.Type("40");
 		Engine.RunFrame();
-		Assert.Equal(40f, Active("PerspectiveCam").transform.position.x);
+		Assert.Equal(40f, Live.Active("PerspectiveCam").transform.position.x);
 	}
 }
