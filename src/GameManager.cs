@@ -604,15 +604,14 @@ public class GameManager : MonoBehaviour
             {
                 episode++;
 
-                // Episode 5 builds its levels twice. The first pass moves the player to the safe
-                // room, and then the enemies of the room that became current are removed.
+                // Episode 5 builds its levels once, moving the player to the safe room, and then the
+                // enemies of the room that became current are removed.
                 if (episode == 5) // the 4th episode has 5 levels. we want to re-intilize this to clear the boss room
                 {
                     yield return StartCoroutine(InitializeLevels(true));
                     currentRoom.DestroyAllEnemies();
                 }
-
-                if (episode < 6)
+                else if (episode < 6)
                 {
                     yield return StartCoroutine(InitializeLevels());
                 }

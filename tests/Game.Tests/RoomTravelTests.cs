@@ -34,4 +34,26 @@ public class RoomTravelTests
 		Assert.False(Room(0, 0).RoomContainer.active);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// Down the hole after the Stomach: episode 5's rooms are built once, so standing still travels no room.
+	[Fact]
+	public void Episode5sRoomsAreBuiltOnceAndTheDistanceRisesOnlyByChangingRooms()
+	{
+		PlayerPrefs.SetInt(PlayerGameData.CELLS_PP + 0, 1000);
+		Live.Boot();
+		GameManager manager = GameManager.FindMe();
+		Player player = manager.MyPlayer;
+		manager.boss = 5;
+		manager.Episode = 4;
+		player.StartCoroutine(player.DisappearIntoHole());
+		Engine.RunSeconds(6);
+		Assert.Equal(5, manager.Episode);
+		int distance = player.Data.nDistanceTraveled;
+		Engine.RunSeconds(2);
+		Assert.Equal(distance, player.Data.nDistanceTraveled);
+		player.transform.position = new Vector3(0, RoomGenerator.HEIGHT * 2, 0);
+		Engine.RunSeconds(1);
+		Assert.Equal(distance + 1, player.Data.nDistanceTraveled);
+		Assert.Empty(Engine.Errors);
+	}
 }
