@@ -45,8 +45,8 @@ public class Boss : Enemy
 	}
 
 	/// <summary>
-	/// Runs once: the boss meter closes, the arena stops counting this boss and DeathEvent plays out
-	/// the boss's own end.
+	/// Runs once: the boss meter closes, the arena's fight is no longer the running one and
+	/// DeathEvent plays out the boss's own end.
 	/// </summary>
 	public void Death()
 	{

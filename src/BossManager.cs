@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs a boss arena: the entrance and exit doors, the start of the fight when the player enters and
-/// its reset when the player dies. instance is the arena whose boss is still alive.
+/// its reset when the player dies. instance is the arena whose fight is running.
 /// </summary>
 public class BossManager : MonoBehaviour
 {
@@ -14,16 +14,6 @@ public class BossManager : MonoBehaviour
 	public bool bIsPaused;
 
 	protected bool bIsFighting;
-
-	/// <summary>
-	/// Awake rather than Start, since the subclasses declare their own Start. An arena silently
-	/// killed before its Awake ran is not taken.
-	/// </summary>
-	protected void Awake()
-	{
-		if (!myBoss.bIsDead)
-			instance = this;
-	}
 
 	protected void OnDestroy()
 	{
@@ -41,6 +31,7 @@ public class BossManager : MonoBehaviour
 			return false;
 
 		bIsFighting = true;
+		instance = this;
 		// Arenas reached without a level room (Stomach, Heart), or whose room a reset destroyed,
 		// get the boss room that holds their projectiles, cells and items.
 		GameManager manager = GameManager.FindMe();
@@ -57,6 +48,7 @@ public class BossManager : MonoBehaviour
 	{
 		bIsFighting = false;
 		bIsPaused = false;
+		instance = null;
 		GuiListener.Instance.CloseBossMeter();
 		OpenEntrance();
 	}
@@ -118,8 +110,6 @@ public class BossManager : MonoBehaviour
 	{
 		myBoss.bIsDead = true;
 		Destroy(myBoss.gameObject);
-		if (instance == this)
-			instance = null;
 		if (null != inDoor)
 			inDoor.UnLock();
 		if (null != outDoor)

@@ -43,7 +43,7 @@ public class BossArenaTests : IDisposable
 	// A hit as a player shot deals it, inside a frame.
 	void Hit(Enemy e) { Engine.Post(() => e.TakeDamage(100000, false, player.Special)); }
 
-	// The player dies of a hit (once out of a recovery), respawns, and the arena stands open again.
+	// The player dies of a hit (once out of a recovery), respawns, and the arena stands open again, with no boss bar.
 	void Die(BossManager arena)
 	{
 		player.IsInvincible = false;
@@ -55,6 +55,7 @@ public class BossArenaTests : IDisposable
 		Engine.RunSeconds(6);
 		Assert.False(arena.inDoor.bIsLocked);
 		Assert.False(arena.myBoss.bIsDead);
+		Assert.Null(GameObject.Find("Form_Boss(Clone)"));
 	}
 
 	void Won(BossManager arena, string boss, int next)

@@ -135,7 +135,7 @@ public class GameRulesTests
 		KidneyManager manager = arena.AddComponent<KidneyManager>();
 		manager.myBoss = kidney;
 		Engine.RunFrame();
-		Assert.Same(manager, BossManager.instance);
+		Assert.Null(BossManager.instance);
 		Assert.Same(manager, kidney.myManager);
 
 		int closes = 0;
