@@ -70,6 +70,15 @@ public class BossArenaTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	// With the fight on, a walk out of the arena ends at its walls or doors, short of `outside`.
+	void HeldIn(Vector3 outside)
+	{
+		Vector3 at = player.transform.position;
+		Walk(player, outside);
+		Assert.True((player.transform.position - outside).magnitude > 5);
+		player.transform.position = at;
+	}
+
 	static void Walk(Player p, Vector3 to)
 	{
 		for(int i = 0; i < 900 && (p.transform.position - to).magnitude > 1.5f; i++)
@@ -84,6 +93,7 @@ public class BossArenaTests : IDisposable
 	public void ShotMinionsKillTheKidney()
 	{
 		BossManager arena = Enter(1, d => d.Cells = 1000, a => { player.transform.position = new Vector3(-5, -19, 0); Engine.RunSeconds(0.5f); });
+		HeldIn(new Vector3(-5, -5, 0));
 		KidneyManager manager = (KidneyManager)arena;
 		for(int i = 0; i < 20 && !manager.myBoss.bIsDead; i++)
 		{
@@ -111,6 +121,7 @@ public class BossArenaTests : IDisposable
 		BossManager arena = Enter(2, d => d.TierIgnoringEvo = d.MaxTier = 5, walkUp);
 		Spleeeeeeeen spleen = (Spleeeeeeeen)arena.myBoss;
 		player.IsInvincible = true;
+		HeldIn(new Vector3(-40, -59, 0));
 		TentacleScript[] tentacles = spleen.GetComponentsInChildren<TentacleScript>();
 		Action<Enemy> hit = e => { Hit(e); Engine.RunSeconds(1); };
 		foreach(TentacleScript t in tentacles.Take(4))
@@ -173,6 +184,7 @@ public class BossArenaTests : IDisposable
 			player.IsInvincible = true;
 			gm.Episode = 5;
 		}, walkIn);
+		HeldIn(new Vector3(-25, -10, 0));
 		HeartManager manager = (HeartManager)arena;
 		Heart heart = (Heart)arena.myBoss;
 		HeartHead head = heart.theHead.GetComponent<HeartHead>();
