@@ -119,9 +119,10 @@ namespace UnityEngine
 
 		static bool Ignored(Collider a, Collider b) { return ignored[a.gameObject.layer, b.gameObject.layer]; }
 
+		// Every contact the step resolved is reported, though the bodies have moved apart since, and every pair that overlaps now.
 		static void SendMessages(List<Collider> colliders, Dictionary<Pair, Collision> contacts)
 		{
-			Dictionary<Pair, Collision> now = new Dictionary<Pair, Collision>();
+			Dictionary<Pair, Collision> now = new Dictionary<Pair, Collision>(contacts);
 			List<Collider> sorted = new List<Collider>(colliders);
 			sorted.Sort((a, b) => a.box.min.x.CompareTo(b.box.min.x));
 			for (int i = 0; i < sorted.Count; i++)

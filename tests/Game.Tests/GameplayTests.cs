@@ -69,6 +69,23 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The player catches up a drifting Amoeba: the contact of two moving bodies reaches the game's defenders.
+	[Fact]
+	public void RammingADriftingEnemyHurtsIt()
+	{
+		Player player = Boot();
+		// The first move opens the safe room form, which clears the room.
+		WalkRight(1.5f);
+		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Amoeba, 3);
+		Engine.RunFrame();
+		float health = enemy.fHealth;
+		enemy.rigidbody.velocity = new Vector3(1, 0, 0);
+		player.rigidbody.velocity = new Vector3(8, 0, 0);
+		Engine.RunSeconds(1);
+		Assert.True(!enemy || enemy.fHealth < health);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The first evolve of a new player asks for a path; the store has unlocked one (as a purchase does).
 	[Fact]
 	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
