@@ -1,6 +1,7 @@
 // Stands in for the engine's Rigidbody: moved by its velocity each fixed step (drag, kinematic, constraints, sleep);
-// forces change the velocity. No gravity and no rotation.
+// forces change the velocity. No gravity and no rotation. A non-kinematic body under a moving one is not carried along.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -47,7 +48,26 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 			velocity = v;
-			transform.position += v * dt;
+			Shift(v * dt);
+		}
+
+		// Moves the body; what is under it goes along, but for bodies of their own, which move in world space on their own.
+		internal void Shift(Vector3 d)
+		{
+			List<KeyValuePair<Transform, Vector3>> own = new List<KeyValuePair<Transform, Vector3>>();
+			Own(transform, own);
+			transform.position += d;
+			foreach (KeyValuePair<Transform, Vector3> o in own) o.Key.position = o.Value;
+		}
+
+		static void Own(Transform t, List<KeyValuePair<Transform, Vector3>> own)
+		{
+			foreach (Transform c in t.children)
+			{
+				Rigidbody rb = c.GetComponent<Rigidbody>();
+				if (rb != null && !rb.isKinematic && Physics.Live(c.gameObject)) own.Add(new KeyValuePair<Transform, Vector3>(c, c.position));
+				else Own(c, own);
+			}
 		}
 	}
 }
