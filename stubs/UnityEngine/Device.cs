@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		static readonly object gate = new object();
 		static readonly List<Frame> pending = new List<Frame>();
+		static readonly HashSet<int> down = new HashSet<int>(); // the fingers on the screen once the queued events are played
 
 		// The IMGUI labels, boxes, buttons, toggles and text fields drawn in the last frame, in drawing order.
 		public static List<string> GuiTexts = new List<string>();
@@ -24,7 +25,11 @@ namespace UnityEngine
 		public static void Touch(int fingerId, TouchPhase phase, Vector2 screenPos)
 		{
 			lock (gate)
+			{
 				At(f => !f.touches.Exists(t => t.fingerId == fingerId)).touches.Add(new Touch { fingerId = fingerId, phase = phase, position = screenPos });
+				if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) down.Remove(fingerId);
+				else down.Add(fingerId);
+			}
 		}
 
 		// A key press: down in one frame, up in the next.
@@ -63,7 +68,7 @@ namespace UnityEngine
 		}
 
 		// Touches the visible object where the topmost camera that draws its layer shows it: a touch and a mouse click
-		// at that point, down in one frame and up in the next. False when no camera shows it.
+		// at that point, down in one frame and up in the next, by a finger that is not down. False when no camera shows it.
 		public static bool Tap(GameObject go)
 		{
 			Camera[] cams = Camera.allCameras;
@@ -75,7 +80,7 @@ namespace UnityEngine
 				if (p.z < 0 || !cams[i].pixelRect.Contains(p)) continue;
 				int finger = 0;
 				lock (gate)
-					while (pending.Exists(f => f.touches.Exists(t => t.fingerId == finger))) finger++;
+					while (down.Contains(finger)) finger++;
 				Touch(finger, TouchPhase.Began, p);
 				Touch(finger, TouchPhase.Ended, p);
 				Click(p);
@@ -98,7 +103,7 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			lock (gate) pending.Clear();
+			lock (gate) { pending.Clear(); down.Clear(); }
 			GuiTexts.Clear();
 		}
 

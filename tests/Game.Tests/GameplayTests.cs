@@ -86,6 +86,21 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A tap while the move stick is held is a second finger's: the held finger goes on moving the player.
+	[Fact]
+	public void ATapWhileTheStickIsHeldLeavesTheStickWorking()
+	{
+		Boot();
+		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
+		Engine.RunSeconds(1);
+		Tap("Btn_StoreSafe");
+		Device.Touch(0, TouchPhase.Moved, new Vector2(340, 300));
+		Engine.RunFrame();
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The first evolve of a new player asks for a path; the store has unlocked one (as a purchase does).
 	[Fact]
 	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
