@@ -53,31 +53,32 @@ public static class Program
 		}
 	}
 
-	// What a player would see: the visible texts and the buttons of the forms under the GUI camera,
+	// What a player would see: the forms, visible texts and buttons under the GUI camera that it shows,
 	// then the IMGUI labels of the last frame.
 	static void PrintScreen()
 	{
 		Console.WriteLine("> screen");
 		Camera gui = GlobalManager.GetOrthoCamera();
 		if(gui != null)
-			Show(gui.transform);
+			Show(gui, gui.transform);
 		foreach(string s in Device.GuiTexts)
 			Console.WriteLine(">   gui: " + s);
 		Console.WriteLine("> end screen");
 	}
 
-	static void Show(Transform t)
+	static void Show(Camera gui, Transform t)
 	{
 		if(!t.gameObject.active)
 			return;
-		if(t.GetComponent<GuiItemContainer>())
+		bool seen = Device.Shows(gui, t.gameObject, out _);
+		if(seen && t.GetComponent<GuiItemContainer>())
 			Console.WriteLine(">   form: " + t.name);
-		if(t.GetComponent<ObderexUIButton>())
+		if(seen && t.GetComponent<ObderexUIButton>())
 			Console.WriteLine(">   button: " + t.name);
 		TextMesh text = t.GetComponent<TextMesh>();
-		if(text && t.renderer && t.renderer.enabled && !string.IsNullOrEmpty(text.text))
+		if(seen && text && t.renderer && t.renderer.enabled && !string.IsNullOrEmpty(text.text))
 			Console.WriteLine(">   text: " + text.text.Replace("\n", " "));
 		for(int i = 0; i < t.childCount; i++)
-			Show(t.GetChild(i));
+			Show(gui, t.GetChild(i));
 	}
 }

@@ -74,10 +74,8 @@ namespace UnityEngine
 			Camera[] cams = Camera.allCameras;
 			for (int i = cams.Length - 1; i >= 0; i--)
 			{
-				if ((cams[i].cullingMask & (1 << go.layer)) == 0) continue;
-				Collider c = go.GetComponent<Collider>();
-				Vector3 p = cams[i].WorldToScreenPoint(c != null ? c.bounds.center : go.transform.position);
-				if (p.z < 0 || !cams[i].pixelRect.Contains(p)) continue;
+				Vector3 p;
+				if (!Shows(cams[i], go, out p)) continue;
 				int finger = 0;
 				lock (gate)
 					while (down.Contains(finger)) finger++;
@@ -88,6 +86,14 @@ namespace UnityEngine
 			}
 			Debug.Log("Device.Tap: no camera shows " + go.name);
 			return false;
+		}
+
+		// Whether the camera draws the object's layer and has it (its collider's centre, else its position) on the screen, at p.
+		public static bool Shows(Camera cam, GameObject go, out Vector3 p)
+		{
+			Collider c = go.GetComponent<Collider>();
+			p = cam.WorldToScreenPoint(c != null ? c.bounds.center : go.transform.position);
+			return (cam.cullingMask & (1 << go.layer)) != 0 && p.z >= 0 && cam.pixelRect.Contains(p);
 		}
 
 		internal static Frame Next()
