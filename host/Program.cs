@@ -45,11 +45,11 @@ public static class Program
 		case "touch":
 			Device.Touch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), new Vector2(F(a[2]), F(a[3])));
 			break;
-		case "key": Device.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
+		case "key" when a.Length > 0 && Enum.TryParse(a[0], true, out KeyCode key): Device.Key(key); break;
 		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
 		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
 		case "screen": PrintScreen(); break;
-		default: Console.WriteLine("> unknown command: " + c[0]); break;
+		default: Console.WriteLine("> unknown command: " + string.Join(" ", c)); break;
 		}
 	}
 
