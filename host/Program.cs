@@ -45,40 +45,41 @@ public static class Program
 		case "touch":
 			Device.Touch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), new Vector2(F(a[2]), F(a[3])));
 			break;
-		case "key": Device.Key((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
+		case "key" when a.Length > 0 && Enum.TryParse(a[0], true, out KeyCode key): Device.Key(key); break;
 		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
 		case "scroll": Device.Scroll(new Vector2(F(a[0]), F(a[1])), F(a[2])); break;
 		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
 		case "screen": PrintScreen(); break;
-		default: Console.WriteLine("> unknown command: " + c[0]); break;
+		default: Console.WriteLine("> unknown command: " + string.Join(" ", c)); break;
 		}
 	}
 
-	// What a player would see: the visible texts and the buttons of the forms under the GUI camera,
+	// What a player would see: the forms, visible texts and buttons under the GUI camera that it shows,
 	// then the IMGUI labels of the last frame.
 	static void PrintScreen()
 	{
 		Console.WriteLine("> screen");
 		Camera gui = GlobalManager.GetOrthoCamera();
 		if(gui != null)
-			Show(gui.transform);
+			Show(gui, gui.transform);
 		foreach(string s in Device.GuiTexts)
 			Console.WriteLine(">   gui: " + s);
 		Console.WriteLine("> end screen");
 	}
 
-	static void Show(Transform t)
+	static void Show(Camera gui, Transform t)
 	{
 		if(!t.gameObject.active)
 			return;
-		if(t.GetComponent<GuiItemContainer>())
+		bool seen = Device.Shows(gui, t.gameObject, out _);
+		if(seen && t.GetComponent<GuiItemContainer>())
 			Console.WriteLine(">   form: " + t.name);
-		if(t.GetComponent<ObderexUIButton>())
+		if(seen && t.GetComponent<ObderexUIButton>())
 			Console.WriteLine(">   button: " + t.name);
 		TextMesh text = t.GetComponent<TextMesh>();
-		if(text && t.renderer && t.renderer.enabled && !string.IsNullOrEmpty(text.text))
+		if(seen && text && t.renderer && t.renderer.enabled && !string.IsNullOrEmpty(text.text))
 			Console.WriteLine(">   text: " + text.text.Replace("\n", " "));
 		for(int i = 0; i < t.childCount; i++)
-			Show(t.GetChild(i));
+			Show(gui, t.GetChild(i));
 	}
 }

@@ -19,6 +19,7 @@ namespace UnityEngine
 
 		static readonly object gate = new object();
 		static readonly List<Frame> pending = new List<Frame>();
+		static readonly HashSet<int> down = new HashSet<int>(); // the fingers on the screen once the queued events are played
 
 		// The IMGUI labels, boxes, buttons, toggles and text fields drawn in the last frame, in drawing order.
 		public static List<string> GuiTexts = new List<string>();
@@ -27,7 +28,11 @@ namespace UnityEngine
 		public static void Touch(int fingerId, TouchPhase phase, Vector2 screenPos)
 		{
 			lock (gate)
+			{
 				At(f => !f.touches.Exists(t => t.fingerId == fingerId)).touches.Add(new Touch { fingerId = fingerId, phase = phase, position = screenPos });
+				if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) down.Remove(fingerId);
+				else down.Add(fingerId);
+			}
 		}
 
 		// A key press: down in one frame, up in the next.
@@ -78,19 +83,17 @@ namespace UnityEngine
 		}
 
 		// Touches the visible object where the topmost camera that draws its layer shows it: a touch and a mouse click
-		// at that point, down in one frame and up in the next. False when no camera shows it.
+		// at that point, down in one frame and up in the next, by a finger that is not down. False when no camera shows it.
 		public static bool Tap(GameObject go)
 		{
 			Camera[] cams = Camera.allCameras;
 			for (int i = cams.Length - 1; i >= 0; i--)
 			{
-				if ((cams[i].cullingMask & (1 << go.layer)) == 0) continue;
-				Collider c = go.GetComponent<Collider>();
-				Vector3 p = cams[i].WorldToScreenPoint(c != null ? c.bounds.center : go.transform.position);
-				if (p.z < 0 || !cams[i].pixelRect.Contains(p)) continue;
+				Vector3 p;
+				if (!Shows(cams[i], go, out p)) continue;
 				int finger = 0;
 				lock (gate)
-					while (pending.Exists(f => f.touches.Exists(t => t.fingerId == finger))) finger++;
+					while (down.Contains(finger)) finger++;
 				Touch(finger, TouchPhase.Began, p);
 				Touch(finger, TouchPhase.Ended, p);
 				Click(p);
@@ -98,6 +101,14 @@ namespace UnityEngine
 			}
 			Debug.Log("Device.Tap: no camera shows " + go.name);
 			return false;
+		}
+
+		// Whether the camera draws the object's layer and has it (its collider's centre, else its position) on the screen, at p.
+		public static bool Shows(Camera cam, GameObject go, out Vector3 p)
+		{
+			Collider c = go.GetComponent<Collider>();
+			p = cam.WorldToScreenPoint(c != null ? c.bounds.center : go.transform.position);
+			return (cam.cullingMask & (1 << go.layer)) != 0 && p.z >= 0 && cam.pixelRect.Contains(p);
 		}
 
 		internal static Frame Next()
@@ -113,7 +124,7 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			lock (gate) pending.Clear();
+			lock (gate) { pending.Clear(); down.Clear(); }
 			GuiTexts.Clear();
 		}
 

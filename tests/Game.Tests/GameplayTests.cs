@@ -61,6 +61,38 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The player catches up a drifting Amoeba: the contact of two moving bodies reaches the game's defenders.
+	[Fact]
+	public void RammingADriftingEnemyHurtsIt()
+	{
+		Player player = Live.Boot();
+		// The first move opens the safe room form, which clears the room.
+		WalkRight(1.5f);
+		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Amoeba, 3);
+		Engine.RunFrame();
+		float health = enemy.fHealth;
+		enemy.rigidbody.velocity = new Vector3(1, 0, 0);
+		player.rigidbody.velocity = new Vector3(8, 0, 0);
+		Engine.RunSeconds(1);
+		Assert.True(!enemy || enemy.fHealth < health);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A tap while the move stick is held is a second finger's: the held finger goes on moving the player.
+	[Fact]
+	public void ATapWhileTheStickIsHeldLeavesTheStickWorking()
+	{
+		Live.Boot();
+		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
+		Engine.RunSeconds(1);
+		Tap("Btn_StoreSafe");
+		Device.Touch(0, TouchPhase.Moved, new Vector2(340, 300));
+		Engine.RunFrame();
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The first evolve of a new player asks for a path; Wall is one of the three free ones.
 	[Fact]
 	public void CellsToTheNextTierShowEvolveAndThePathAndAttackChoicesAreApplied()
