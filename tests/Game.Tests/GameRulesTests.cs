@@ -1,23 +1,24 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Path = PlayerProgressionPath.PlayerProgressionPathType;
 
-// The rules of the classes added to src/, each through the game code that calls them. The game data comes from
-// the global package (Live.WakeGlobal), as the first scene makes it.
+// The rules of the classes added to src/, each through the game code that calls them: the game data from the
+// global package (Live.WakeGlobal) as the first scene makes it, or the game booted as the host does.
 [Collection("Engine")]
 public class GameRulesTests
 {
-	public GameRulesTests()
-	{
-		Live.Fresh();
-		Live.WakeGlobal();
-		MissionManager.CreateInstance();
-	}
+	public GameRulesTests() { Live.Fresh(); }
+
+	static string Text(GameObject o) { return o.GetComponent<TextMesh>().text; }
 
 	[Fact]
 	public void EvoPointsPickedUpAddUp()
 	{
+		Live.WakeGlobal();
 		GameObject player = new GameObject("Player");
 		player.AddComponent<Rigidbody>().isKinematic = true;
 		player.AddComponent<SphereCollider>();
@@ -36,6 +37,7 @@ public class GameRulesTests
 	[Fact]
 	public void ASafeFormButtonSendsDownExitAndUpToTheFormListener()
 	{
+		Live.WakeGlobal();
 		GuiListener.Instance.PlayerMoved();
 		Engine.RunFrame();
 		List<string> heard = new List<string>();
@@ -57,6 +59,7 @@ public class GameRulesTests
 	[Fact]
 	public void TheSettingsFormMutesACategoryAndTheNextRunKeepsIt()
 	{
+		Live.WakeGlobal();
 		Sound first = new GameObject("Sound").AddComponent<Sound>();
 		GuiListener.Instance.PlayerMoved();
 		Engine.RunFrame();
@@ -77,5 +80,77 @@ public class GameRulesTests
 		Engine.RunFrame();
 		Assert.True(Sound.IsMuted(0));
 		Assert.True(next.GetComponentsInChildren<AudioSource>()[0].mute);
+	}
+
+	// A RedCell picked up completes "Not Alone" of set 0; the main menu shows it done and its star, after a restart too.
+	[Fact]
+	public void AMinionPickedUpCompletesNotAloneAndTheMainMenuKeepsItsStarAfterARestart()
+	{
+		Player player = Live.BootOnSlot();
+		((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Items/RedCell"))).transform.position = player.transform.position;
+		Engine.RunSeconds(1);
+		for(int run = 0; run < 2; run++)
+		{
+			if(run == 1) { Engine.Reset(); Live.BootOnSlot(); } // the next run, with the same PlayerPrefs
+			Live.Tap("btn_Menu");
+			Transform item = Live.Active("ItemMission").transform;
+			Assert.Equal("Not Alone:", Text(item.FindChild("txt_Title").gameObject));
+			Assert.Equal("", Text(item.FindChild("txt_Status").gameObject));
+			Assert.True(item.FindChild("Done").gameObject.active);
+			Assert.False(Live.Active("StyleMission").transform.FindChild("Done").gameObject.active);
+			Assert.Equal("Evolution Points: 0  Star: 1", Text(Live.Active("CurrentPoints")));
+		}
+	}
+
+	// Six stars (sets 0 and 1 done) claim the 6-star Blaster reward once; the 15-star Keeper one isn't given.
+	[Fact]
+	public void ARewardWithinTheStarsIsClaimedOnceAndOneBeyondThemIsNotGiven()
+	{
+		foreach(string done in new[] { "A Long Way To Run", "Not Alone", "Pacifist", "Decimation", "Take One Daily", "Backstabber" })
+			PlayerPrefs.SetInt(done, 1);
+		PlayerPrefs.SetInt("CurrentMissionSet", 2);
+		Live.Boot();
+		GuiListener.Instance.PlayerMoved();
+		Live.Tap("Btn_RewardsSafe");
+		Assert.Equal("Total Stars: 6", Text(Live.Active("TotalStarDescrip")));
+		GameObject[] rows = Engine.AllGameObjects.Where(o => o.active && o.name == "RewardSlotItem(Clone)").ToArray();
+		Live.Tap(rows[1]);
+		Live.Tap("Btn_Yes");
+		Assert.True(SpecialSaves.Instance.GetUnlockStatus(Path.Blaster));
+		Assert.Equal("Reward 2 :  Blaster\nUSED", Text(rows[1].transform.FindChild("txt_Title").gameObject));
+		foreach(int row in new[] { 1, 3 })
+		{
+			Live.Tap(rows[row]);
+			Assert.Null(Live.Active("Btn_Yes"));
+		}
+		Assert.False(SpecialSaves.Instance.GetUnlockStatus(Path.Keeper));
+	}
+
+	// 200 evo points buy Blaster (150), the first path on sale; an Evo Points pack, answered unpaid, grants nothing.
+	[Fact]
+	public void APathIsBoughtWithEvoPointsAndAnUnpaidPackGrantsNothing()
+	{
+		PlayerPrefs.SetInt("EvolutionPoints", 200);
+		Live.Boot();
+		GuiListener.Instance.PlayerMoved();
+		Live.Tap("Btn_StoreSafe");
+		Live.Tap("Btn_FilterPath");
+		Assert.Equal("Blaster\nCost: 150", Text(Live.Active("txt_Title")));
+		Live.Tap("StoreSlotItem(Clone)");
+		Live.Tap("Btn_Yes");
+		Assert.True(SpecialSaves.Instance.GetUnlockStatus(Path.Blaster));
+		Assert.Equal("Evolution Points\n50", Text(Live.Active("Txt_EvoPoint")));
+		Assert.Equal("Fighter\nCost: 150", Text(Live.Active("txt_Title")));
+
+		Live.Tap("TabEvolution");
+		Live.Tap("StoreSlotItem(Clone)");
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(TextWriter.Synchronized(log));
+		try { Live.Tap("Btn_Yes"); }
+		finally { Console.SetOut(console); }
+		Assert.Contains("IAPActivity: InitPurchase evopoints_100 -> unpaid", log.ToString());
+		Assert.Null(Live.Active("LoadingIAP"));
+		Assert.Equal(50, MissionManager.Instance.GetEvolutionPointCount());
 	}
 }

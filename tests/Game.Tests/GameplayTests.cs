@@ -9,12 +9,6 @@ public class GameplayTests
 {
 	public GameplayTests() { Live.Fresh(); }
 
-	static void Tap(string name)
-	{
-		Assert.True(Device.Tap(Live.Active(name)), name);
-		Engine.RunSeconds(0.5f);
-	}
-
 	// An enemy of the room's own spawner, a few units right of the player.
 	static EnemyMob Enemy(Player player, EnemyContainer.EnemyVariety variety, float right)
 	{
@@ -74,11 +68,11 @@ public class GameplayTests
 
 		player.AwardCells(Player.GetCellsThresholdForTier(1));
 		Engine.RunFrame();
-		Tap("btn_Evolve");
-		Tap("Btn_Wall");
-		Tap("Btn_Yes");
+		Live.Tap("btn_Evolve");
+		Live.Tap("Btn_Wall");
+		Live.Tap("Btn_Yes");
 		Assert.NotNull(Live.Active("Form_Evolve(Clone)"));
-		Tap("Btn_ItemLeftUse");
+		Live.Tap("Btn_ItemLeftUse");
 		Assert.Equal(PlayerProgressionPath.PlayerProgressionPathType.Wall, player.Data.MyPath.PathType);
 		Assert.IsType<ShieldSpecial>(player.Special);
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { player.Data.Tier, player.Data.Attack, player.Data.EvolutionTiersQueue.Count });

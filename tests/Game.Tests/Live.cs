@@ -42,6 +42,15 @@ static class Live
 
 	public static GameObject Active(string name) { return Engine.AllGameObjects.FirstOrDefault(o => o.active && o.name == name); }
 
+	// A player's tap on a form button, and the half second the forms take to answer it.
+	public static void Tap(GameObject button)
+	{
+		Assert.True(Device.Tap(button), button.name);
+		Engine.RunSeconds(0.5f);
+	}
+
+	public static void Tap(string name) { Tap(Active(name)); }
+
 	// The game as the host starts it (Program.Main): its scene builders, the first scene, 3 s of frames.
 	public static Player Boot()
 	{
