@@ -81,7 +81,7 @@ public class GameplayTests
 		Engine.RunFrame();
 		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
 		Engine.RunSeconds(1);
-		Tap("Btn_StoreSafe");
+		Live.Tap("Btn_StoreSafe");
 		Device.Touch(0, TouchPhase.Moved, new Vector2(340, 300));
 		Engine.RunFrame();
 		Assert.Empty(Engine.Errors);
