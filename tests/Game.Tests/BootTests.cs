@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,13 +16,9 @@ public class BootTests
 	[Fact]
 	public void BootFallsBackToLocalDataShowsLoadingAndTheFirstMoveOpensTheSafeRoom()
 	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(TextWriter.Synchronized(log));
-		try { Live.Boot(); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("Asset version success: 1", log.ToString());
-		Assert.Contains("Caught exception -- falling back", log.ToString());
+		string log = Live.Logged(() => Live.Boot());
+		Assert.Contains("Asset version success: 1", log);
+		Assert.Contains("Caught exception -- falling back", log);
 		Assert.True(GlobalManager.IsAlive());
 		Assert.Same(Resources.Load("ScriptableObjects/GameData"), GlobalManager.GetDefaults());
 		Assert.NotNull(Live.Active("GameManager"));

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -87,7 +85,7 @@ public class GameRulesTests
 	public void AMinionPickedUpCompletesNotAloneAndTheMainMenuKeepsItsStarAfterARestart()
 	{
 		Player player = Live.BootOnSlot();
-		((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Items/RedCell"))).transform.position = player.transform.position;
+		Live.Drop("RedCell", player.transform.position);
 		Engine.RunSeconds(1);
 		for(int run = 0; run < 2; run++)
 		{
@@ -144,12 +142,7 @@ public class GameRulesTests
 
 		Live.Tap("TabEvolution");
 		Live.Tap("StoreSlotItem(Clone)");
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(TextWriter.Synchronized(log));
-		try { Live.Tap("Btn_Yes"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("IAPActivity: InitPurchase evopoints_100 -> unpaid", log.ToString());
+		Assert.Contains("IAPActivity: InitPurchase evopoints_100 -> unpaid", Live.Logged(() => Live.Tap("Btn_Yes")));
 		Assert.Null(Live.Active("LoadingIAP"));
 		Assert.Equal(50, MissionManager.Instance.GetEvolutionPointCount());
 	}

@@ -18,13 +18,6 @@ public class GameplayTests
 		return enemy;
 	}
 
-	static GameObject Drop(string item, Vector3 at)
-	{
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Items/" + item));
-		go.transform.position = at;
-		return go;
-	}
-
 	// A finger held on the left half pushes the player right for the given time.
 	static void WalkRight(float seconds)
 	{
@@ -117,7 +110,7 @@ public class GameplayTests
 	public void AConsumableWalkedOverGoesToTheInventoryAndUsingItEvolvesToTheNextTier()
 	{
 		Player player = Live.Boot();
-		Drop("AutoEvo", player.transform.position + new Vector3(3, 0, 0));
+		Live.Drop("AutoEvo", player.transform.position + new Vector3(3, 0, 0));
 		WalkRight(1);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(new[] { "AutoEvo" }, player.Data.ConsumableList.Select(c => c.Type.ToString()));
@@ -134,7 +127,7 @@ public class GameplayTests
 	public void ARedCellPickedUpGivesAMinionThatKillsAnEnemyOnItsOwn()
 	{
 		Player player = Live.Boot();
-		Drop("RedCell", player.transform.position);
+		Live.Drop("RedCell", player.transform.position);
 		Engine.RunSeconds(1);
 		Minion minion = Assert.Single(player.MyMinions);
 		Assert.IsType<PlainMinion>(minion);

@@ -34,8 +34,7 @@ public class HazardTests
 	{
 		Player player = Live.BootOnSlot();
 		ShieldManager shields = player.MyShieldManager;
-		GameObject pickup = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Items/Shield"));
-		pickup.transform.position = player.transform.position;
+		Live.Drop("Shield", player.transform.position);
 		Engine.RunSeconds(1);
 		Assert.True(shields.fullShield.bActive);
 		Assert.Same(shields.projectileDecal, shields.MyPlayerRenderer.material.GetTexture("_Decal"));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -50,6 +51,25 @@ static class Live
 	}
 
 	public static void Tap(string name) { Tap(Active(name)); }
+
+	// An item's prefab (a pickup, a consumable, a minion's cell) put down at the point, as a room drops it.
+	public static GameObject Drop(string item, Vector3 at)
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Items/" + item));
+		go.transform.position = at;
+		return go;
+	}
+
+	// What the game prints to standard output while act runs.
+	public static string Logged(Action act)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(TextWriter.Synchronized(log));
+		try { act(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
 
 	// The game as the host starts it (Program.Main): its scene builders, the first scene, 3 s of frames.
 	public static Player Boot()
