@@ -57,12 +57,23 @@ public class HudTouch : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fingers that lift while the HUD is off are never seen, so every slot is freed.
+	/// Fingers that lift while the HUD is off are never seen, so a slot whose finger is no longer
+	/// down is freed when the HUD comes back; a finger held through goes on in its slot.
 	/// </summary>
-	void OnDisable()
+	void OnEnable()
 	{
-		mFingerIds[0] = -1;
-		mFingerIds[1] = -1;
+		for (int nSlot = 0; nSlot < MAX_TOUCHES; nSlot++)
+		{
+			bool bDown = false;
+			for (int i = 0; i < Input.touchCount; i++)
+			{
+				bDown |= Input.GetTouch(i).fingerId == mFingerIds[nSlot];
+			}
+			if (!bDown)
+			{
+				mFingerIds[nSlot] = -1;
+			}
+		}
 	}
 
 	/// <summary>

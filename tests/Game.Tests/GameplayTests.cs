@@ -69,7 +69,7 @@ public class GameplayTests
 	[Fact]
 	public void ATapWhileTheStickIsHeldLeavesTheStickWorking()
 	{
-		Live.Boot();
+		Player player = Live.Boot();
 		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
 		Engine.RunFrame();
 		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
@@ -77,6 +77,16 @@ public class GameplayTests
 		Live.Tap("Btn_StoreSafe");
 		Device.Touch(0, TouchPhase.Moved, new Vector2(340, 300));
 		Engine.RunFrame();
+		// Held through the menu, the finger steers again once the HUD is back.
+		Live.Tap("Btn_Close");
+		player.transform.position = Vector3.zero;
+		Engine.RunSeconds(1);
+		Live.Tap("btn_Menu");
+		Live.Tap("Btn_Close");
+		float x = player.transform.position.x;
+		Device.Touch(0, TouchPhase.Moved, new Vector2(350, 300));
+		Engine.RunSeconds(0.5f);
+		Assert.True(player.transform.position.x > x + 1);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -105,7 +115,7 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Used as the inventory's AutoEvo button uses it (the tab is out of sight of the GUI camera, see the report).
+	// Used from the items bar: its tab, then the AutoEvo button.
 	[Fact]
 	public void AConsumableWalkedOverGoesToTheInventoryAndUsingItEvolvesToTheNextTier()
 	{
@@ -115,8 +125,11 @@ public class GameplayTests
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(new[] { "AutoEvo" }, player.Data.ConsumableList.Select(c => c.Type.ToString()));
 
-		Player.PlayerUseItem(AutoEvo.GetConsumableDefaults());
+		// The items bar comes with the HUD, in the room below the safe room; the level rooms hold objects named Items too.
+		player.transform.position = new Vector3(0, -5, 0);
 		Engine.RunSeconds(1);
+		Live.Tap(Live.Active("Form_Items(Clone)").transform.FindChild("Items").gameObject);
+		Live.Tap("Btn_AutoEvo");
 		Assert.Empty(player.Data.ConsumableList);
 		Assert.Equal(Player.GetCellsThresholdForTier(1), player.Data.Cells);
 		Assert.Equal(1, player.Data.TierIgnoringEvo);
