@@ -45,7 +45,7 @@ public static class Program
 		case "touch":
 			Device.Touch(int.Parse(a[0]), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), new Vector2(F(a[2]), F(a[3])));
 			break;
-		case "key" when a.Length > 0 && Enum.TryParse(a[0], true, out KeyCode key): Device.Key(key); break;
+		case "key" when a.Length > 0 && char.IsLetter(a[0][0]) && Enum.TryParse(a[0], true, out KeyCode key): Device.Key(key); break;
 		case "click": Device.Click(new Vector2(F(a[0]), F(a[1]))); break;
 		case "scroll": Device.Scroll(new Vector2(F(a[0]), F(a[1])), F(a[2])); break;
 		case "type": Device.Type(c.Length > 1 ? c[1] : ""); break;
