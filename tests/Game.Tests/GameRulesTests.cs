@@ -100,6 +100,32 @@ public class GameRulesTests
 		}
 	}
 
+	// Save 2 on the accounts screen reloads the game into that empty slot, Save 1 back into the first; Delete 2 empties it.
+	[Fact]
+	public void AnAccountSlotIsSavedAndReloadedFromTheAccountsScreenAndDeleteEmptiesIt()
+	{
+		Live.BootOnSlot();
+		Live.Tap("btn_Menu");
+		Live.Tap("Btn_Accounts");
+		Live.Tap("Btn_Save2");
+		Engine.RunSeconds(3);
+		Assert.Equal(PlayerGameData.eSaveSlot.Two, Player.GetCurrentSaveID());
+		Assert.Equal(0, GameManager.GetPlayer().Data.Cells);
+		GuiListener.Instance.PlayerMoved();
+		Live.Tap("Btn_AccountsSafe");
+		Assert.Equal("Load\nSave 2", Text(Live.Active("Btn_Save2").transform.FindChild("Text").gameObject));
+		Live.Tap("Btn_Save1");
+		Engine.RunSeconds(3);
+		Assert.Equal(PlayerGameData.eSaveSlot.One, Player.GetCurrentSaveID());
+		Assert.Equal(120, GameManager.GetPlayer().Data.Cells);
+		GuiListener.Instance.PlayerMoved();
+		Live.Tap("Btn_AccountsSafe");
+		Live.Tap("Delete2");
+		Assert.Equal("Empty", Text(Live.Active("Btn_Save2").transform.FindChild("Text").gameObject));
+		Assert.Equal(120, GameManager.GetPlayer().Data.Cells);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// Six stars (sets 0 and 1 done) claim the 6-star Blaster reward once; the 15-star Keeper one isn't given.
 	[Fact]
 	public void ARewardWithinTheStarsIsClaimedOnceAndOneBeyondThemIsNotGiven()
