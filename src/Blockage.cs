@@ -27,6 +27,7 @@ public class Blockage : MonoBehaviour
         else if (collision.rigidbody.tag == "Boss")
         {
             Debug.LogWarning("vulnerable!");
+            intestine.SendMessage("SetVulnerable");
 
             Destroy(gameObject); 
 

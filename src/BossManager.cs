@@ -32,6 +32,8 @@ public class BossManager : MonoBehaviour
 
 		bIsFighting = true;
 		instance = this;
+		// A boss that waits inactive in its arena (the Intestine stage) starts with the fight.
+		myBoss.gameObject.active = true;
 		// Arenas reached without a level room (Stomach, Heart), or whose room a reset destroyed,
 		// get the boss room that holds their projectiles, cells and items.
 		GameManager manager = GameManager.FindMe();
@@ -88,13 +90,10 @@ public class BossManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player entered the arena: a fight that starts locks the entrance behind them. A boss with
-	/// no fight of its own (the FakeBoss stage) is beaten as the player walks in.
+	/// The player entered the arena: a fight that starts locks the entrance behind them.
 	/// </summary>
 	public void CloseEntrance()
 	{
-		if (myBoss.GetType() == typeof(Boss))
-			myBoss.Death();
 		if (StartBoss() && null != inDoor)
 		{
 			inDoor.Lock();

@@ -32,7 +32,8 @@ public class Food : Enemy
 
     void DeathEvent( )
     { 
-    
+        intestine.theBoss.GetComponent<Boss>().Death();
+        Destroy(intestine.gameObject);
     }
 
 }

@@ -227,18 +227,53 @@ public class BossArenaTests : IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Stage 3 has no boss of its own: its arena lets the player through, and the next hole builds the Stomach.
+	// Stage 3, the Intestine: blockages come in pairs and are pushed across, and the player with them; a shot at the food
+	// counts only once a blockage has reached the boss. The food's death opens the exit, the rooms come back and the next
+	// hole builds the Stomach.
 	[Fact]
-	public void TheFakeBossStageLetsThePlayerOnToTheStomach()
+	public void TheIntestineFoodTakesShotsOnlyAfterABlockageReachesTheBossAndItsDeathLeadsOnToTheStomach()
 	{
 		Live.Boot();
 		gm = GameManager.FindMe();
 		player = gm.MyPlayer;
 		player.Data.Cells = 1000;
+		gm.Episode = 3;
 		gm.boss = 3;
 		player.StartCoroutine(player.DisappearIntoHole());
 		Engine.RunSeconds(6);
+		BossManager arena = gm.GetCurrentBoss();
+		Walk(player, new Vector3(13, -20, 0));
+		Food food = arena.myBoss.GetComponentInChildren<Food>();
+		// A player shot that starts just short of the food.
+		Action shoot = () =>
+		{
+			Vector3 d = (food.transform.position - player.transform.position).normalized;
+			player.Attack(d, food.transform.position - d * 2.5f, false, null);
+			Engine.RunSeconds(0.2f);
+		};
+		Engine.RunSeconds(1);
+		GameObject[] pair = Engine.AllGameObjects.Where(o => o.GetComponent<Blockage>() != null).ToArray();
+		Assert.Equal(2, pair.Length);
+		Vector3 at = pair[0].transform.position, playerAt = player.transform.position;
+		shoot();
+		Assert.Equal(100, food.fHealth);
+		Engine.RunSeconds(1);
+		Assert.True(pair[0].transform.position.x > at.x + 5 && player.transform.position.x > playerAt.x + 1);
+		Assert.True(Live.RunUntil(() => log.ToString().Contains("vulnerable!"), 10));
+		shoot();
+		Assert.True(food.fHealth < 100);
+		for(int i = 0; i < 100 && !arena.myBoss.bIsDead; i++)
+		{
+			Live.RunUntil(() => food.intestine.GetIsVulnerable(), 10);
+			shoot();
+		}
+		Engine.RunSeconds(1);
+		Assert.True(arena.myBoss.bIsDead);
+		Assert.False(arena.outDoor.bIsLocked);
 		Assert.Equal(4, gm.boss);
+		Walk(player, new Vector3(30, -20, 0));
+		Walk(player, new Vector3(30, 5, 0));
+		Assert.True(gm.GetCurrentRoom().RoomContainer.active);
 		player.StartCoroutine(player.DisappearIntoHole());
 		Engine.RunSeconds(6);
 		Assert.IsType<StomachMan>(gm.GetCurrentBoss());
