@@ -19,8 +19,16 @@ public static class Scenes
 		Physics.IgnoreLayerCollision(9, 16);
 		Physics.IgnoreLayerCollision(9, 11);
 		Physics.IgnoreLayerCollision(10, 11);
-		// Enemy shots (14) pass each other.
+		// Enemy shots (14) are solid; they pass each other and the enemies (13) that fire them from inside.
 		Physics.IgnoreLayerCollision(14, 14);
+		Physics.IgnoreLayerCollision(13, 14);
+		// The player's shot is a solid body (15) that meets only enemy shots, so that a shot meeting an enemy shot is a
+		// collision (PlayerProjectile.OnCollisionEnter), and a trigger (12) that meets the rest as shots on 9 do.
+		for(int layer = 0; layer < 32; layer++)
+			if(layer != 14)
+				Physics.IgnoreLayerCollision(15, layer);
+		foreach(int layer in new[] { 2, 9, 11, 12, 14, 16 })
+			Physics.IgnoreLayerCollision(12, layer);
 	}
 
 	static GameObject Prefab(string path)

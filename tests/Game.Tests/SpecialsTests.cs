@@ -68,6 +68,21 @@ public class SpecialsTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// An enemy shot does not stop a Tank shot: the Hydrite's shot it meets on the way dies, the Tank shot hits the Hydrite.
+	[Fact]
+	public void TankShotFliesOnThroughAnEnemyShot()
+	{
+		Player player = Live.BootOnSlot(Path.Tank, 5);
+		EnemyMob enemy = Enemy(9, 0, 10, V.Hydrite);
+		Assert.True(Live.RunUntil(() => Object.FindObjectOfType(typeof(EnemyProjectile)), 5));
+		Object enemyShot = Object.FindObjectOfType(typeof(EnemyProjectile));
+		float health = enemy.fHealth;
+		player.Attack(Vector3.right);
+		Assert.True(Live.RunUntil(() => enemy.fHealth < health, 1));
+		Assert.False(enemyShot);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The one bounce: the first hit does ×(2·Attack + 1) and the shot flies on, to die on the next enemy.
 	[Fact]
 	public void PiercerShotPassesOneEnemy()
