@@ -23,8 +23,8 @@ public class BossArenaTests : IDisposable
 
 	public void Dispose() { Console.SetOut(console); }
 
-	// Boots as the host does, sets up the save slot, goes down the hole to arena `boss` and walks in.
-	BossManager Enter(int boss, Action<PlayerGameData> slot, Action<BossManager> walkIn)
+	// Boots as the host does, sets up the save slot and goes down the hole to arena `boss`.
+	BossManager Down(int boss, Action<PlayerGameData> slot)
 	{
 		Live.Boot();
 		gm = GameManager.FindMe();
@@ -33,7 +33,13 @@ public class BossArenaTests : IDisposable
 		gm.boss = boss;
 		player.StartCoroutine(player.DisappearIntoHole());
 		Engine.RunSeconds(6);
-		BossManager arena = gm.GetCurrentBoss();
+		return gm.GetCurrentBoss();
+	}
+
+	// Down to arena `boss`, and in.
+	BossManager Enter(int boss, Action<PlayerGameData> slot, Action<BossManager> walkIn)
+	{
+		BossManager arena = Down(boss, slot);
 		walkIn(arena);
 		Assert.True(arena.inDoor.bIsLocked);
 		Assert.NotNull(GameObject.Find("Form_Boss(Clone)"));
@@ -233,15 +239,7 @@ public class BossArenaTests : IDisposable
 	[Fact]
 	public void TheIntestineFoodTakesShotsOnlyAfterABlockageReachesTheBossAndItsDeathLeadsOnToTheStomach()
 	{
-		Live.Boot();
-		gm = GameManager.FindMe();
-		player = gm.MyPlayer;
-		player.Data.Cells = 1000;
-		gm.Episode = 3;
-		gm.boss = 3;
-		player.StartCoroutine(player.DisappearIntoHole());
-		Engine.RunSeconds(6);
-		BossManager arena = gm.GetCurrentBoss();
+		BossManager arena = Down(3, d => { d.Cells = 1000; gm.Episode = 3; });
 		Walk(player, new Vector3(13, -20, 0));
 		Food food = arena.myBoss.GetComponentInChildren<Food>();
 		// A player shot that starts just short of the food.

@@ -107,19 +107,16 @@ public class GameRulesTests
 		Live.BootOnSlot();
 		Live.Tap("btn_Menu");
 		Live.Tap("Btn_Accounts");
-		Live.Tap("Btn_Save2");
-		Engine.RunSeconds(3);
-		Assert.Equal(PlayerGameData.eSaveSlot.Two, Player.GetCurrentSaveID());
-		Assert.Equal(0, GameManager.GetPlayer().Data.Cells);
-		GuiListener.Instance.PlayerMoved();
-		Live.Tap("Btn_AccountsSafe");
+		foreach(var (save, slot, cells) in new[] { ("Btn_Save2", PlayerGameData.eSaveSlot.Two, 0), ("Btn_Save1", PlayerGameData.eSaveSlot.One, 120) })
+		{
+			Live.Tap(save);
+			Engine.RunSeconds(3);
+			Assert.Equal(slot, Player.GetCurrentSaveID());
+			Assert.Equal(cells, GameManager.GetPlayer().Data.Cells);
+			GuiListener.Instance.PlayerMoved();
+			Live.Tap("Btn_AccountsSafe");
+		}
 		Assert.Equal("Load\nSave 2", Text(Live.Active("Btn_Save2").transform.FindChild("Text").gameObject));
-		Live.Tap("Btn_Save1");
-		Engine.RunSeconds(3);
-		Assert.Equal(PlayerGameData.eSaveSlot.One, Player.GetCurrentSaveID());
-		Assert.Equal(120, GameManager.GetPlayer().Data.Cells);
-		GuiListener.Instance.PlayerMoved();
-		Live.Tap("Btn_AccountsSafe");
 		Live.Tap("Delete2");
 		Assert.Equal("Empty", Text(Live.Active("Btn_Save2").transform.FindChild("Text").gameObject));
 		Assert.Equal(120, GameManager.GetPlayer().Data.Cells);
