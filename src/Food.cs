@@ -33,6 +33,8 @@ public class Food : Enemy
     void DeathEvent( )
     { 
         intestine.theBoss.GetComponent<Boss>().Death();
+        intestine.enabled = false;
+        GameManager.FindMe().GetCurrentRoom().RoomContainer.transform.parent.gameObject.SetActiveRecursively(true);
         Destroy(intestine.gameObject);
     }
 

@@ -269,9 +269,11 @@ public class BossArenaTests : IDisposable
 		Assert.True(arena.myBoss.bIsDead);
 		Assert.False(arena.outDoor.bIsLocked);
 		Assert.Equal(4, gm.boss);
+		Assert.True(gm.GetCurrentRoom().RoomContainer.active);
+		int distance = player.Data.nDistanceTraveled;
 		Walk(player, new Vector3(30, -20, 0));
 		Walk(player, new Vector3(30, 5, 0));
-		Assert.True(gm.GetCurrentRoom().RoomContainer.active);
+		Assert.Equal(distance + 1, player.Data.nDistanceTraveled);
 		player.StartCoroutine(player.DisappearIntoHole());
 		Engine.RunSeconds(6);
 		Assert.IsType<StomachMan>(gm.GetCurrentBoss());
