@@ -126,7 +126,8 @@ public class GameplayTests
 		Assert.Equal(new[] { "AutoEvo" }, player.Data.ConsumableList.Select(c => c.Type.ToString()));
 
 		// The items bar comes with the HUD, in the room below the safe room; the level rooms hold objects named Items too.
-		player.transform.position = new Vector3(0, -5, 0);
+		// Used at the room's centre, where the item's prefab is made, it is not picked up again.
+		player.transform.position = Vector3.zero;
 		Engine.RunSeconds(1);
 		Live.Tap(Live.Active("Form_Items(Clone)").transform.FindChild("Items").gameObject);
 		Live.Tap("Btn_AutoEvo");

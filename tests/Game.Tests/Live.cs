@@ -57,6 +57,7 @@ static class Live
 	{
 		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Items/" + item));
 		go.transform.position = at;
+		go.GetComponent<BasicItem>().Show(true);
 		return go;
 	}
 
