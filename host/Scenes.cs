@@ -22,12 +22,13 @@ public static class Scenes
 		// Enemy shots (14) are solid; they pass each other and the enemies (13) that fire them from inside.
 		Physics.IgnoreLayerCollision(14, 14);
 		Physics.IgnoreLayerCollision(13, 14);
-		// The player's shot is a solid body (15) that meets only enemy shots, so that a shot meeting an enemy shot is a
-		// collision (PlayerProjectile.OnCollisionEnter), and a trigger (12) that meets the rest as shots on 9 do.
+		// The player's shot is a solid body (15) that meets only enemy shots and room obstacles (17), so that a shot meeting
+		// either is a collision (PlayerProjectile.OnCollisionEnter, BasicObstacle.OnCollisionEnter), and a trigger (12) that
+		// meets the rest as shots on 9 do.
 		for(int layer = 0; layer < 32; layer++)
-			if(layer != 14)
+			if(layer != 14 && layer != 17)
 				Physics.IgnoreLayerCollision(15, layer);
-		foreach(int layer in new[] { 2, 9, 11, 12, 14, 16 })
+		foreach(int layer in new[] { 2, 9, 11, 12, 14, 16, 17 })
 			Physics.IgnoreLayerCollision(12, layer);
 	}
 

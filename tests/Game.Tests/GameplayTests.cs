@@ -48,6 +48,33 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A room's obstacle (every third column) stands four player shots; the fifth breaks it: its debris is blown away and
+	// gone after 5 s, its collider is off, and the wall mission counts it.
+	[Fact]
+	public void TheFifthPlayerShotBreaksARoomsObstacle()
+	{
+		PlayerPrefs.SetInt(PlayerGameData.CELLS_PP + 0, 1000);
+		Player player = Live.Boot();
+		player.transform.position = new Vector3(RoomGenerator.WIDTH, RoomGenerator.HEIGHT, 0);
+		Engine.RunSeconds(1);
+		BasicObstacle obstacle = (BasicObstacle)Object.FindObjectOfType(typeof(BasicObstacle));
+		Rigidbody[] debris = obstacle.childBodies;
+		Vector3 at = obstacle.transform.position;
+		for(int i = 0; i < 5; i++)
+		{
+			Assert.True(obstacle.collider.enabled);
+			player.Attack(Vector3.right, at - new Vector3(2.6f, 0, 0), false, null);
+			Engine.RunSeconds(0.2f);
+		}
+		Assert.False(obstacle.collider.enabled);
+		Engine.RunSeconds(1);
+		Assert.All(debris, d => Assert.True((d.transform.position - at).magnitude > 5));
+		Engine.RunSeconds(4);
+		Assert.All(debris, d => Assert.False(d));
+		Assert.Equal(1, ((CountMission)Live.Mission("Bring Down That Wall")).GrabCurrentCount);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The player catches up a drifting Amoeba: the contact of two moving bodies reaches the game's defenders.
 	[Fact]
 	public void RammingADriftingEnemyHurtsIt()
