@@ -24,7 +24,7 @@ public class BasicObstacle : MonoBehaviour
         fHealth--;
         Sound.PlayRandomCategorySound(Sound.eSoundID.eObsHit1);
 
-        // bDead is never set here, so repeat hits after health reaches zero call Die again.
+        // bDead is set in Die, so repeat hits after health reaches zero don't call Die again.
         if (fHealth <= 0f && !bDead)
             Die(col.contacts[0].point);
     }
@@ -39,6 +39,7 @@ public class BasicObstacle : MonoBehaviour
         // An obstacle with no debris bodies never breaks, and no mission credit is given.
         if (childBodies.Length == 0)
             return;
+        bDead = true;
         foreach (Rigidbody body in childBodies)
         {
             // Debris is pushed away from the side that was hit, then blown out from the hit point.

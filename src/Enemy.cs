@@ -183,7 +183,7 @@ public class Enemy : MonoBehaviour
 	
 	public virtual void Die(bool shouldSpawnEnemies)
 	{
-		Die(true, true);
+		Die(shouldSpawnEnemies, true);
 	}
 	
 	public virtual void Die(bool shouldSpawnEnemies, bool shouldSpawnStuff)

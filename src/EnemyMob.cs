@@ -74,18 +74,15 @@ public class EnemyMob : Enemy
 		MyAttack.Init(this);
 		InitHealth();
 		
-		// Without an Animation the texture is never set and HandleEnter never runs, because this
-		// returns early.
 		if(MyAnimation == null)
 		{
 			Debug.Log("No Animation on: " + gameObject.name);
-			return;
 		}
-		if(MyAnimation.GetClip("idle"))
+		if(MyAnimation && MyAnimation.GetClip("idle"))
 		{
 			MyAnimation["idle"].speed = AnimationSpeed;
 		}
-		if(MyAnimation.GetClip("attack"))
+		if(MyAnimation && MyAnimation.GetClip("attack"))
 		{
 			MyAnimation["attack"].speed = AnimationSpeed;
 		}
@@ -223,7 +220,7 @@ public class EnemyMob : Enemy
 		
 		if(MyAttack.AttackTarget != null)
 		{
-			if(MyAnimation.GetClip("attack"))
+			if(MyAnimation && MyAnimation.GetClip("attack"))
 			{
 				MyAnimation.Stop();
 				MyAnimation.Play("attack");
@@ -370,7 +367,7 @@ public class EnemyMob : Enemy
 	{
 		MyAttack.bIsAttacking = false;
 		
-		if(MyAnimation.GetClip("idle"))
+		if(MyAnimation && MyAnimation.GetClip("idle"))
 		{
 			MyAnimation.Play("idle");
 		}

@@ -37,12 +37,14 @@ public class GameInput : MonoBehaviour {
                     break;
                 case TouchPhase.Ended:
                 case TouchPhase.Canceled:
-                    // Find returns null if the Began phase was never recorded, for example when it
-                    // arrived while Listener was null.
-                    EndTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
+                    // A finger whose Began phase was never recorded, for example when it arrived
+                    // while Listener was null, is skipped.
+                    if (TouchList.Exists(x => x.id == touch.fingerId))
+                        EndTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
                     break;
                 case TouchPhase.Moved:
-                    MoveTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
+                    if (TouchList.Exists(x => x.id == touch.fingerId))
+                        MoveTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
                     break;
             }
 
@@ -83,6 +85,8 @@ public class GameInput : MonoBehaviour {
     }
     private void OnMouseDown()
     {
+        if (Listener == null)
+            return;
         ObderexTouch obderexTouch = new ObderexTouch();
         obderexTouch.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         // oldPosition seeds the delta for the first drag or release.
@@ -96,6 +100,8 @@ public class GameInput : MonoBehaviour {
     {
         
         ObderexTouch obderexTouch = TouchList.Find(x => x.id == EDITOR_FINGER_ID);
+        if (obderexTouch == null)
+            return;
         UpdateObderexTouchDelta(obderexTouch);
         obderexTouch.phase = TouchPhase.Ended;
         EndTouch(obderexTouch);
@@ -103,6 +109,8 @@ public class GameInput : MonoBehaviour {
     private void OnMouseDrag()
     {
         ObderexTouch obderexTouch = TouchList.Find(x => x.id == EDITOR_FINGER_ID);
+        if (obderexTouch == null)
+            return;
         UpdateObderexTouchDelta(obderexTouch);
         obderexTouch.phase = TouchPhase.Moved;
         MoveTouch(obderexTouch);
@@ -113,5 +121,6 @@ public class GameInput : MonoBehaviour {
         // Example: old (100,50), mouse now (130,40) gives a delta of (30,-10).
         touch.deltaPosition = newPos - touch.oldPosition;
         touch.oldPosition = newPos;
+        touch.position = newPos;
     }
 }

@@ -407,6 +407,7 @@ public class GameManager : MonoBehaviour
     public IEnumerator Transition(Int2 newLevel)
 	{   if (!bInitialized || bIsInTransition)
             yield break;
+        bIsInTransition = true;
 
 		// The old 3x3 block around the current room. Any cell that is also in the new block stays
 		// active.
@@ -474,6 +475,7 @@ public class GameManager : MonoBehaviour
 		currentRoom.EnterRoom();
 		MyPlayer.EnterRoom();
         CheckMinionSurvive(false);
+        bIsInTransition = false;
     }
 
     private IEnumerator MoveRoom(Vector3 direction)

@@ -163,14 +163,13 @@ public class Heart : Boss
     }
 
     /// <summary>
-    /// Pause plays the animation and UnPause stops it, the reverse of what the names suggest. The
-    /// order is kept here as written.
+    /// Pause stops the animation and UnPause plays it again.
     /// </summary>
     public override void Pause( )
     {
         if( aSwimAnimation )
         {
-            aSwimAnimation.Play();
+            aSwimAnimation.Stop();
         }
         base.Pause();
     }
@@ -179,7 +178,7 @@ public class Heart : Boss
     {
         if (aSwimAnimation)
         {
-            aSwimAnimation.Stop();
+            aSwimAnimation.Play();
         }
         base.UnPause();
     }

@@ -70,12 +70,12 @@ public class Intestine : MonoBehaviour
     void FixedUpdate()
     {
         // Three copies of the level, 61.22 units apart, scroll at 0.45 per physics step. A copy at
-        // x >= 91.83 moves back to -91.83, which makes the scroll loop.
+        // x >= 91.83 moves back by 183.66, keeping its overshoot, which makes the scroll loop.
         foreach (GameObject obj in levelArray)
         {
             if (obj.transform.position.x >= 91.83f)
             {
-                obj.transform.position = new Vector3(-91.83f, 0, 0);
+                obj.transform.position = new Vector3(obj.transform.position.x - 183.66f, 0, 0);
         }
             obj.transform.position += new Vector3(fLevelSpeed, 0, 0);
 

@@ -25,8 +25,8 @@ public class Kidney : Boss
 	int curAttack;
 	
 	/// <summary>
-	/// Health starts at fStartHealth from the inspector rather than from GameManager, so the minion
-	/// cap in KidneyManager.SpawnMinion compares against the same number.
+	/// Health starts at fStartHealth from the inspector rather than from GameManager, one hit for
+	/// each minion that reaches the boss.
 	/// </summary>
 	public override void StartBoss()
 	{

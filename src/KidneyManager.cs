@@ -89,9 +89,9 @@ public class KidneyManager : BossManager
 
     public void SpawnMinion()
     {
-        // Spawns are capped at the boss's start health, since each minion deals exactly 1 damage;
-        // e.g. with 10 health, at most 10 minions appear.
-        if (nMinionsSpawned < myBoss.GetComponent<Kidney>().fStartHealth)
+        // Minions keep coming while the boss has health left, since a minion the player does not
+        // turn never hurts it.
+        if (myBoss.GetComponent<Kidney>().fHealth > 0)
         {
             nMinionsSpawned++;
             curMinionRock = (GameObject)Instantiate(minionDupe);

@@ -51,10 +51,8 @@ public class Minion : Enemy {
 
     protected virtual void SetDefaults()
     {
-        // The base class uses the shared MinionAttack without cloning, unlike the subclasses, so
-        // state set by Init is shared.
         Info = GlobalManager.GetDefaults().minions.GetDefaultsByMinionType(MinionContainer.MinionVariety.Plain);
-        MyAttack = Info.MyAttack;
+        MyAttack = (MinionAttack)Info.MyAttack.Clone();
         MyAttack.Init(this);
     }
     void SetMovementSpeed()

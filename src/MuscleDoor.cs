@@ -156,6 +156,7 @@ public class MuscleDoor : MonoBehaviour {
 		}
 	}
 	public void Close () {
+		StopCoroutine("Move");
 		StartCoroutine("Move", true);
 		if( IsAbove() ){
 			if( botLight ){

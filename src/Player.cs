@@ -258,8 +258,9 @@ public class Player : GameInputListener
 		theLeftArrow = null;
 		theRightArrow = null;
 		
-		// Re-arms SetArrows, which removed itself when it last fired. This adds one more
-		// subscription each time it is called, so repeated calls fire SetArrows more than once.
+		// Re-arms SetArrows, which removed itself when it last fired. Any earlier subscription is
+		// removed first, so repeated calls still fire SetArrows once.
+		evnt_SetArrows -= SetArrows;
 		evnt_SetArrows += SetArrows;
 		
 	}
@@ -595,9 +596,10 @@ public class Player : GameInputListener
 			GameManager.FindMe().GetCurrentBoss().ResetBoss();
 		
 		// All coroutines stop before the death sequence starts. This cancels any pending save,
-		// Recover and FinishUseItem, so bWaitingToSave and IsRecovering could stay set from
-		// before.
+		// Recover and FinishUseItem, so IsRecovering could stay set from before; the save below
+		// stands for the cancelled one.
 		StopAllCoroutines();
+		bWaitingToSave = false;
 		StartCoroutine(DeathCoroutine());
 		
 		IsInvincible = true;

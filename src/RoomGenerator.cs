@@ -273,9 +273,8 @@ public class RoomGenerator
 
         Vector3 LPos = newCheese.transform.localPosition;
         LPos.x = LPos.y = 0;
-        // The local position is zeroed in x and y, but it is assigned to the world position, so
-        // only its z carries over.
-        newCheese.transform.position = LPos;
+        // The local position is zeroed in x and y, so the cheese sits on the level art.
+        newCheese.transform.localPosition = LPos;
         newCheese.transform.eulerAngles = new Vector3(0,180, 0);
             
         LevelArt.transform.parent = RoomContainer.transform;

@@ -298,13 +298,17 @@ public class SMDWController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves the unexpired clock time into fRemainingClockTime, so the next StartClock resumes from
-	/// it instead of recomputing.
+	/// A run under way ends first, as Die restarts the clock. Saves the unexpired clock time into
+	/// fRemainingClockTime, so the next StartClock resumes from it instead of recomputing.
 	/// </summary>
 	public void PauseTimer()
 	{
 		if (!IsPaused)
 		{
+			if (bIsAlive)
+			{
+				Die();
+			}
 			if (fLastEndClockTime > Time.time)
 			{
 				fRemainingClockTime = fLastEndClockTime - Time.time;

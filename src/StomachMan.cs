@@ -101,8 +101,9 @@ public class StomachMan : BossManager
         nGuysDead = 0;
 
         // Stopping the coroutines first keeps a running wave from spawning more minions after the
-        // children are destroyed.
+        // children are destroyed; the minions it had listed but not launched are forgotten.
         StopAllCoroutines();
+        tempList.Clear();
 
         //kill all children with this...lol that's kind of funny
         for (int i = transform.childCount - 1; i >= 0; i--)

@@ -44,7 +44,7 @@ public class SuicideMinion : Enemy
     void OnCollisionEnter(Collision collision)
     {
         Kidney tempKidney = collision.transform.GetComponent<Kidney>();
-        if (tempKidney)
+        if (tempKidney && bAttackBoss)
         {
             // One damage per minion; the minion is destroyed on impact so it cannot hit twice.
             tempKidney.TakeDamage(1);

@@ -120,9 +120,8 @@ public class TileBG : MonoBehaviour
 			}
 		}
 		
-		// This is not set from the current position. If Reset runs away from the origin, the next
-		// Update sees a traversal and shifts the grid once.
-		lastDivisor = new Int2(0,0);
+		// Set from the current position, so the next Update sees no traversal.
+		lastDivisor = new Int2((int)(center.x/fDistance), (int)(center.y/fDistance));
 	}
 	
     void Update()

@@ -101,6 +101,17 @@ public class BossArenaTests : IDisposable
 		BossManager arena = Enter(1, d => d.Cells = 1000, a => { player.transform.position = new Vector3(-5, -19, 0); Engine.RunSeconds(0.5f); });
 		HeldIn(new Vector3(-5, -5, 0));
 		KidneyManager manager = (KidneyManager)arena;
+		// Ten minions the player lets go by; one that touches the boss unshot does it no harm.
+		for(int i = 0; i < 10; i++)
+			manager.SpawnMinion();
+		Engine.RunFrame();
+		SuicideMinion[] missed = manager.GetComponentsInChildren<SuicideMinion>();
+		missed[0].transform.position = manager.myBoss.transform.position;
+		Engine.RunSeconds(0.5f);
+		Assert.True(missed[0]);
+		Assert.Equal(10, manager.myBoss.fHealth);
+		foreach(SuicideMinion minion in missed)
+			UnityEngine.Object.Destroy(minion.transform.parent.gameObject);
 		for(int i = 0; i < 20 && !manager.myBoss.bIsDead; i++)
 		{
 			manager.SpawnMinion();
@@ -199,6 +210,11 @@ public class BossArenaTests : IDisposable
 		HeldIn(new Vector3(-25, -10, 0));
 		HeartManager manager = (HeartManager)arena;
 		Heart heart = (Heart)arena.myBoss;
+		// The menu stops the worm's animation and Close plays it again.
+		Live.Tap("btn_Menu");
+		Assert.False(heart.SwimAnimation.isPlaying);
+		Live.Tap("Btn_Close");
+		Assert.True(heart.SwimAnimation.isPlaying);
 		HeartHead head = heart.theHead.GetComponent<HeartHead>();
 		Action<int> fight = popped =>
 		{

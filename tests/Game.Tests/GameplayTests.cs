@@ -180,6 +180,23 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A Hydrite with no Animation, spawned mid-room as a Carrier spawns one, hunts the player, fires at it and stops
+	// when the player is out of its range.
+	[Fact]
+	public void AnEnemyWithNoAnimationHuntsAttacksAndLetsGo()
+	{
+		Player player = Live.BootOnSlot();
+		EnemyMob enemy = Enemy(player, EnemyContainer.EnemyVariety.Hydrite, 8);
+		enemy.MyAnimation = null;
+		enemy.bShouldHandleRoomEnterOnSpawn = true;
+		Vector3 at = enemy.transform.position;
+		Assert.True(Live.RunUntil(() => player.Data.Cells < 120, 5));
+		Assert.True((enemy.transform.position - at).magnitude > 1);
+		player.transform.position += new Vector3(-40, 0, 0);
+		Engine.RunSeconds(1);
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void APlayerWithNoCellsShotDeadIsBroughtBackToTheSafeRoom()
 	{
@@ -196,6 +213,29 @@ public class GameplayTests
 		Assert.False(player.IsFrozen);
 		Assert.Equal(safe.x, player.transform.position.x, 1);
 		Assert.NotNull(Live.Active("Form_Safe(Clone)"));
+
+		// A death with an award's save still pending: the next award is saved too.
+		player.AwardCells(5);
+		player.Die();
+		Engine.RunSeconds(4);
+		player.AwardCells(7);
+		Engine.RunSeconds(4);
+		Assert.Equal(player.Data.Cells, PlayerPrefs.GetInt(PlayerGameData.CELLS_PP + 0));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A finger that went down on a frame GameInput had no player for is let go of when it moves and lifts.
+	[Fact]
+	public void AFingerDownBeforeGameInputFindsThePlayerMovesAndLiftsWithoutFault()
+	{
+		Live.Boot();
+		((GameInput)Object.FindObjectOfType(typeof(GameInput))).Listener = null;
+		Device.Touch(0, TouchPhase.Began, new Vector2(200, 300));
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Moved, new Vector2(330, 300));
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Ended, new Vector2(330, 300));
+		Engine.RunFrame();
 		Assert.Empty(Engine.Errors);
 	}
 }

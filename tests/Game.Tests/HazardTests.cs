@@ -25,6 +25,15 @@ public class HazardTests
 		Assert.True(Live.RunUntil(() => player.Data.Cells != 120, 2));
 		Assert.Equal(70, player.Data.Cells);
 		Assert.True(Live.RunUntil(() => !worm, 3));
+
+		// The menu opened during the next charge ends that run; after the menu the clock runs again.
+		Assert.True(Live.RunUntil(() => Live.Active("SMDW(Clone)") != null, 50));
+		worm = Live.Active("SMDW(Clone)");
+		Live.Tap("btn_Menu");
+		Assert.False(worm);
+		Live.Tap("Btn_Close");
+		Assert.True(Live.RunUntil(() => Live.Active("SMDW(Clone)") != null, 45));
+		Assert.Single(Engine.AllGameObjects, o => o.name == "SMDW(Clone)");
 		Assert.Empty(Engine.Errors);
 	}
 

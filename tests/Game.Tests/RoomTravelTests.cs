@@ -32,6 +32,29 @@ public class RoomTravelTests
 		Assert.True(above.RoomContainer.active);
 		Assert.Equal(3, above.LevelArt.GetComponent<LevelCollider>().level.y);
 		Assert.False(Room(0, 0).RoomContainer.active);
+
+		// Two room changes asked for at once: the second is not taken while the first builds its rooms.
+		manager.StartCoroutine(manager.Transition(new Int2(1, 2)));
+		manager.StartCoroutine(manager.Transition(new Int2(1, 3)));
+		Engine.RunSeconds(1);
+		Assert.Same(Room(1, 2), manager.GetCurrentRoom());
+		Assert.Equal(manager.RoomList.Count, manager.RoomList.Select(r => r.theCurrentLevel).Distinct().Count());
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The background's 3x3 tiles, set up with the camera two tiles from the origin, are 90 apart around it.
+	[Fact]
+	public void TheBackgroundTilesAreSetUpAroundTheCameraAwayFromTheOrigin()
+	{
+		Player player = Live.Boot();
+		player.transform.position = new Vector3(200, 200, 0);
+		Engine.RunFrame();
+		TileBG tiles = GlobalManager.GetPersectiveCamera().GetComponent<TileBG>();
+		tiles.tileEp1 = new GameObject("Tile");
+		Engine.RunSeconds(0.5f);
+		Vector3[] at = Engine.AllGameObjects.Where(o => o.name == "Tile(Clone)").Select(o => o.transform.position).ToArray();
+		Assert.Equal(9, at.Distinct().Count());
+		Assert.Equal(new Vector3(180, 180, 20), new Vector3(at.Average(p => p.x), at.Average(p => p.y), at.Average(p => p.z)));
 		Assert.Empty(Engine.Errors);
 	}
 
