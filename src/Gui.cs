@@ -24,8 +24,8 @@ public class Gui : MonoBehaviour
     public static Transform FocusControl = null;
 	
 	/// <summary>
-	/// Indexed by touch index from Input.GetTouch, not by fingerId, so at most 12 simultaneous
-	/// touches are tracked.
+	/// Indexed by the touch's fingerId, which stays with its finger while others lift, so fingers 0
+	/// to 11 are tracked.
 	/// </summary>
 	GameObject[] mTouchGOs = new GameObject[12];
 	bool[] bTouchOverGOs = new bool[12];
@@ -62,34 +62,34 @@ public class Gui : MonoBehaviour
 					{
                         Debug.Log(hit.collider.gameObject.name);
 						hit.collider.gameObject.SendMessage("OnMouseDown");
-						mTouchGOs[i] = hit.collider.gameObject;
-                        theGOCheckArray.Add(mTouchGOs[i]);
-						bTouchOverGOs[i] = true;
+						mTouchGOs[thisTouch.fingerId] = hit.collider.gameObject;
+                        theGOCheckArray.Add(mTouchGOs[thisTouch.fingerId]);
+						bTouchOverGOs[thisTouch.fingerId] = true;
 					}
 				}
 				break;
 			case TouchPhase.Ended:
 			case TouchPhase.Canceled:
 				// The bool cast treats a destroyed button as absent, so no message is sent to it.
-				if((bool)mTouchGOs[i])
+				if((bool)mTouchGOs[thisTouch.fingerId])
 				{
-					mTouchGOs[i].SendMessage("OnMouseUp");
-                    theGOCheckArray.Remove(mTouchGOs[i]);
-					mTouchGOs[i] = null;
-					bTouchOverGOs[i] = false;
+					mTouchGOs[thisTouch.fingerId].SendMessage("OnMouseUp");
+                    theGOCheckArray.Remove(mTouchGOs[thisTouch.fingerId]);
+					mTouchGOs[thisTouch.fingerId] = null;
+					bTouchOverGOs[thisTouch.fingerId] = false;
 				}
 				break;
 			case TouchPhase.Moved:
 				// OnMouseExit is sent once per press; after that bTouchOverGOs stays false until a
 				// new press.
-				if((bool)mTouchGOs[i] && bTouchOverGOs[i])
+				if((bool)mTouchGOs[thisTouch.fingerId] && bTouchOverGOs[thisTouch.fingerId])
 				{
 					Ray _ray = transform.parent.camera.ScreenPointToRay(thisTouch.position);
 					RaycastHit _hit;
-					if(!Physics.Raycast(_ray, out _hit, 100) || (_hit.collider.gameObject != mTouchGOs[i]))
+					if(!Physics.Raycast(_ray, out _hit, 100) || (_hit.collider.gameObject != mTouchGOs[thisTouch.fingerId]))
 					{
-						mTouchGOs[i].SendMessage("OnMouseExit");
-						bTouchOverGOs[i] = false;
+						mTouchGOs[thisTouch.fingerId].SendMessage("OnMouseExit");
+						bTouchOverGOs[thisTouch.fingerId] = false;
 					}
 				}
 				break;

@@ -70,9 +70,13 @@ public class GuiFormEvolve : GuiFormController
         
         theCurrentDescp = GetGuiItem(sCurrentEvo).GetComponent<TextMesh>();
         theCurrentEvolvePointText = GetGuiItem(sCurrentEvolvePoints).GetComponent<TextMesh>();
-        // Refreshing may already switch to the HUD when no evolve points remain, before the title
-        // and model are set up.
+        // Refreshing already switches to the HUD when no evolve points remain; the title, model and
+        // pause are then left out.
         RefreshCurrentPoints();
+        if (theGuiManager.Evolver.GetCurrentEvolvePoints() <= 0)
+        {
+            return;
+        }
         theCurrentEvolvePointText.text = "Current Evolve Points: " + theGuiManager.Evolver.GetCurrentEvolvePoints().ToString();
 
         Transform theTitle= GetGuiItem(sItemTitle);

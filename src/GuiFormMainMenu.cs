@@ -187,9 +187,8 @@ public class GuiFormMainMenu : GuiFormController
 		case 4:
 			theStarLevel.material.mainTexture = (Texture)Resources.Load(sStarPath + "level4");
 			break;
-		// A value of 5 loads the level3 texture, not a level5 one.
 		case 5:
-			theStarLevel.material.mainTexture = (Texture)Resources.Load(sStarPath + "level3");
+			theStarLevel.material.mainTexture = (Texture)Resources.Load(sStarPath + "level5");
 			break;
 		}
 		

@@ -211,8 +211,8 @@ public class GuiFormPopUp : GuiFormController
     /// </summary>
     private void SetUpTimedPopUp()
     {
-        // Subscribes on every Small popup and nothing here unsubscribes, so the handler can stay
-        // on the listener after the form is removed.
+        // Subscribes on every Small popup; ClosePopUp unsubscribes it, and a popup already removed
+        // does not close the one shown then.
         GuiListener.Instance.evnt_ClosePopupWindow += new GuiListener.GuiEventHandlerNoParameters(ClosePopUp);
         Player.PlayerStartPopUp(7);
 
@@ -278,7 +278,11 @@ public class GuiFormPopUp : GuiFormController
     /// </summary>
     private void ClosePopUp()
     {
-        FindFormAndRemove(this.GetType());
+        GuiListener.Instance.evnt_ClosePopupWindow -= ClosePopUp;
+        if (theGuiManager.GuiMultipleForm.Contains(this))
+        {
+            FindFormAndRemove(this.GetType());
+        }
     }
 
     //=============================================================

@@ -130,11 +130,11 @@ public class GuiManager
 	}
 	
 	/// <summary>
-	/// Releasing P at any time wipes all PlayerPrefs, including saved progress.
+	/// In a debug build, releasing P at any time wipes all PlayerPrefs, including saved progress.
 	/// </summary>
 	private void ClearAllData()
 	{
-		if(Input.GetKeyUp(KeyCode.P))
+		if(Debug.isDebugBuild && Input.GetKeyUp(KeyCode.P))
 		{
 			Debug.Log("Deleting Data");
 			PlayerPrefs.DeleteAll();

@@ -28,6 +28,12 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + (message ?? "Null")); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + (message ?? "Null")); }
 		public static void LogException(Exception e) { lock (Engine.Errors) Engine.Errors.Add(e); Console.WriteLine("Exception: " + e); }
+		// A debug build is one built in the Debug configuration, which dotnet run and dotnet test build by default.
+#if DEBUG
+		public static bool isDebugBuild { get { return true; } }
+#else
+		public static bool isDebugBuild { get { return false; } }
+#endif
 	}
 
 	public static class Application

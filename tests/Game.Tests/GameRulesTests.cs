@@ -52,6 +52,18 @@ public class GameRulesTests
 		Device.Touch(0, TouchPhase.Ended, new Vector2(1, 1));
 		Engine.RunFrame();
 		Assert.Equal(new[] { "down Btn_MoreGames -1", "exit Btn_MoreGames -1", "up Btn_MoreGames -1" }, heard);
+
+		// Two fingers on two buttons, lifted one after the other: each button gets its own up.
+		heard.Clear();
+		Vector3 other = GlobalManager.GetOrthoCamera().WorldToScreenPoint(Live.Active("Btn_ForumSafe").collider.bounds.center);
+		Device.Touch(0, TouchPhase.Began, at);
+		Device.Touch(1, TouchPhase.Began, other);
+		Engine.RunFrame();
+		Device.Touch(0, TouchPhase.Ended, at);
+		Engine.RunFrame();
+		Device.Touch(1, TouchPhase.Ended, other);
+		Engine.RunFrame();
+		Assert.Equal(new[] { "down Btn_MoreGames -1", "down Btn_ForumSafe -1", "up Btn_MoreGames -1", "up Btn_ForumSafe -1" }, heard);
 	}
 
 	[Fact]

@@ -142,6 +142,41 @@ public class GameplayTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Evolve closed unspent, the point lost to a hit; the evolve button the HUD shows again leads back to a running HUD.
+	[Fact]
+	public void EvolveOpenedWithNoPointsLeftGoesBackToTheHudUnpaused()
+	{
+		Player player = Live.BootOnSlot(PlayerProgressionPath.PlayerProgressionPathType.Wall);
+		player.AwardCells(Player.GetCellsThresholdForTier(2) - player.Data.Cells);
+		Engine.RunFrame();
+		Live.Tap("btn_Evolve");
+		Live.Tap("Btn_Close");
+		player.TakeDamage(5, false);
+		Engine.RunSeconds(1);
+		Live.Tap("btn_Menu");
+		Live.Tap("Btn_Close");
+		Live.Tap("btn_Evolve");
+		Assert.Empty(player.Data.EvolutionTiersQueue);
+		Assert.NotNull(Live.Active("Form_HUD(Clone)"));
+		Assert.False(FormHudInput.bPaused);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A popup that closed itself at its time leaves alone an arrow popup shown later, when the help's popup time ends.
+	[Fact]
+	public void APopUpClosedAtItsTimeLeavesALaterArrowPopUpOpen()
+	{
+		Player player = Live.BootOnSlot();
+		GuiListener.Instance.OpenGenericPopUpWindowMessage("You got 1 evo point!", GuiFormPopUp.eFormBG.Small, null);
+		Engine.RunSeconds(8);
+		Assert.Null(Live.Active("Form_PopUp(Clone)"));
+		GuiListener.Instance.OpenGenericPopUpWindowMessage(string.Empty, GuiFormPopUp.eFormBG.None, null);
+		Live.Drop("AutoEvo", player.transform.position);
+		Engine.RunSeconds(6);
+		Assert.NotNull(Live.Active("Form_PopUp(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	// Used from the items bar: its tab, then the AutoEvo button.
 	[Fact]
 	public void AConsumableWalkedOverGoesToTheInventoryAndUsingItEvolvesToTheNextTier()
