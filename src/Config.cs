@@ -16,5 +16,5 @@ public static class Config
 
 	public const string URL_AssetBundle_Version = "https://assets.example/prod/AABundleVersion.txt";
 
-	public const string API_URL = "http://game-api.example/api/";
+	public const string API_URL = "https://game-api.example/api/";
 }

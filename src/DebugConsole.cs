@@ -80,6 +80,7 @@ public class DebugConsole : MonoBehaviour {
 						selected = true;
 						selectedGameObject = ((GameObjectList) parent[i]).gObject;
 						notRefresh = true;
+						sCamArray[0] = null;
 					}
 				}				
 			}
@@ -230,6 +231,8 @@ public class DebugConsole : MonoBehaviour {
 			if (!antiSpam)
 			{
 				isEnabled= false;
+				if (Time.timeScale == 0)
+					Time.timeScale = 1;
 				antiSpam = true;
 				fStartSpamTimer = Time.realtimeSinceStartup;
 			}
@@ -288,10 +291,9 @@ public class DebugConsole : MonoBehaviour {
 						if (GUI.Button(new Rect(19 + (deep*3), (lineC * 21) + 10, Screen.width * 0.2f, 20), ((ComponentList) parent[i]).component.GetType().ToString()))
 						{
 						}
-					// The line counter only advances for rows that were drawn, unlike in
-					// guiRecurse.
-					lineC++;
 				}
+				// Every component row advances the line counter, drawn or not, as in guiRecurse.
+				lineC++;
 				
 			}
 			else
@@ -326,13 +328,13 @@ public class DebugConsole : MonoBehaviour {
 							// because the listed member may belong to a different object after
 							// reselection.
 							field = selectedComponent.GetType().GetField(((MemberInfo) fields[i]).Name);
-							sFieldVal = field.GetValue(selectedComponent).ToString();
+							sFieldVal = "" + field.GetValue(selectedComponent);
 						}
 						else if (selectedField.MemberType == MemberTypes.Method)
 						{
-							// GetMethod by name alone throws when the type has overloads of that
-							// name.
-							method = selectedComponent.GetType().GetMethod(((MemberInfo) fields[i]).Name);
+							// The listed member itself, since a lookup by name alone throws when
+							// the type has overloads of that name.
+							method = (MethodInfo) selectedField;
 						}
 					}
 				}
@@ -390,15 +392,15 @@ public class DebugConsole : MonoBehaviour {
 			if (selectedGameObject.GetComponent(typeof(Camera)) != null)
 			{
 				// Selecting a camera freezes the game so the edited view holds still; selecting
-				// any other object resumes it at scale 1.
+				// any other object, or closing the console, resumes it at scale 1.
 				if (Time.timeScale != 0)
 					Time.timeScale = 0;
 				
 				Vector3 VecOffset = Vector3.zero;
 				Vector3 RotOffset = Vector3.zero;
 				
-				// The text fields are filled from the camera only once; the cache is never
-				// cleared, so a later camera starts with the first camera's values.
+				// The text fields are filled from the camera once it is selected; picking an object
+				// in the explorer clears the cache, so each camera starts with its own values.
 				if (sCamArray[0] == null)
 				{
 					sCamArray[0] = (selectedGameObject.GetComponent<Camera>().transform.position.x - VecOffset.x).ToString();
@@ -451,15 +453,15 @@ public class DebugConsole : MonoBehaviour {
 			
 			if (selectedGameObject.GetComponent(typeof(MeshRenderer)) != null)
 			{
-				bool show2 = GUI.Toggle(new Rect(Screen.width * 0.77f, Screen.height * 0.13f, 60, 20), selectedGameObject.GetComponent(typeof(MeshRenderer)).gameObject.active, "MeshRenderer?");
-				if (show2 != selectedGameObject.GetComponent(typeof(MeshRenderer)).gameObject.active)
-					selectedGameObject.GetComponent(typeof(MeshRenderer)).gameObject.active = !selectedGameObject.GetComponent(typeof(MeshRenderer)).gameObject.active; 
+				bool show2 = GUI.Toggle(new Rect(Screen.width * 0.77f, Screen.height * 0.13f, 60, 20), selectedGameObject.GetComponent<MeshRenderer>().enabled, "MeshRenderer?");
+				if (show2 != selectedGameObject.GetComponent<MeshRenderer>().enabled)
+					selectedGameObject.GetComponent<MeshRenderer>().enabled = !selectedGameObject.GetComponent<MeshRenderer>().enabled; 
 			}
 			
 			
 			if(selectedGameObject.GetComponent(typeof(AudioSource)) != null)
 			{
-				if (GUI.Button (new Rect(Screen.width * 0.69f, Screen.height * 0.18f, 150, 20), "Play " + selectedGameObject.GetComponent(typeof(AudioSource)).audio.clip.name))
+				if (GUI.Button (new Rect(Screen.width * 0.69f, Screen.height * 0.18f, 150, 20), "Play " + (selectedGameObject.GetComponent(typeof(AudioSource)).audio.clip != null ? selectedGameObject.GetComponent(typeof(AudioSource)).audio.clip.name : "")))
 					selectedGameObject.GetComponent(typeof(AudioSource)).audio.Play();
 			}	
 		}
@@ -474,7 +476,7 @@ public class DebugConsole : MonoBehaviour {
 			{
 				if (field != null)
 				{
-					GUI.Label(new Rect(Screen.width * 0.7f, Screen.height * 0.55f, 120, 20), "T: " + field.GetValue(selectedComponent).GetType().ToString());
+					GUI.Label(new Rect(Screen.width * 0.7f, Screen.height * 0.55f, 120, 20), "T: " + field.FieldType.ToString());
 					sFieldVal = GUI.TextField(new Rect(Screen.width * 0.7f, Screen.height * 0.6f, 120, 20), sFieldVal);
 
 				}
@@ -499,7 +501,7 @@ public class DebugConsole : MonoBehaviour {
 			{
 				// Only float, double and int fields get stepping; floats and doubles scale by 0.9
 				// or 1.1 per press, so 10 becomes 9 or 11, and a value of 0 never changes.
-				switch (field.GetValue(selectedComponent).GetType().ToString())
+				switch (field.FieldType.ToString())
 				{
 				case "System.Single":
 					value = 0f;

@@ -114,8 +114,13 @@ public class GlobalManager : MonoBehaviour
 
 	public void AssetVersionSuccess(Hashtable result)
 	{
-		// The reply must carry "version" as integer text; int.Parse throws on anything else.
-		int version = int.Parse(result["version"].ToString());
+		// The reply must carry "version" as integer text; a reply without it is taken as a failure.
+		int version;
+		if(!int.TryParse(Convert.ToString(result["version"]), out version))
+		{
+			AssetVersionFailure(new HttpError("No version in the reply"));
+			return;
+		}
 		Debug.Log("Asset version success: "+version);
 
 		StartCoroutine (IEDownLoadAssetBundle(version));
@@ -166,6 +171,7 @@ public class GlobalManager : MonoBehaviour
 		if(dataHolder == null)
 		{
 			Debug.Log("Could not Load Game Data out of Bundle");
+			throw new Exception();
 		}
 
 		Defaults = ((GameData)dataHolder);
