@@ -39,12 +39,14 @@ public class GameInput : MonoBehaviour {
                 case TouchPhase.Canceled:
                     // A finger whose Began phase was never recorded, for example when it arrived
                     // while Listener was null, is skipped.
-                    if (TouchList.Exists(x => x.id == touch.fingerId))
-                        EndTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
+                    ObderexTouch endedTouch = TouchList.Find(x => x.id == touch.fingerId);
+                    if (endedTouch != null)
+                        EndTouch(UpdatedObderexTouch(endedTouch, touch));
                     break;
                 case TouchPhase.Moved:
-                    if (TouchList.Exists(x => x.id == touch.fingerId))
-                        MoveTouch(UpdatedObderexTouch(TouchList.Find(x => x.id == touch.fingerId), touch));
+                    ObderexTouch movedTouch = TouchList.Find(x => x.id == touch.fingerId);
+                    if (movedTouch != null)
+                        MoveTouch(UpdatedObderexTouch(movedTouch, touch));
                     break;
             }
 

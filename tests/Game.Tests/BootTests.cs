@@ -13,6 +13,9 @@ public class BootTests
 		return under.GetComponentsInChildren<TextMesh>().Any(t => t.gameObject.active && t.text == text);
 	}
 
+	// A mouse click on the IMGUI, and the tenth of a second the console takes to answer it.
+	static void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
+
 	[Fact]
 	public void BootFallsBackToLocalDataShowsLoadingAndTheFirstMoveOpensTheSafeRoom()
 	{
@@ -61,7 +64,6 @@ public class BootTests
 	public void DebugConsoleScrollsToAFieldThatMinusAndPlusStepAndATypedCameraXMovesTheCamera()
 	{
 		Live.Boot();
-		void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
 		SMDWController smdw = Live.Active("SMDWController").GetComponent<SMDWController>();
 		Device.Key(KeyCode.I);
 		Click(150, 487); // SMDWController in the explorer
@@ -87,7 +89,6 @@ public class BootTests
 	public void DebugConsoleListsComponentsScrolledPastAndSelectsANullFieldAndAnOverloadedMethod()
 	{
 		Live.Boot();
-		void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
 		Device.Key(KeyCode.I);
 		Click(150, 508); // Player in the explorer
 		Device.Scroll(new Vector2(450, 340), 2);
@@ -108,7 +109,6 @@ public class BootTests
 	public void DebugConsoleTogglesTheRendererLeavesEachCameraItsOwnPlaceAndResumesTheGameOnClosing()
 	{
 		Live.Boot();
-		void Click(float x, float y) { Device.Click(new Vector2(x, y)); Engine.RunSeconds(0.1f); }
 		new GameObject("Speaker").AddComponent<AudioSource>();
 		Device.Key(KeyCode.I);
 		Click(150, 298); // Speaker, the last in the explorer
