@@ -130,41 +130,41 @@ public class EnemyContainer : BasicClone
 		switch(type)
 		{
 		case EnemyVariety.Discite:
-			return (DisciteDefaults)disciteDefaults;
+			return disciteDefaults;
 		case EnemyVariety.Discet:
-			return (DiscetDefaults)discetDefaults;
+			return discetDefaults;
 		case EnemyVariety.Discoid:
-			return (DiscoidDefaults)discoidDefaults;
+			return discoidDefaults;
 		case EnemyVariety.Amoeba:
-			return (AmoebaDefaults)amoebaDefaults;
+			return amoebaDefaults;
 		case EnemyVariety.Blocker:
-			return (BlockerDefaults)blockerDefaults;
+			return blockerDefaults;
 		case EnemyVariety.Cilia:
-			return (CiliaDefaults)ciliaDefaults;
+			return ciliaDefaults;
 		case EnemyVariety.Hydrite:
-			return (HydriteDefaults)hydriteDefaults;
+			return hydriteDefaults;
 		case EnemyVariety.Hydro:
-			return (HydroDefaults)hydroDefaults;
+			return hydroDefaults;
 		case EnemyVariety.Hydroid:
-			return (HydroidDefaults)hydroidDefaults;
+			return hydroidDefaults;
 		case EnemyVariety.Koden:
-			return (KodenDefaults)kodenDefaults;
+			return kodenDefaults;
 		case EnemyVariety.Kodenoid:
-			return (KodenoidDefaults)kodenoidDefaults;
+			return kodenoidDefaults;
 		case EnemyVariety.Kodenite:
-			return (KodeniteDefaults)kodeniteDefaults;
+			return kodeniteDefaults;
 		case EnemyVariety.Nits:
-			return (NitsDefaults)nitsDefaults;
+			return nitsDefaults;
 		case EnemyVariety.Nitsite:
-			return (NitsiteDefaults)nitsiteDefaults;
+			return nitsiteDefaults;
 		case EnemyVariety.Nitsoid:
-			return (NitsoidDefaults)nitsoidDefaults;
+			return nitsoidDefaults;
 		case EnemyVariety.Gutworm:
-			return (GutwormDefaults)gutwormDefaults;
+			return gutwormDefaults;
 		case EnemyVariety.Tapeworm:
-			return (TapewormDefaults)tapewormDefaults;
+			return tapewormDefaults;
 		case EnemyVariety.Tapeyoung:
-			return (TapeyoungDefaults)tapeyoungDefaults;
+			return tapeyoungDefaults;
 		default:
 			return new EnemyInfoClass();
 		}

@@ -587,7 +587,7 @@ public class Player : GameInputListener
 
 	public virtual void Die()
 	{
-		int playerSlotID = (int)PlayerGameData.GetSaveSlotNumber(GetPlayerSaveID());
+		int playerSlotID = PlayerGameData.GetSaveSlotNumber(GetPlayerSaveID());
 		AppControllerFlurryBinding.Flurry_trackEvent("NumberofDeathsinZone"+Data.nEpisode);
 		AppControllerFlurryBinding.Flurry_trackEvent("NumberofDeathinSession");
 		MissionManager.Instance.PlayerDied(playerSlotID);
