@@ -234,10 +234,10 @@ public class GameManager : MonoBehaviour
         {
 		    // The value is never null, because the key was checked first. An unknown spot returns
 		    // undefined.
-		    int? tempVar = indexDictionary[spotToCheck];
+		    int? roomIndex = indexDictionary[spotToCheck];
 		    
-		    if( tempVar != null)
-			    temp = RoomList[tempVar.Value].theRoomType;
+		    if( roomIndex != null)
+			    temp = RoomList[roomIndex.Value].theRoomType;
         }
 		
 		return temp;
@@ -442,9 +442,9 @@ public class GameManager : MonoBehaviour
 
 		foreach(Int2 index in turnOn)
 		{	if(index.y >= 0 && index.y < 7)
-			{	int tempVarTT = -1;
-				if(indexDictionary.TryGetValue(index, out tempVarTT))
-				{	RoomGenerator temp = RoomList[tempVarTT];
+			{	int roomIndex = -1;
+				if(indexDictionary.TryGetValue(index, out roomIndex))
+				{	RoomGenerator temp = RoomList[roomIndex];
 			
 					if(!temp.RoomContainer.active)
 						temp.RoomContainer.SetActiveRecursively(true);
@@ -459,9 +459,9 @@ public class GameManager : MonoBehaviour
 		foreach(Int2 index in turnOff)
 		{	if(index.y >= 0 && index.y < 7)
 			{	if(!turnOn.Contains(index))
-                {	int tempVarTT = -1;
-					if(indexDictionary.TryGetValue(index, out tempVarTT))
-					{	RoomGenerator temp = RoomList[tempVarTT];
+                {	int roomIndex = -1;
+					if(indexDictionary.TryGetValue(index, out roomIndex))
+					{	RoomGenerator temp = RoomList[roomIndex];
 						if (temp.RoomContainer.active)
 							temp.RoomContainer.SetActiveRecursively(false);
 					}

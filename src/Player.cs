@@ -669,9 +669,9 @@ public class Player : GameInputListener
 		// told to Die.
 		if(MyMinions.Count > 5)
 		{
-			Minion botwotd = MyMinions[0];
+			Minion oldestMinion = MyMinions[0];
 			MyMinions.RemoveAt(0);
-			botwotd.Die();	
+			oldestMinion.Die();	
 		}
 	}
 	
