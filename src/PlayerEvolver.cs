@@ -81,7 +81,7 @@ public class PlayerEvolver
         AddEvolutionLevel( newTier );
 
         // The evolve notice is shown only below tier 60.
-        if (thePlayer.Data.Tier < 60)
+        if (thePlayer.Data.Tier < Player.nPlayerMaxTier)
         {
             GuiListener.Instance.PlayerEvolved(thePlayer, newTier);
         }
