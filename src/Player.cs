@@ -794,8 +794,7 @@ public class Player : GameInputListener
 		
 		Sound.PlaySound(Sound.eSoundID.ePickUp0, 0.9f, false, Sound.eChannels.eFX);
 		
-		string waitToGetMethodName = "WaitToGetItem";
-		StartCoroutine(waitToGetMethodName, consumable);
+		StartCoroutine("WaitToGetItem", consumable);
 	}
 	
 	private IEnumerator WaitToGetItem(Consumable consumable)
