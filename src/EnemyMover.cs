@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class DrifterEnemyMover : EnemyMover
 {
-	public override void Init(object mover)
+	public override void Init(object enemy)
 	{
-		base.Init(mover);
+		base.Init(enemy);
 		Vector2 v = GlobalHelper.GetRandom2DVector();
 		MyEnemy.rigidbody.velocity = v * Speed;
 	}
@@ -24,9 +24,9 @@ public class HunterEnemyMover : EnemyMover
 	private bool bIsHunting= false;
 	public float HuntDrag = 2.0F;
 	
-	public override void Init(object mover)
+	public override void Init(object enemy)
 	{
-		base.Init(mover);
+		base.Init(enemy);
 		// Hunters always target the player found at Init.
 		Target = GameManager.FindMe().MyPlayer.gameObject;
 		MyEnemy.rigidbody.drag = HuntDrag;
@@ -105,10 +105,10 @@ public class EnemyMover : BasicClone
 		
 	}
 	
-	public virtual void Init(object mover)
+	public virtual void Init(object enemy)
 	{
 		IsFrozen = false;
-		MyEnemy = (EnemyMob)mover;
+		MyEnemy = (EnemyMob)enemy;
 		myTrans = MyEnemy.transform;
 	}
 	
@@ -170,9 +170,9 @@ public class EnemyMover : BasicClone
 [Serializable]
 public class StationaryEnemyMover : EnemyMover
 {
-	public override void Init(object mover)
+	public override void Init(object enemy)
 	{
-		base.Init(mover);
+		base.Init(enemy);
 		MyEnemy.rigidbody.velocity = Vector3.zero;
 		// Position is fully locked, so forces and the velocity writes in Freeze have no effect.
 		MyEnemy.rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
