@@ -59,8 +59,6 @@ public class KidneyManager : BossManager
 
         nMinionsSpawned = 0;
 
-        // The boss reset runs after the counter is cleared, so a restarted fight can spawn its
-        // full quota of minions.
         myBoss.ResetBoss();
     }
 
