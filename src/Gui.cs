@@ -70,8 +70,8 @@ public class Gui : MonoBehaviour
 				break;
 			case TouchPhase.Ended:
 			case TouchPhase.Canceled:
-				// The bool cast treats a destroyed button as absent, so no message is sent to it.
-				if((bool)mTouchGOs[thisTouch.fingerId])
+				// The bool test treats a destroyed button as absent, so no message is sent to it.
+				if(mTouchGOs[thisTouch.fingerId])
 				{
 					mTouchGOs[thisTouch.fingerId].SendMessage("OnMouseUp");
                     theGOCheckArray.Remove(mTouchGOs[thisTouch.fingerId]);
@@ -82,7 +82,7 @@ public class Gui : MonoBehaviour
 			case TouchPhase.Moved:
 				// OnMouseExit is sent once per press; after that bTouchOverGOs stays false until a
 				// new press.
-				if((bool)mTouchGOs[thisTouch.fingerId] && bTouchOverGOs[thisTouch.fingerId])
+				if(mTouchGOs[thisTouch.fingerId] && bTouchOverGOs[thisTouch.fingerId])
 				{
 					Ray _ray = transform.parent.camera.ScreenPointToRay(thisTouch.position);
 					RaycastHit _hit;
@@ -134,7 +134,7 @@ public class Gui : MonoBehaviour
 			FadePic = fade.FadePic;
 		}
 		// Does nothing, and keeps the old FadeEvent, when no fade form or fade picture exists.
-		if((bool)FadePic)
+		if(FadePic)
 		{
 			FadeEvent = inEvent;
 			// Switching off then on restarts the fade picture's enable logic even if it was
@@ -158,7 +158,7 @@ public class Gui : MonoBehaviour
 	/// </summary>
 	public static void ShiftRenderQueue(Transform inTransform, int inShift, bool inShiftChildren)
 	{
-		if((bool)inTransform.renderer)
+		if(inTransform.renderer)
 		{
 			inTransform.renderer.material.renderQueue += inShift;
 		}

@@ -49,7 +49,7 @@ public class GuiFormSpecial : GuiFormController
         SetupEvents();
 
         theType = PlayerProgressionPath.PlayerProgressionPathType.NoSpecial;
-        ((Transform)GetGuiItem(sConfirmWindow)).gameObject.SetActiveRecursively(false);
+        GetGuiItem(sConfirmWindow).gameObject.SetActiveRecursively(false);
 
         theSpecialDescriptions = new List<SpecialDescription>();
         foreach (SpecialDescription spDesc in GlobalManager.GetDefaults().theSpecialDescriptions)
@@ -100,7 +100,7 @@ public class GuiFormSpecial : GuiFormController
                 Sound.PlayOpenBttnSound();
                 break;
             case sBtnNo:
-                ((Transform)GetGuiItem(sConfirmWindow)).gameObject.SetActiveRecursively(false);
+                GetGuiItem(sConfirmWindow).gameObject.SetActiveRecursively(false);
                 Sound.PlayCloseBttnSound();
                 break;
 
@@ -184,8 +184,8 @@ public class GuiFormSpecial : GuiFormController
         }
 
         theType = theChoiceType;
-        TextMesh theTitle = ((Transform)GetGuiItem(sItemName)).GetComponent<TextMesh>();
-        TextMesh theDesc = ((Transform)GetGuiItem(sItemDescription)).GetComponent<TextMesh>();
+        TextMesh theTitle = GetGuiItem(sItemName).GetComponent<TextMesh>();
+        TextMesh theDesc = GetGuiItem(sItemDescription).GetComponent<TextMesh>();
 
         theTitle.text = theType.ToString();
         if (theType.ToString() == "Piercer")
@@ -201,7 +201,7 @@ public class GuiFormSpecial : GuiFormController
             theDesc.text += "\n\nDo you want to go to the store \nand buy me?";
         }
             
-        ((Transform)GetGuiItem(sConfirmWindow)).gameObject.SetActiveRecursively(true);
+        GetGuiItem(sConfirmWindow).gameObject.SetActiveRecursively(true);
     }
 
     string ReturnTheDescription(PlayerProgressionPath.PlayerProgressionPathType theType)
@@ -243,13 +243,13 @@ public class GuiFormSpecial : GuiFormController
         foreach (string s in sButtonSpecialNames)
         {
             Transform theButton = GetGuiItem(s);
-            if ((bool)theButton)
+            if (theButton)
             {
                 theButtonSpecialData.Add(theButton.GetComponent<SpecialButton>());
                 int nButtonNum = theButtonSpecialData.Count - 1;
 
                 Transform theIcon = theButtonSpecialData[nButtonNum].LockedIcon;
-                if ((bool)theIcon)
+                if (theIcon)
                 {
                     theButtonSpecialData[nButtonNum].AccessUnLockStatus = SpecialSaves.Instance.GetUnlockStatus(theButtonSpecialData[nButtonNum].thePath);
                     bool bStatus = theButtonSpecialData[nButtonNum].AccessUnLockStatus;

@@ -14,7 +14,7 @@ public class GuiFormStartScreen : GuiFormController
         ShowFormLoad(sFormName, true);
         SetupEvents();
 
-        ((Transform)GetGuiItem(sLoadingName)).gameObject.SetActiveRecursively(true); 
+        GetGuiItem(sLoadingName).gameObject.SetActiveRecursively(true); 
 
         GameManager.UnPauseGame();
     }
@@ -31,7 +31,7 @@ public class GuiFormStartScreen : GuiFormController
 
         SetupEvents();
 
-        ((Transform)GetGuiItem(sLoadingName)).gameObject.SetActiveRecursively(false);
+        GetGuiItem(sLoadingName).gameObject.SetActiveRecursively(false);
 
         GameManager.UnPauseGame();
     }

@@ -57,7 +57,7 @@ public class GuiFormStore : GuiFormController
         theBoughtAllText = GetGuiItem(sBoughtAll);
         vOriginalPositon = theTransIAPs.localPosition;
 
-        ((Transform)theBoughtAllText).gameObject.SetActiveRecursively(false);
+        theBoughtAllText.gameObject.SetActiveRecursively(false);
 
         switch (theGuiManager.eFilterSet)
         {
@@ -78,10 +78,10 @@ public class GuiFormStore : GuiFormController
         
         theConfirmContainer = GetGuiItem(sConfirmContainer);
         theOkayPrompt = GetGuiItem(sOkayPrompt);
-        ((Transform)theConfirmContainer).gameObject.SetActiveRecursively(false);
-        ((Transform)theOkayPrompt).gameObject.SetActiveRecursively(false);
-        ((Transform)theLoadingIAP).gameObject.SetActiveRecursively(false);
-        theEvoPoints = ((Transform)GetGuiItem(sEvoPoints)).GetComponent<TextMesh>();
+        theConfirmContainer.gameObject.SetActiveRecursively(false);
+        theOkayPrompt.gameObject.SetActiveRecursively(false);
+        theLoadingIAP.gameObject.SetActiveRecursively(false);
+        theEvoPoints = GetGuiItem(sEvoPoints).GetComponent<TextMesh>();
         theEvoPoints.text = sEvoPointsTitle + MissionManager.Instance.GetEvolutionPointCount().ToString();
     }
 
@@ -116,19 +116,19 @@ public class GuiFormStore : GuiFormController
             case sBtnUse+sCloned:
                 if (HaveEnoughPoints(nIndex))
                 {
-                    ((Transform)theConfirmContainer).gameObject.SetActiveRecursively(true);
+                    theConfirmContainer.gameObject.SetActiveRecursively(true);
                 }
 
                 else
                 {
-                    ((Transform)theOkayPrompt).gameObject.SetActiveRecursively(true);
+                    theOkayPrompt.gameObject.SetActiveRecursively(true);
                 }
                 nItemNumber = nIndex;
                 bClicketSound = true;
                 break;
 
             case sBtnNo:
-                ((Transform)theConfirmContainer).gameObject.SetActiveRecursively(false);
+                theConfirmContainer.gameObject.SetActiveRecursively(false);
                 Sound.PlayCloseBttnSound();
                 break;
             case sBtnYes:
@@ -137,7 +137,7 @@ public class GuiFormStore : GuiFormController
                 bClicketSound = true;
                 break;
             case sBtnOK:
-                ((Transform)theOkayPrompt).gameObject.SetActiveRecursively(false);
+                theOkayPrompt.gameObject.SetActiveRecursively(false);
                 bClicketSound = true;
                 break;
 
@@ -176,7 +176,7 @@ public class GuiFormStore : GuiFormController
 
     void SetUpStoreSlideItemsConsumbles()
     {
-        ((Transform)theBoughtAllText).gameObject.SetActiveRecursively(false);
+        theBoughtAllText.gameObject.SetActiveRecursively(false);
         ClearScrolList();
         Transform theScrolList = GetGuiItem(sScrollList);
 
@@ -194,7 +194,7 @@ public class GuiFormStore : GuiFormController
 
     void SetUpStoreSlideIAP()
     {
-        ((Transform)theBoughtAllText).gameObject.SetActiveRecursively(false);
+        theBoughtAllText.gameObject.SetActiveRecursively(false);
         IAPManager.ResetPurchaseEvent();
 
         ClearScrolList();
@@ -219,7 +219,7 @@ public class GuiFormStore : GuiFormController
    
     void SetUpStoreSlideItemsPaths()
     {
-        ((Transform)theBoughtAllText).gameObject.SetActiveRecursively(false);
+        theBoughtAllText.gameObject.SetActiveRecursively(false);
         ClearScrolList();
         Transform theScrolList = GetGuiItem(sScrollList);
 
@@ -252,7 +252,7 @@ public class GuiFormStore : GuiFormController
 
             if (theSlideContainerObject.GetSlideItems.Count == 0)
             {
-                ((Transform)theBoughtAllText).gameObject.SetActiveRecursively(true);
+                theBoughtAllText.gameObject.SetActiveRecursively(true);
             }
 
             BoxCollider theBox = theSlideContainerObject.GetController.GetComponent<BoxCollider>();
@@ -291,7 +291,7 @@ public class GuiFormStore : GuiFormController
 
     void DoConfirmPurchaseRequest()
     {
-        if ((int)theGuiManager.eFilterSet == (int)GuiManager.eFilter.Consumables  && nItemNumber > -1)
+        if (theGuiManager.eFilterSet == GuiManager.eFilter.Consumables  && nItemNumber > -1)
         {
             StoreItems.Instance.GiveItemToPlayer(nItemNumber);
 
@@ -310,11 +310,11 @@ public class GuiFormStore : GuiFormController
 
         if (theGuiManager.eFilterSet == GuiManager.eFilter.IAP && nItemNumber > -1 && theIAPLevel != null && IAPManager.theIAPInstance != null)
         {
-            ((Transform)theLoadingIAP).gameObject.SetActiveRecursively(false);
+            theLoadingIAP.gameObject.SetActiveRecursively(false);
             IAPManager.theIAPInstance.IAPPurchase(theIAPLevel[nItemNumber].IapStringAndroid);
         }
        
-        ((Transform)theConfirmContainer).gameObject.SetActiveRecursively(false);
+        theConfirmContainer.gameObject.SetActiveRecursively(false);
         theEvoPoints.text = sEvoPointsTitle + MissionManager.Instance.GetEvolutionPointCount().ToString();
     }
 
@@ -360,43 +360,43 @@ public class GuiFormStore : GuiFormController
 
                 MissionManager.Instance.GiveEvolutionPoints(ip.EvolutionStarCost);
                 theEvoPoints.text = sEvoPointsTitle + MissionManager.Instance.GetEvolutionPointCount().ToString();
-                ((Transform)theLoadingIAP).gameObject.SetActiveRecursively(false);
+                theLoadingIAP.gameObject.SetActiveRecursively(false);
 
                 AppControllerFlurryBinding.Flurry_trackEvent("Purchased:" + sIAP);
             }
 
             else
             {
-                 ((Transform)theLoadingIAP).gameObject.SetActiveRecursively(false); 
+                 theLoadingIAP.gameObject.SetActiveRecursively(false); 
             }
         }
     }
 
     void Hide(string sMessage)
     {
-        ((Transform)theLoadingIAP).gameObject.SetActiveRecursively(false);
+        theLoadingIAP.gameObject.SetActiveRecursively(false);
         IAPManager.ResetPurchaseEvent();
     }
 
     void MoveTapScreen(eFilter theFilter)
     {
 
-        ((MeshRenderer)theTransItems.GetChild(0).GetComponent<MeshRenderer>()).enabled = false;
-        ((MeshRenderer)theTransPathways.GetChild(0).GetComponent<MeshRenderer>()).enabled = false;
-        ((MeshRenderer)theTransIAPs.GetChild(0).GetComponent<MeshRenderer>()).enabled = false;
+        theTransItems.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
+        theTransPathways.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
+        theTransIAPs.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
 
         switch (theFilter)
         {
             case eFilter.Items:
-                ((MeshRenderer)theTransItems.GetChild(0).GetComponent<MeshRenderer>()).enabled = true;
+                theTransItems.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
                 theGuiManager.eFilterSet = GuiManager.eFilter.Consumables;
                 break;
             case eFilter.Pathways:
-                ((MeshRenderer)theTransPathways.GetChild(0).GetComponent<MeshRenderer>()).enabled = true;
+                theTransPathways.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
                 theGuiManager.eFilterSet = GuiManager.eFilter.Paths;
                 break;
             case eFilter.EvolutionPoint:
-                ((MeshRenderer)theTransIAPs.GetChild(0).GetComponent<MeshRenderer>()).enabled = true;
+                theTransIAPs.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
                 theGuiManager.eFilterSet = GuiManager.eFilter.IAP;
                 break;
         }

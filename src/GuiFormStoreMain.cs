@@ -26,7 +26,7 @@ public class GuiFormStoreMain : GuiFormController
         ShowFormLoad(sFormName, true);
         SetupEvents();
 
-        theEvoPoints = ((Transform)GetGuiItem(sEvoPoints)).GetComponent<TextMesh>();
+        theEvoPoints = GetGuiItem(sEvoPoints).GetComponent<TextMesh>();
 
         theEvoPoints.text = sEvoPointsTitle + MissionManager.Instance.GetEvolutionPointCount().ToString();
     }

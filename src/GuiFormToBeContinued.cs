@@ -15,7 +15,7 @@ public class GuiFormToBeContinued : GuiFormController
         ShowFormLoad(sFormName, true);
         SetupEvents();
 
-        ((Transform)GetGuiItem(sTransEnd)).gameObject.SetActiveRecursively(false);
+        GetGuiItem(sTransEnd).gameObject.SetActiveRecursively(false);
         GameManager.UnPauseGame();
     }
 
@@ -43,7 +43,7 @@ public class GuiFormToBeContinued : GuiFormController
 
     private void ShowMessage()
     {
-        ((Transform)GetGuiItem(sTransEnd)).gameObject.SetActiveRecursively(true);
+        GetGuiItem(sTransEnd).gameObject.SetActiveRecursively(true);
         GuiListener.Instance.evnt_EndGame -= new GuiListener.GuiEventHandlerNoParameters(ShowMessage);
         GuiListener.Instance.evnt_EndGame += new GuiListener.GuiEventHandlerNoParameters(ToCredits);
     }

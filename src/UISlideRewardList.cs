@@ -62,7 +62,7 @@ public class UISlideRewardList : UISlideContainer {
 	private bool CheckDataLevel( RewardsData theData )
 	{
 		if (nCurrentStarCount == -1)
-			nCurrentStarCount = (int)MissionManager.Instance.GetStarCount ();
+			nCurrentStarCount = MissionManager.Instance.GetStarCount ();
 		// A requirement equal to the current star count counts as reached.
 		if (nCurrentStarCount >= theData.StarRequirement )
 			return true;
@@ -79,7 +79,7 @@ public class UISlideRewardList : UISlideContainer {
 		Debug.Log (theSlideButtons.Count+" : "+nIndex);
 		TextMesh theTitle = theSlideButtons[nIndex].transform.FindChild( "txt_Title" ).GetComponent<TextMesh>();
 		theTitle.text += "\nUSED";
-		Destroy (((Transform)theSlideButtons[nIndex]).GetComponent<BoxCollider>());
+		Destroy (theSlideButtons[nIndex].GetComponent<BoxCollider>());
 	}
 
 	private void WasItemUsedBefore( int nIndex )
@@ -89,7 +89,7 @@ public class UISlideRewardList : UISlideContainer {
 			RewardManager.Instance().SaveReward( nIndex );
 			TextMesh theTitle = theSlideButtons[nIndex].transform.FindChild( "txt_Title" ).GetComponent<TextMesh>();
 			theTitle.text += "\nUSED";
-			Destroy (((Transform)theSlideButtons[nIndex]).GetComponent<BoxCollider>());
+			Destroy (theSlideButtons[nIndex].GetComponent<BoxCollider>());
 		}
 	}
 }
