@@ -212,8 +212,6 @@ public class DebugConsole : MonoBehaviour {
 		}
 	}
 	
-	static Dictionary<string, int> ef;
-	
 	void Update () 
 	{
 		if (Input.GetKeyUp(KeyCode.I) && !isEnabled)

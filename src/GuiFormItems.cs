@@ -49,7 +49,6 @@ public class GuiFormItems : GuiFormController
     
     bool bMoveUp = false;
     
-    private static Dictionary<string, int> de;
     private List<ObderexUIButton> theListofInventory = new List<ObderexUIButton>();
     #endregion
 
