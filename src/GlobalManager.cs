@@ -321,14 +321,14 @@ public class GlobalManager : MonoBehaviour
 	/// <summary>
 	/// Resends the request right after every error, with no delay and no limit on retries.
 	/// </summary>
-	void ErrorCreatingUser(HttpError sErrorMessage)
+	void ErrorCreatingUser(HttpError theError)
 	{
 		//resend the creation of the user!
 		AutoCreateUser();
 		
 	}
 
-	void SuccessPHPCreatingUser(string sErrorMessage)
+	void SuccessPHPCreatingUser(string returnData)
 	{
 	}
 

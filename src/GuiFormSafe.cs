@@ -33,7 +33,7 @@ public class GuiFormSafe : GuiFormController
     private Vector3 vPlayerStartPosition;
 
     private Vector3 fPlayerOriginalPos = Vector3.zero;
-    private Vector3 fPoop = Vector3.zero;
+    private Vector3 vLastShift = Vector3.zero;
     private Transform theLeftSide;
     private Transform theRightSide;
 
@@ -249,7 +249,7 @@ public class GuiFormSafe : GuiFormController
     private void OffsetGuiItem(Vector3 nShift)
     {
         // Skips repositioning when the shift equals the last one seen.
-        if (fPoop != nShift)
+        if (vLastShift != nShift)
         {
             Vector3 theSP = theOffsetSplash;
             Vector3 theB = theOffsetButtons;
@@ -280,6 +280,6 @@ public class GuiFormSafe : GuiFormController
         }
         // Stores the converted delta rather than the raw input, so the equality test above
         // compares unlike values and usually repositions each time.
-        fPoop = nShift;
+        vLastShift = nShift;
     }
 };

@@ -196,7 +196,7 @@ public class GuiListener
 	public delegate void GuiEventHandlerOneString(string sString);
 	public delegate void GuiEventHandlerOneStringOneBGOneItemList(string sString, GuiFormPopUp.eFormBG theBGType, List<GuiFormPopUp.FormImportItem> theListOfItems);
 	public delegate bool GuiEventHandlerOneTypeReturnBool(System.Type theType);
-	public delegate void GuiEventHandlerOneVector3(Vector3 fFloat);
+	public delegate void GuiEventHandlerOneVector3(Vector3 vPlayerPos);
 	public delegate List<ObderexUIListButton> GuiEventHandlerReturnListButtons();
 	public delegate List<Transform> GuiEventHandlerReturnTransform();
 	public delegate void GuiEventHandlerThreeIntParameterAndBool(int nNumber1, int nNumber2, int nNumber, bool bBool);
