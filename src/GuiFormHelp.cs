@@ -135,7 +135,6 @@ public class GuiFormHelp : GuiFormController
 			// The close handler is added on every pickup with popups on; CleanClosePopWindow on
 			// close is relied on to detach it.
 			GuiListener.Instance.evnt_ClosePopupWindow += ClosePopupWindow;
-			// The number passed to the player popup start is left as given.
 			Player.PlayerStartPopUp(5);
 			// Text is reset first so a pickup with no known description leaves the window hidden.
 			sPopUpTempText = string.Empty;
