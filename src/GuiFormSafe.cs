@@ -76,13 +76,13 @@ public class GuiFormSafe : GuiFormController
         if (FormHudInput.IsScaleNob())
         {
             Vector3 theScale = theLeftSide.localScale;
-            theScale.x *= 0.75f;
-            theScale.y *= 0.75f;
+            theScale.x *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
+            theScale.y *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
             theLeftSide.localScale = theScale;
 
             theScale = theRightSide.localScale;
-            theScale.x *= 0.75f;
-            theScale.y *= 0.75f;
+            theScale.x *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
+            theScale.y *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
             theRightSide.localScale = theScale;
         }
 
