@@ -104,9 +104,9 @@ public class FormHudInput : MonoBehaviour
 		
 		// Screen width divided by dpi gives the width in inches, not the diagonal. If dpi is 0 the
 		// result is infinity and scaling turns on.
-		float deviceDiagonalSize = Screen.width / Screen.dpi;
+		float deviceWidthInches = Screen.width / Screen.dpi;
 		
-		if(deviceDiagonalSize > 5)
+		if(deviceWidthInches > 5)
 		{	
 			bScaleNob = true;
 			Debug.Log("Scaling Nobs!!");

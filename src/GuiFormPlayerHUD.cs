@@ -69,7 +69,7 @@ public class GuiFormPlayerHud : GuiFormController
 	}
 	
 	public override void Update() {
-		i++;
+		nUpdateCount++;
  	}
  	#region ExtraCode
  	/// <summary>
@@ -211,7 +211,7 @@ public class GuiFormPlayerHud : GuiFormController
 	
 	const float  fLowValue = .3f;
 	const float  fHighValue = .55f;
-	private int i;
+	private int nUpdateCount;
 	
 	/// <summary>
 	/// Shows the evolve hint with an arrow only while the tutorial status is "Off", then marks it
