@@ -33,7 +33,7 @@ public class GuiFormSafe : GuiFormController
     private Vector3 vPlayerStartPosition;
 
     private Vector3 fPlayerOriginalPos = Vector3.zero;
-    private Vector3 fPoop = Vector3.zero;
+    private Vector3 vLastShift = Vector3.zero;
     private Transform theLeftSide;
     private Transform theRightSide;
 
@@ -76,13 +76,13 @@ public class GuiFormSafe : GuiFormController
         if (FormHudInput.IsScaleNob())
         {
             Vector3 theScale = theLeftSide.localScale;
-            theScale.x *= 0.75f;
-            theScale.y *= 0.75f;
+            theScale.x *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
+            theScale.y *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
             theLeftSide.localScale = theScale;
 
             theScale = theRightSide.localScale;
-            theScale.x *= 0.75f;
-            theScale.y *= 0.75f;
+            theScale.x *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
+            theScale.y *= FormHudInput.LARGE_SCREEN_CONTROLLER_MOD;
             theRightSide.localScale = theScale;
         }
 
@@ -249,7 +249,7 @@ public class GuiFormSafe : GuiFormController
     private void OffsetGuiItem(Vector3 nShift)
     {
         // Skips repositioning when the shift equals the last one seen.
-        if (fPoop != nShift)
+        if (vLastShift != nShift)
         {
             Vector3 theSP = theOffsetSplash;
             Vector3 theB = theOffsetButtons;
@@ -280,6 +280,6 @@ public class GuiFormSafe : GuiFormController
         }
         // Stores the converted delta rather than the raw input, so the equality test above
         // compares unlike values and usually repositions each time.
-        fPoop = nShift;
+        vLastShift = nShift;
     }
 };
