@@ -73,14 +73,14 @@ public class GuiFormPlayerHud : GuiFormController
  	}
  	#region ExtraCode
  	/// <summary>
- 	/// True only when attack, defence and speed are all at 0 or below and the top tier has no
- 	/// special path; Evolve then opens the special-choice form.
+ 	/// True only when attack, defence and speed are all at 0 or below and the player's path is the
+ 	/// one with no special; Evolve then opens the special-choice form.
  	/// </summary>
  	private bool FirstLevelStatus(){
  		return theGuiManager.Evolver.GetPlayersCurrentAttackLevel() <= 0 
  			&& theGuiManager.Evolver.GetPlayersCurrentDefenseLevel() <= 0
  			&& theGuiManager.Evolver.GetPlayersCurrentSpeedLevel() <= 0 
- 			&& theGuiManager.Evolver.GetPlayersMaxTier().PathType == PlayerProgressionPath.PlayerProgressionPathType.NoSpecial;
+ 			&& theGuiManager.Evolver.GetPlayersCurrentPath().PathType == PlayerProgressionPath.PlayerProgressionPathType.NoSpecial;
  	}
  	
  	/// <summary>

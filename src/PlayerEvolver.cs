@@ -169,7 +169,7 @@ public class PlayerEvolver
         return thePlayer.Data.Speed;
     }
 
-    public PlayerProgressionPath GetPlayersMaxTier()
+    public PlayerProgressionPath GetPlayersCurrentPath()
     {
         return thePlayer.Data.MyPath;
     }
