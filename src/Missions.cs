@@ -141,7 +141,7 @@ public class MissionsCombat : Missions
 	// Check to see if the mission count can be saved.
 	public bool CanSaveCount(MissionCombatInfo CombatInfo)
 	{
-		// Always true for the combat ranges at or above 1000; the constructor above never calls
+		// False for the combat ranges at or above 1000; the constructor above never calls
 		// this and passes true instead.
 		if( CombatInfo.theMission >= MissionsCombat.eMissions.Decimation)
 			return false;
