@@ -208,7 +208,7 @@ public class GuiFormRewards : GuiFormController
             StoreItems.Instance.GiveItemToPlayerReward(sLoadPath);
             StoreItems.Instance.GiveItemToPlayerReward(sLoadPath);
         }
-        else if (theItem.thePathReward != 0)
+        else if (theItem.thePathReward != PlayerProgressionPath.PlayerProgressionPathType.NoSpecial)
         {
             StoreItems.Instance.UnlockItem(theItem.thePathReward);
         }
