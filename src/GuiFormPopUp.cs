@@ -84,7 +84,7 @@ public class GuiFormPopUp : GuiFormController
 
         // Must run before PlaceGuiItems, which writes to thePopupCenterText fetched here; Small
         // also reads sOneMessage, so that field is set first.
-        GetBJIMeanBG(theBG);
+        SetUpBackground(theBG);
         PlaceGuiItems(sOneMessage, theBG, theItemsToShow);
     }
 
@@ -102,7 +102,7 @@ public class GuiFormPopUp : GuiFormController
     /// Activate the form
     /// </summary>
     /// <param name="eTheBG">The type of background.</param>
-    private void GetBJIMeanBG(eFormBG eTheBG)
+    private void SetUpBackground(eFormBG eTheBG)
     {
         thePopUpCenter = GetGuiItem(sPopUpCenter);
         thePopUpTop = GetGuiItem(sPopUpTop);

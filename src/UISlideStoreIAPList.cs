@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Lists purchasable Evo Point packs. Every row uses the same EvolutionPoint material.
 /// </summary>
 public class UISlideStoreIAPList : UISlideContainer {
-	public UISlideStoreIAPList( List<IAPPurchaseLevels> theSpecialItems, SlideItems theSlideItems ) : base( theSlideItems )
+	public UISlideStoreIAPList( List<IAPPurchaseLevels> theIAPLevels, SlideItems theSlideItems ) : base( theSlideItems )
 	{
 		for (int i = 0; i < theSlideItems.nNumElements; ++i)
 		{
@@ -14,10 +14,10 @@ public class UISlideStoreIAPList : UISlideContainer {
 			if (theSlideButtons[i].transform.FindChild( "txt_Title" ))
 			{
 				TextMesh theTitle = theSlideButtons[i].transform.FindChild( "txt_Title" ).GetComponent<TextMesh>();
-				theTitle.text = theSpecialItems[i].EvolutionStarCost + " Evo Points\nPrice: $" + theSpecialItems[i].Price.ToString ();
+				theTitle.text = theIAPLevels[i].EvolutionStarCost + " Evo Points\nPrice: $" + theIAPLevels[i].Price.ToString ();
 				
 				TextMesh theDescription = theSlideButtons[i].transform.FindChild( "DescriptionInfo" ).FindChild( "txt_Description" ).GetComponent<TextMesh>();
-				theDescription.text = HelperResize.TruncateAndInsertNewLine( theSpecialItems[i].Description, 200, 80 );
+				theDescription.text = HelperResize.TruncateAndInsertNewLine( theIAPLevels[i].Description, 200, 80 );
 				
 				Transform theTransform = theSlideButtons[i].transform.FindChild( "StorePicture" );
 				theTransform.renderer.material = (Material)Resources.Load ("Materials/EvolutionPoint", typeof (Material));
