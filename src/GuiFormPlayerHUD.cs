@@ -20,9 +20,6 @@ public class GuiFormPlayerHud : GuiFormController
 		theHealthBarTrans = GetGuiItem(sHealthBar);
 		
 		theHealthText = GetGuiItem(sTierLevel).GetComponent<TextMesh>();
-		Vector3 temp = theHealthText.transform.localPosition;
-		
-		theHealthText.transform.localPosition = temp;
 		
 		
 		// The health bar's first child must hold the MeshRenderer whose texture offset shows
