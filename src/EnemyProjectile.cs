@@ -10,9 +10,9 @@ public class EnemyProjectile : Projectile
 	public override void Init()
 	{
 		// Doubles whatever scale the prefab or spawner set, once, from Start.
-		Vector3 vDuringInit = transform.localScale;
-		vDuringInit *= 2.0F;
-		transform.localScale = vDuringInit;
+		Vector3 vScale = transform.localScale;
+		vScale *= 2.0F;
+		transform.localScale = vScale;
 	}
 	
 	void OnTriggerEnter(Collider collider)

@@ -601,11 +601,11 @@ public class StomachMan : BossManager
         float fHealthPercent = nCurrentHealth / (float)nTotalHealth;
 
         Color hurtColor = Color.green;
-        if (fHealthPercent < .33333334f)
+        if (fHealthPercent < 1f / 3f)
         {
             hurtColor = Color.red;
         }
-        else if (fHealthPercent < .6666667f)
+        else if (fHealthPercent < 2f / 3f)
         {
             hurtColor = Color.yellow;
         }
