@@ -38,8 +38,7 @@ public class Kidney : Boss
 
 		GuiListener.Instance.OpenGenericPopUpWindowMessage("Renola: This is MY kidney, get your own!",GuiFormPopUp.eFormBG.Small,null);
         fHealth = fStartHealth;
-        // The firing coroutine starts before the orbit speed is set; both only take effect from
-        // the next frame, so the order here does not matter.
+        // The firing does not read the orbit speed, so the order of these two lines does not matter.
         StartCoroutine(FireWave());
         vOrbit.z = fOrbitSpeed;
 	}

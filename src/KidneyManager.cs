@@ -12,8 +12,7 @@ public class KidneyManager : BossManager
 
     void Start()
     {
-        // The boss's back-reference is set here, so Kidney.SpawnMinion calls through myManager
-        // need Start to run first.
+        // The boss's back-reference to this manager, through which Kidney calls SpawnMinion.
         myBoss.GetComponent<Kidney>().myManager = this;
         Debug.LogWarning("KIDNEY BOSS SPAWNING BITCH!!");
     }

@@ -11,8 +11,8 @@ public class NeverDieBullet : EnemyProjectile
 	
 	void Start()
 	{			
-		// The base projectile's timed self-destruct is stopped by name, so this bullet lasts until
-		// something kills it.
+		// This Start replaces Projectile's, so the timed self-destruct never starts and the bullet
+		// lasts until something kills it; the stop by name has nothing to stop.
 		StopCoroutine("DestroyMe");
 		
 		RoomGenerator room = GameManager.FindMe().GetCurrentRoom();

@@ -21,8 +21,8 @@ public class TentacleScript : Enemy
 		sIdleAnim = "IdleTentacle" + sID;
 		sDeathAnim = "DeathTentacle" + sID;
 
-		// Health and cells are split across twelve tentacles; integer division drops the remainder
-		// of cells, so 100 boss cells give 8 per tentacle.
+		// Each of the six tentacles gets a twelfth of the boss health and cells; integer division
+		// drops the remainder of cells, so 100 boss cells give 8 per tentacle.
 		fStartHealth = GameManager.GetBossHealth() / 12f;
 		nDamage = GameManager.GetBossDamage();
 		fHealth = fStartHealth;

@@ -28,7 +28,7 @@ public class ToxicCloud : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// Real time is used, so the damage tick goes on even when time scale is zero.
+		// The tick is timed in real seconds, so its one-second spacing does not follow the time scale.
 		if(fNextDamage < Time.realtimeSinceStartup)
 		{
 			Collider[] cols = Physics.OverlapSphere(transform.position, 2, theLayerMask);
