@@ -36,7 +36,7 @@ public class MuscleDoor : MonoBehaviour {
 	/// Shared door travel counter for Move, 0 = open (fore positions), 10 = closed; -1 and 11 are
 	/// overshoot sentinels that end the loop.
 	/// </summary>
-	private float i;
+	private float fDoorStep;
 
 	Player GetPlayer{
 		get{
@@ -356,17 +356,17 @@ public class MuscleDoor : MonoBehaviour {
 
 		// Resumes from the end it last stopped at, so reversing mid-travel continues from the
 		// current position.
-		if( i == -1f ){
-			i = 0f;
-		}else if( i == 11f ){
-			i = 10f;
+		if( fDoorStep == -1f ){
+			fDoorStep = 0f;
+		}else if( fDoorStep == 11f ){
+			fDoorStep = 10f;
 		}
 
-			while( i != -1f && i != 11f ){
-			topDoor.position = Vector3.Lerp( topFore.position, vClosedPositionTop , i / 10f);
-			botDoor.position = Vector3.Lerp( botFore.position, vClosedPositionBot , i / 10f);
+			while( fDoorStep != -1f && fDoorStep != 11f ){
+			topDoor.position = Vector3.Lerp( topFore.position, vClosedPositionTop , fDoorStep / 10f);
+			botDoor.position = Vector3.Lerp( botFore.position, vClosedPositionBot , fDoorStep / 10f);
 			
-			i+= mod;
+			fDoorStep+= mod;
 			// Steps every 0.02 s, so a full 11-step travel lasts about 0.22 s.
 			yield return WfS;
 		}

@@ -373,10 +373,10 @@ public class Player : GameInputListener
 		{
 			// GUI hint fires only once the player has moved more than 2 units from the last
 			// reference point, which is then moved to the current position.
-			if(Vector3.Distance(vPlayerStartPosition, base.transform.position) > 2f)
+			if(Vector3.Distance(vPlayerStartPosition, transform.position) > 2f)
 			{
 				GuiListener.Instance.PlayerMoved();
-				vPlayerStartPosition = base.transform.position;
+				vPlayerStartPosition = transform.position;
 			}
 		}	
 		GuiListener.Instance.OffsetGuiItemRelativeToPlayer(this.transform.localPosition);
@@ -884,9 +884,9 @@ public class Player : GameInputListener
 	public static int GetCurrentCellRange(int curCells)
 	{
 		int currentTier = GetCurrentCellTier(curCells);
-		int previousTier = GetCellsThresholdForTier(currentTier);
-		int nextTier = GetCellsThresholdForTier(currentTier + 1);
-		int difference = nextTier - previousTier;
+		int previousThreshold = GetCellsThresholdForTier(currentTier);
+		int nextThreshold = GetCellsThresholdForTier(currentTier + 1);
+		int difference = nextThreshold - previousThreshold;
 		return difference;
 	}
 	
