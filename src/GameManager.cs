@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour
     public static float GetBossHealth()
     {
         int tier = FindMe().MyPlayer.Data.TierIgnoringEvo;
-        // Example: tier 10 gives 1200^1.25 ≈ 7,079 health.
+        // Example: tier 10 gives 1200^1.25 ≈ 7,063 health.
         float hp = Mathf.Pow((float)(tier * 120), 1.25f);
         return hp;
     }

@@ -493,8 +493,8 @@ public class Player : GameInputListener
 	
 	public void TakeTierOfDamage()
 	{
-		// The damage is one whole tier's width, read just below the current tier's floor. Under
-		// the example thresholds, a player at tier 3 has a floor of 300, and 295 falls in tier 2,
+		// The damage is one whole tier's width, read just below the current tier's floor. With
+		// the formula's thresholds, a player at tier 3 has a floor of 300, and 295 falls in tier 2,
 		// whose width is 300-150 = 150.
 		int bottomThresholdOfTier = GetCellsThresholdForTier(Data.TierIgnoringEvo);
 		int damage = GetCurrentCellRange(bottomThresholdOfTier-5);
@@ -875,7 +875,7 @@ public class Player : GameInputListener
 	{
 		int tier = 0;
 		// Counts how many tier thresholds the cell total has reached. With thresholds of
-		// Summation(tier)*50, assuming Summation(n) is 1+2+...+n, tier 1 starts at 50, tier 2 at
+		// Summation(tier)*50, where Summation(n) is 1+2+...+n, tier 1 starts at 50, tier 2 at
 		// 150 and tier 3 at 300, so 200 cells give tier 2. A negative count stays at tier 0.
 		for(;cells >= GetCellsThresholdForTier(tier + 1); tier++);
 		return tier;

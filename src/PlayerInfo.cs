@@ -46,8 +46,8 @@ public class PlayerInfo : BasicClone
     public float MaxRandomAttackMultiplier;     // Highest random number for random attack damage
 
     /// <summary>
-    /// Scales enemy cell counts with player tier. Example: an enemy with 10 initial cells, a player
-    /// at tier 3 and a value of 0.5 gives 10 * 3 * 0.5 = 15 cells.
+    /// Each player tier adds this value to an enemy's cell count, after the special's cell
+    /// multiplier. Example: tier 3 and a value of 0.5 add 1.5 cells.
     /// </summary>
     public float EnemyCellMultiplierOfPlayerTier;   // Number of cells of a specific enemy when you are tier X is their initial cell count multiplied by your tier level multiplied by this variable
 

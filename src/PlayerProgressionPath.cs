@@ -58,7 +58,7 @@ public class PlayerProgressionPath : BasicClone
 	public float ConsecutiveAttackWindowSeconds;	            // (Fighter) How long do you have to fire that second attack?
     public float BaseExplosionScale;
 	/// <summary>
-	/// Chance for the special to trigger. The field comment expresses it as a percent.
+	/// Chance, from 0 to 1, for the special to trigger.
 	/// </summary>
 	public float BaseSpecialChance;								// (?) Percent chance to activate
 
