@@ -291,7 +291,7 @@ public class GuiFormStore : GuiFormController
 
     void DoConfirmPurchaseRequest()
     {
-        if (theGuiManager.eFilterSet == GuiManager.eFilter.Consumables  && nItemNumber > -1)
+        if ((int)theGuiManager.eFilterSet == (int)GuiManager.eFilter.Consumables  && nItemNumber > -1)
         {
             StoreItems.Instance.GiveItemToPlayer(nItemNumber);
 
