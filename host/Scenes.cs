@@ -69,6 +69,7 @@ public static class Scenes
 		go.transform.position = new Vector3(0, RoomGenerator.HEIGHT, 0);
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.drag = 2;
+		body.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 		go.AddComponent<SphereCollider>();
 		Player player = go.AddComponent<Player>();
 		go.AddComponent<PlayerAttacker>();

@@ -102,12 +102,12 @@ namespace UnityEngine
 						if (!mine.Penetration(other, out normal, out depth)) continue;
 						Rigidbody orb = other.body;
 						bool shared = orb != null && !orb.isKinematic;
-						rb.Shift(normal * (shared ? depth / 2 : depth));
+						rb.Shift(rb.Unfrozen(normal * (shared ? depth / 2 : depth)));
 						Refresh(mineAll);
-						if (shared) { orb.Shift(-normal * (depth / 2)); Refresh(parts[orb]); }
+						if (shared) { orb.Shift(orb.Unfrozen(-normal * (depth / 2))); Refresh(parts[orb]); }
 						float into = Vector3.Dot(rb.velocity, normal);
-						if (into < 0) rb.velocity -= normal * (2 * into);
-						if (shared && Vector3.Dot(orb.velocity, normal) > 0) orb.velocity -= normal * (2 * Vector3.Dot(orb.velocity, normal));
+						if (into < 0) rb.velocity -= rb.Unfrozen(normal * (2 * into));
+						if (shared && Vector3.Dot(orb.velocity, normal) > 0) orb.velocity -= orb.Unfrozen(normal * (2 * Vector3.Dot(orb.velocity, normal)));
 						contacts[new Pair(mine, other)] = new Collision(other, other.ClosestPoint(mine.box.center), normal);
 					}
 				}

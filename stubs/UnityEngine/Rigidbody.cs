@@ -43,12 +43,17 @@ namespace UnityEngine
 		{
 			if (sleeping && velocity == Vector3.zero) return;
 			sleeping = false;
-			Vector3 v = velocity * Math.Max(0f, 1 - drag * dt);
+			velocity = Unfrozen(velocity * Math.Max(0f, 1 - drag * dt));
+			Shift(velocity * dt);
+		}
+
+		// The part of a move or a velocity change along the position axes the constraints leave free.
+		internal Vector3 Unfrozen(Vector3 v)
+		{
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
-			velocity = v;
-			Shift(v * dt);
+			return v;
 		}
 
 		// Moves the body; what is under it goes along, but for bodies of their own, which move in world space on their own.

@@ -215,6 +215,14 @@ public class BossArenaTests : IDisposable
 		Assert.False(heart.SwimAnimation.isPlaying);
 		Live.Tap("Btn_Close");
 		Assert.True(heart.SwimAnimation.isPlaying);
+		// A swim shot whose centre is off the play plane pushes the player along the plane only.
+		GameObject shot = (GameObject)UnityEngine.Object.Instantiate(heart.swimShoot);
+		shot.transform.position = player.transform.position + new Vector3(0.8f, 0, 0.3f);
+		shot.transform.parent = gm.GetCurrentRoom().EnemiesContainer.transform;
+		shot.GetComponent<EnemyMob>().Init();
+		shot.rigidbody.velocity = new Vector3(-12, 0, 0);
+		Engine.RunFrame();
+		Assert.Equal(0, player.transform.position.z);
 		HeartHead head = heart.theHead.GetComponent<HeartHead>();
 		Action<int> fight = popped =>
 		{
