@@ -1,6 +1,6 @@
 // Stands in for the engine's physics: Physics (step, raycast, overlap, trigger and collision messages), LayerMask,
 // Ray, RaycastHit, Bounds. Plain: bodies move by velocity, boxes and spheres overlap, a body that hits a solid is
-// pushed out and its velocity reflected.
+// pushed out and its velocity reflected, along the position axes its constraints leave free.
 using System;
 using System.Collections.Generic;
 
